@@ -1,0 +1,32 @@
+using Newtonsoft.Json;
+using System.Security.Cryptography;
+
+namespace IXBENEX.MobHelper
+{
+    #region ImageUploadRequest
+
+
+    public class ImageUploadRequest
+    {
+        /// <summary>
+        /// Authkey
+        /// </summary>
+        public string signature { get; set; }
+        /// <summary>
+        /// serviceName
+        /// </summary>
+        public string serviceName { get; set; }
+        /// <summary>
+        /// UTC time
+        /// </summary>
+        public string dateStamp { get; set; }
+        public string CompanyCode { get; set; }
+
+        public string DeviceId { get; set; }
+        public string CustImageUp { get; set; }
+        public string customerPreRegID { get; set; }
+
+    }
+    #endregion
+
+}

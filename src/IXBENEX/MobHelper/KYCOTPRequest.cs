@@ -1,0 +1,39 @@
+using Newtonsoft.Json;
+using System.Security.Cryptography;
+
+namespace IXBENEX.MobHelper
+{
+    #region KYCOTPRequest
+
+
+    public class KYCOTPRequest
+    {
+        /// <summary>
+        /// Authkey
+        /// </summary>
+        public string signature { get; set; }
+
+        public string Phone { get; set; }
+
+        public string DeviceId { get; set; }
+
+        /// <summary>
+        /// serviceName
+        /// </summary>
+        public string serviceName { get; set; }
+
+        /// <summary>
+        /// UTC time
+        /// </summary>
+        public string dateStamp { get; set; }
+
+        public string CompanyCode { get; set; }
+
+        public string OTP { get; set; }
+
+        public string IDNO { get; set; }
+
+    }
+    #endregion
+
+}

@@ -1,0 +1,33 @@
+using Newtonsoft.Json;
+using System.Security.Cryptography;
+
+namespace IXBENEX.MobHelper
+{
+    #region KycApproveRequest
+
+
+    public class KycApproveRequest
+    {
+        /// <summary>
+        /// Authkey
+        /// </summary>
+        public string signature { get; set; }
+        /// <summary>
+        /// serviceName
+        /// </summary>
+        public string serviceName { get; set; }
+        /// <summary>
+        /// UTC time
+        /// </summary>
+        public string dateStamp { get; set; }
+        public string CompanyCode { get; set; }
+
+        public string DeviceId { get; set; }
+        public string CustMobileNo { get; set; }
+        public string CustIIDNo { get; set; }
+        public string customerPreRegID { get; set; }
+
+    }
+    #endregion
+
+}

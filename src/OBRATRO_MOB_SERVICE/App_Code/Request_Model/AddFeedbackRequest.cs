@@ -1,0 +1,16 @@
+namespace IXBENEX.MobHelper
+{
+    public class AddFeedbackRequest
+    {
+        public string signature { get; set; }
+        public string serviceName { get; set; }
+        public string dateStamp { get; set; }
+        public string companyCode { get; set; }
+        public string deviceId { get; set; }
+        public string name { get; set; }
+        public string mobile { get; set; }
+        public string idno { get; set; }
+        public string reasonType { get; set; }
+        public string description { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace IXBENEX.MobHelper
+{
+    public class CheckPromotionRequest
+    {
+        public string signature { get; set; }
+        public string serviceName { get; set; }
+        public string dateStamp { get; set; }
+        public string companyCode { get; set; }
+        public string customerID { get; set; }
+        public string deviceId { get; set; }
+        public string mobile { get; set; }
+    }
+}

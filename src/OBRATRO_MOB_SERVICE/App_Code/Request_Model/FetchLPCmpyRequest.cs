@@ -1,0 +1,12 @@
+namespace IXBENEX.MobHelper
+{
+    public class FetchLPCmpyRequest
+    {
+        public string signature { get; set; }
+        public string serviceName { get; set; }
+        public string dateStamp { get; set; }
+        public string companyCode { get; set; }
+        public string customerID { get; set; }
+        public string DeviceId { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+namespace IXBENEX.MobHelper
+{
+    public class FetchConfirmPromotionResponse
+    {
+
+        public string flag { get; set; }
+        public string latestDataFetchTime { get; set; }
+
+        public ApiResponseData ApiResponse { get; set; }
+
+        protected internal FetchConfirmPromotionResponse()
+        {
+        }
+
+    }
+}

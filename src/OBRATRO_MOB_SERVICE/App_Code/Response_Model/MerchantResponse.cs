@@ -1,0 +1,7 @@
+namespace IXBENEX.MobHelper
+{
+    public class MerchantResponse
+    {
+        public string MerchantIden { get; set; }
+    }
+}

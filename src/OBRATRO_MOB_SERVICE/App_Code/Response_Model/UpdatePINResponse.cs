@@ -1,0 +1,13 @@
+namespace IXBENEX.MobHelper
+{
+    public class UpdatePINResponse
+    {
+        public string flag { get; set; }
+        public string latestDataFetchTime { get; set; }
+        public ApiResponseData ApiResponse { get; set; }
+
+        protected internal UpdatePINResponse()
+        {
+        }
+    }
+}

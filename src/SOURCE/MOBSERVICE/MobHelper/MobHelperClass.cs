@@ -1,0 +1,684 @@
+using IXBENEX.MobBLL;
+using Newtonsoft.Json;
+using System;
+using System.Configuration;
+using System.Data;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace IXBENEX.MobHelper
+{
+    public partial class MobHelperClass
+    {
+        internal FetchRejectKycResponse FetchRejectKycData(FetchRejectKycRequest objFetchRejectKycReq)
+        {
+            FetchRejectKycResponse response = new FetchRejectKycResponse();
+            System.Collections.Generic.List<RejectKycData> RejectKycDataCollection = new System.Collections.Generic.List<RejectKycData>();
+            System.Collections.Generic.List<Rejectreason> RejectreasonCollection = new System.Collections.Generic.List<Rejectreason>();
+            System.Collections.Generic.List<FieldDescription> FieldDescriptionCollection = new System.Collections.Generic.List<FieldDescription>();
+            logic = new TORNENO_LOGIC();
+            DataSet objRateData = logic.FetchRejectKycData(objFetchRejectKycReq);
+
+            if (objRateData != null && objRateData.Tables.Count > 0)
+            {
+                RejectKycDataCollection = ConvertDataTable<RejectKycData>(objRateData.Tables[0].Copy());
+                response.RejectKycData = RejectKycDataCollection;
+                if (objRateData.Tables.Count > 1)
+                {
+                    FieldDescriptionCollection = ConvertDataTable<FieldDescription>(objRateData.Tables[1].Copy());
+                    response.FieldDescription = FieldDescriptionCollection;
+                }
+                if (objRateData.Tables.Count > 2)
+                {
+                    RejectreasonCollection = ConvertDataTable<Rejectreason>(objRateData.Tables[2].Copy());
+                    response.Rejectreason = RejectreasonCollection;
+                }
+
+                response.ApiResponse = GetApiResponse(1, "SUCCESS", "Data Fetched Succesfully");
+
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143REM";
+                objMLoG.serviceName = "FetchRejectKycData";
+                objMLoG.reqValue = JsonConvert.SerializeObject(objFetchRejectKycReq);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(objFetchRejectKycReq.DeviceId);
+                objMLoG.userID = string.Empty;
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal UpdateRejectKycResponse UpdateRejectKycOperation(UpdateRejectKycRequest objUpdateRejectKyc)
+        {
+            UpdateRejectKycResponse response = new UpdateRejectKycResponse();
+            logic = new TORNENO_LOGIC();
+            DataTable objDataTable = logic.UpdateRejectKycOperation(objUpdateRejectKyc);
+
+            if (objDataTable != null && objDataTable.Rows.Count > 0)
+            {
+                    response.ApiResponse = GetApiResponse(1, "SUCCESS", "Details updated succesfully");
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "Failure", "Failed to update record.");
+            }
+
+            response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143KYC_IMG";
+                objMLoG.serviceName = "UpdateRejectKyc";
+                objMLoG.reqValue = JsonConvert.SerializeObject(objUpdateRejectKyc);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(objUpdateRejectKyc.DeviceId);
+                objMLoG.userID = string.Empty;
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        private bool VerifySignatureForPreRegistration(FetchPreRegistrationRequest PreRegistrationData)
+        {
+            Login userData = new Login();
+            PreRegistrationData.Passwrd = string.Empty;
+            if (Convert.ToBase64String(getPreRegistraionSignatureKey(PreRegistrationData)).Trim().Equals(PreRegistrationData.signature.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getPreRegistraionSignatureKey(FetchPreRegistrationRequest PreRegistrationData)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kIDNo = HmacSHA256(PreRegistrationData.IDNo, kSecret);
+            byte[] datekIDNo = HmacSHA256(PreRegistrationData.dateStamp, kIDNo);
+            byte[] kPhone = HmacSHA256(PreRegistrationData.Phone, datekIDNo);
+            byte[] kdevice = HmacSHA256(PreRegistrationData.DeviceId, kPhone);
+            byte[] kService = HmacSHA256(PreRegistrationData.serviceName, kdevice);
+            byte[] password = HmacSHA256("100", kService);
+            byte[] Passwrd = HmacSHA256(PreRegistrationData.Passwrd, password);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", Passwrd);
+            return kSigning;
+        }
+
+        private bool VerifySignatureForKYCCustRegistration(string signatureReceived, string dateStamp, string serviceName, string CustomerMobileNo, string CompanyCode, string deviceID, string CustomerNationality, string CustomerIDNo, string CustomerName)
+        {
+            if (Convert.ToBase64String(getKYCCustRegistrationSignatureKey(dateStamp, serviceName, CustomerMobileNo, CompanyCode, deviceID, CustomerNationality, CustomerIDNo, CustomerName)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getKYCCustRegistrationSignatureKey(string dateStamp, string serviceName, string CustomerMobileNo, string CompanyCode, string deviceID, string CustomerNationality, string CustomerIDNo, string CustomerName)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekIDNo = HmacSHA256(dateStamp, kSecret);
+            byte[] kIDNo = HmacSHA256(serviceName, datekIDNo);
+            byte[] kPhone = HmacSHA256(CustomerMobileNo, kIDNo);
+
+            byte[] kcompanyCode = HmacSHA256(CompanyCode, kPhone);
+            byte[] device = HmacSHA256(deviceID, kcompanyCode);
+            byte[] CNationality = HmacSHA256(CustomerNationality, device);
+            byte[] CIDNo = HmacSHA256(CustomerIDNo, CNationality);
+            byte[] CName = HmacSHA256(CustomerName, CIDNo);
+
+            byte[] kSigning = HmacSHA256("SignatureVersion4", CName);
+            return kSigning;
+        }
+
+        private bool VerifySignatureForKYCVideoUpload(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string deviceID, string VideoName)
+        {
+            if (Convert.ToBase64String(getKYCVideoSignatureKey(dateStamp, serviceName, CompanyCode, deviceID, VideoName)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getKYCVideoSignatureKey(string dateStamp, string serviceName, string CompanyCode, string deviceID, string VideoName)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekIDNo = HmacSHA256(dateStamp, kSecret);
+            byte[] kIDNo = HmacSHA256(serviceName, datekIDNo);
+            byte[] kcompanyCode = HmacSHA256(CompanyCode, kIDNo);
+            byte[] device = HmacSHA256(deviceID, kcompanyCode);
+            byte[] CName = HmacSHA256(VideoName, device);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", CName);
+            return kSigning;
+        }
+
+        private bool VerifySignatureForKYCImgUpload(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string deviceID, string ImgName)
+        {
+            if (Convert.ToBase64String(getKYCUImgSignatureKey(dateStamp, serviceName, CompanyCode, deviceID, ImgName)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getKYCUImgSignatureKey(string dateStamp, string serviceName, string CompanyCode, string deviceID, string ImgName)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekIDNo = HmacSHA256(dateStamp, kSecret);
+            byte[] kIDNo = HmacSHA256(serviceName, datekIDNo);
+            byte[] kcompanyCode = HmacSHA256(CompanyCode, kIDNo);
+            byte[] device = HmacSHA256(deviceID, kcompanyCode);
+            byte[] CName = HmacSHA256(ImgName, device);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", CName);
+            return kSigning;
+        }
+
+        private bool VerifySignatureForKYCDocUpload(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string deviceID, string customerPreRegID)
+        {
+            if (Convert.ToBase64String(getKYCUDocSignatureKey(dateStamp, serviceName, CompanyCode, deviceID, customerPreRegID)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getKYCUDocSignatureKey(string dateStamp, string serviceName, string CompanyCode, string deviceID, string customerPreRegID)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekIDNo = HmacSHA256(dateStamp, kSecret);
+            byte[] kIDNo = HmacSHA256(serviceName, datekIDNo);
+            byte[] kcompanyCode = HmacSHA256(CompanyCode, kIDNo);
+            byte[] device = HmacSHA256(deviceID, kcompanyCode);
+            byte[] CName = HmacSHA256(customerPreRegID, device);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", CName);
+            return kSigning;
+        }
+
+        private bool VerifySignatureForKYCOTPVerification(string signatureReceived, string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode, string OTP)
+        {
+            if (Convert.ToBase64String(getVerifyKYCOTPSignatureKey(dateStamp, deviceId, serviceName, phoneNumber, CompanyCode, OTP)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getVerifyKYCOTPSignatureKey(string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode, string OTP)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kOTP = HmacSHA256(OTP, kSecret);
+            byte[] datekOTP = HmacSHA256(dateStamp, kOTP);
+            byte[] kPhone = HmacSHA256(phoneNumber, datekOTP);
+            byte[] kdevice = HmacSHA256(deviceId, kPhone);
+            byte[] kService = HmacSHA256(serviceName, kdevice);
+            byte[] kCompany = HmacSHA256(CompanyCode, kService);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
+            return kSigning;
+        }
+        internal FetchFCMCheckResponse FetchFCMCheck(FetchFCMCheckRequest FetchFCMCheckData)
+        {
+            FetchFCMCheckResponse response = new FetchFCMCheckResponse();
+            try
+            {
+                logic = new TORNENO_LOGIC();
+
+                DataTable objDataTable = logic.FetchFCMCheck(FetchFCMCheckData);
+                if (objDataTable != null && objDataTable.Rows.Count > 0)
+                {
+                    if (objDataTable.Rows[0]["STATUS"].ToString() == "1")
+                    {
+                        response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+                        response.ApiResponse = GetApiResponse(1, "SUCCESS", " SuccessFully Updated");
+                    }
+                    else
+                    {
+                        response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+                        response.ApiResponse = GetApiResponse(2, "SUCCESS", " Updation Failed");
+                    }
+                }
+
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143MUSR";
+                objMLoG.serviceName = "FetchFCMCheck";
+                objMLoG.reqValue = JsonConvert.SerializeObject(FetchFCMCheckData);
+                objMLoG.deviceID = Convert.ToString(FetchFCMCheckData.DeviceId);
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+
+            }
+            catch (Exception ex)
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "Catch Error-Helper";
+                objMLoG.serviceName = "FetchFCMCheck";
+                objMLoG.reqValue = JsonConvert.SerializeObject(FetchFCMCheckData);
+                objMLoG.deviceID = Convert.ToString(FetchFCMCheckData.DeviceId.ToString());
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.userID = string.Empty;
+                objMLoG.serviceStatus = ex.ToString();
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal FetchParameterResponse FetchParameter(FetchParameterRequest FetchParameterData, FetchParameterResponse resp)
+        {
+            FetchParameterResponse response = new FetchParameterResponse();
+            try
+            {
+                logic = new TORNENO_LOGIC();
+
+                if (VerifySignatureForFetchParameter(FetchParameterData.signature, FetchParameterData.dateStamp, FetchParameterData.CompanyCode, FetchParameterData.serviceName, FetchParameterData.PdtCode, FetchParameterData.CustomerID, FetchParameterData.DeviceID, FetchParameterData.CurrCode, FetchParameterData.DeliveryType, FetchParameterData.ContryCode))
+                {
+
+                    response = logic.FetchParameter(FetchParameterData, resp);
+                    response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+                    response.ApiResponse = GetApiResponse(1, "SUCCESS", "Succesfully SOI and POT");
+                }
+                else
+                {
+                    response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+                }
+
+                if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+                {
+                    MLog objMLoG = new MLog();
+                    objMLoG.tableName = "FetchPOTSOI";
+                    objMLoG.serviceName = "FetchPOTSOI";
+                    objMLoG.reqValue = JsonConvert.SerializeObject(FetchParameterData);
+                    if (response != null)
+                    {
+                        objMLoG.resValue = JsonConvert.SerializeObject(response);
+                    }
+                    objMLoG.deviceID = Convert.ToString(FetchParameterData.DeviceID);
+                    objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                    objMLoG.reqFrom = "1";
+                    logic.writeLog(objMLoG);
+                }
+
+            }
+            catch (Exception ex)
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "Catch Error-Helper";
+                objMLoG.serviceName = "FetchPOTSOI";
+                objMLoG.reqValue = JsonConvert.SerializeObject(FetchParameterData);
+                objMLoG.deviceID = Convert.ToString(FetchParameterData.DeviceID.ToString());
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.userID = string.Empty;
+                objMLoG.serviceStatus = ex.ToString();
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        private bool VerifySignatureForFetchParameter(string signatureReceived, string dateStamp, string CompanyCode, string serviceName, string Product, string CustomerID, string DeviceId, string curr, string DeliveryTpe, string Country)
+        {
+            if (Convert.ToBase64String(getFetchParameterSignatureKey(dateStamp, CompanyCode, Convert.ToString(serviceName), Product, CustomerID, DeviceId, curr, DeliveryTpe, Country)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getFetchParameterSignatureKey(string dateStamp, string CompanyCode, string serviceName, string Product, string CustomerID, string DeviceId, string curr, string DeliveryTpe, string Country)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekSecret = HmacSHA256(dateStamp, kSecret);
+            byte[] kCompanyCode = HmacSHA256(CompanyCode, datekSecret);
+            byte[] kservice = HmacSHA256(serviceName, kCompanyCode);
+            byte[] kproduct = HmacSHA256(Product, kservice);
+            byte[] CustomerId = HmacSHA256(CustomerID, kproduct);
+            byte[] Deviceid = HmacSHA256(Convert.ToString(DeviceId), CustomerId);
+            byte[] CurrCode = HmacSHA256(curr, Deviceid);
+            byte[] Deliverytpe = HmacSHA256(DeliveryTpe, CurrCode);
+            byte[] Cntry = HmacSHA256(Country, Deliverytpe);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", Cntry);
+            return kSigning;
+        }
+
+        internal DocuploadsResponse Docuploads(DocuploadsRequest objDocuploadrequest)
+        {
+            DocuploadsResponse response = new DocuploadsResponse();
+            logic = new TORNENO_LOGIC();
+            int responceCode = 0;
+
+            string message = string.Empty;
+            if (VerifySignatureForAddDocuments(objDocuploadrequest))
+            {
+                DataTable objDataTable = logic.Docuploads(objDocuploadrequest);
+                if (objDataTable != null && objDataTable.Rows.Count > 0)
+                {
+                    responceCode = Convert.ToInt32(objDataTable.Rows[0]["RESPONSECODE"].ToString());
+                    message = objDataTable.Rows[0]["RESPONSEMSG"].ToString();
+                }
+                response.ApiResponse = GetApiResponse(responceCode, responceCode == 1 ? "SUCCESS" : "FAILURE", message);
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC147RM";
+                objMLoG.serviceName = "Docuploads";
+                objMLoG.reqValue = JsonConvert.SerializeObject(objDocuploadrequest);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(objDocuploadrequest.deviceId);
+                objMLoG.userID = string.Empty;
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        private byte[] getSignatureKey(string userName, string bank, string currency, string rate1, string rate2)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kName = HmacSHA256(userName, kSecret);
+            byte[] kbank = HmacSHA256(bank, kName);
+            byte[] kCur = HmacSHA256(currency, kbank);
+            byte[] krate1 = HmacSHA256(rate1, kCur);
+            byte[] krate2 = HmacSHA256(rate2, krate1);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", krate2);
+            return kSigning;
+        }
+        private byte[] getSignatureKeyForDataFetch(string dateStamp, string serviceName, string userName, string password)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kName = HmacSHA256(userName, kSecret);
+            byte[] datekName = HmacSHA256(dateStamp, kName);
+            byte[] kPass = HmacSHA256(password, datekName);
+            byte[] kService = HmacSHA256(serviceName, kPass);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kService);
+            return kSigning;
+        }
+        private byte[] getSignatureKeyForDataFetch(string dateStamp, string serviceName, string mPIN)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kName = HmacSHA256(mPIN, kSecret);
+            byte[] datekName = HmacSHA256(dateStamp, kName);
+            byte[] kService = HmacSHA256(serviceName, datekName);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kService);
+            return kSigning;
+        }
+        private static byte[] HmacSHA256(String data, byte[] key)
+        {
+            KeyedHashAlgorithm algorithm = KeyedHashAlgorithm.Create("HmacSHA256");
+            algorithm.Key = key;
+            return algorithm.ComputeHash(Encoding.UTF8.GetBytes(data));
+        }
+
+        private bool VerifySignature(string signatureReceived, string userName, string bank, string currency, string rate1, string rate2)
+        {
+            if (Convert.ToBase64String(getSignatureKey(userName, bank, currency, rate1, rate2)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private bool VerifySignatureForDataFetch(string signatureReceived, string userName, string dateStamp, string serviceName, string password)
+        {
+            if (Convert.ToBase64String(getSignatureKeyForDataFetch(dateStamp, serviceName, userName, password)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+        private bool VerifySignatureForDataFetch(string signatureReceived, string mPin, string dateStamp, string serviceName)
+        {
+            if (Convert.ToBase64String(getSignatureKeyForDataFetch(dateStamp, serviceName, mPin)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+        internal ApiResponseData GetApiResponse(int statusCode, string message, string details)
+        {
+            ApiResponseData objApiResponseData = new ApiResponseData
+            {
+                StatusCode = statusCode,
+                Message = message,
+                Details = details,
+                TimeStamp = DateTime.UtcNow.ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss \"GMT\"zzz")
+            };
+            return objApiResponseData;
+        }
+
+        private bool VerifySignatureNotification(string signatureReceived, string dateStamp, string deviceId, string serviceName, string custId, string CompanyCode)
+        {
+            if (Convert.ToBase64String(getNotifictaionSignatureKey(dateStamp, deviceId, serviceName, custId, CompanyCode)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+        private byte[] getNotifictaionSignatureKey(string dateStamp, string deviceId, string serviceName, string custId, string CompanyCode)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekSecret = HmacSHA256(dateStamp, kSecret);
+            byte[] kdeviceId = HmacSHA256(deviceId, datekSecret);
+            byte[] kserviceName = HmacSHA256(serviceName, kdeviceId);
+            byte[] kcustId = HmacSHA256(CompanyCode, kserviceName);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kcustId);
+            return kSigning;
+        }
+        private bool VerifySignatureForAddTransaction(string signatureReceived, string dateStamp, string companycode, string serviceName, string customerId, string deviceId, string remitterId, string amount, string RMRate, string RMLCAmt)
+        {
+            if (Convert.ToBase64String(getAddTransactionSignatureKey(dateStamp, companycode, serviceName, customerId, deviceId, remitterId, amount, RMRate, RMLCAmt)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+        private byte[] getAddTransactionSignatureKey(string dateStamp, string companycode, string serviceName, string customerId, string deviceId, string remitterId, string amount, string RMRate, string RMLCAmt)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datecompanycode = HmacSHA256(dateStamp, kSecret);
+            byte[] kcompanycode = HmacSHA256(companycode, datecompanycode);
+            byte[] kserviceName = HmacSHA256(serviceName, kcompanycode);
+            byte[] kcustomerId = HmacSHA256(customerId, kserviceName);
+            byte[] kdeviceId = HmacSHA256(deviceId, kcustomerId);
+            byte[] kremitterId = HmacSHA256(remitterId, kdeviceId);
+            byte[] kamount = HmacSHA256(amount, kremitterId);
+            byte[] kRMRate = HmacSHA256(RMRate, kamount);
+            byte[] kRMLCAmt = HmacSHA256(RMLCAmt, kRMRate);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kRMLCAmt);
+            return kSigning;
+        }
+
+        private bool VerifySignatureResendOTPMPIN(string signatureReceived, string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode)
+        {
+            if (Convert.ToBase64String(getResendOTPSignatureKeyPIN(dateStamp, deviceId, serviceName, phoneNumber, CompanyCode)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getResendOTPSignatureKeyPIN(string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekPhone = HmacSHA256(dateStamp, kSecret);
+            byte[] kPhone = HmacSHA256(phoneNumber, datekPhone);
+            byte[] kdevice = HmacSHA256(deviceId, kPhone);
+            byte[] kService = HmacSHA256(serviceName, kdevice);
+            byte[] kCompany = HmacSHA256(CompanyCode, kService);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
+            return kSigning;
+        }
+
+        private bool VerifySignatureResendOTP(string signatureReceived, string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode)
+        {
+            if (Convert.ToBase64String(getResendOTPSignatureKey(dateStamp, deviceId, serviceName, phoneNumber, CompanyCode)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getResendOTPSignatureKey(string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekPhone = HmacSHA256(dateStamp, kSecret);
+            byte[] kPhone = HmacSHA256(phoneNumber, datekPhone);
+            byte[] kdevice = HmacSHA256(deviceId, kPhone);
+            byte[] kService = HmacSHA256(serviceName, kdevice);
+            byte[] kCompany = HmacSHA256(CompanyCode, kService);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
+            return kSigning;
+        }
+
+        private bool VerifySignatureResendOTPBENE(string signatureReceived, string dateStamp, string deviceId, string serviceName, string CompanyCode)
+        {
+            if (Convert.ToBase64String(getResendOTPSignatureKeyBENE(dateStamp, deviceId, serviceName, CompanyCode)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getResendOTPSignatureKeyBENE(string dateStamp, string deviceId, string serviceName, string CompanyCode)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kDate = HmacSHA256(dateStamp, kSecret);
+            byte[] kdevice = HmacSHA256(deviceId, kDate);
+            byte[] kService = HmacSHA256(serviceName, kdevice);
+            byte[] kCompany = HmacSHA256(CompanyCode, kService);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
+            return kSigning;
+        }
+        private bool VerifySignatureBuildVerRequest(FetchBuildVerRequest userData)
+        {
+            if (Convert.ToBase64String(getBuildVerSignatureKey(userData)).Trim().Equals(userData.signature.Trim()))
+                return true;
+            else
+                return false;
+        }
+        private byte[] getBuildVerSignatureKey(FetchBuildVerRequest userData)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekdateStamp = HmacSHA256(userData.dateStamp, kSecret);
+            byte[] kdeviceId = HmacSHA256(userData.deviceId, datekdateStamp);
+            byte[] kserviceName = HmacSHA256(userData.serviceName, kdeviceId);
+
+            byte[] kCompanyCode = HmacSHA256(userData.companyCode, kserviceName);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompanyCode);
+            return kSigning;
+        }
+
+        #region
+        private byte[] getContactUsKey(string dateStamp, string serviceName, string CustomerMobileNo, string CompanyCode, string deviceID, string Name, string Email, string reason, string description)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekIDNo = HmacSHA256(dateStamp, kSecret);
+            byte[] kIDNo = HmacSHA256(serviceName, datekIDNo);
+            byte[] kPhone = HmacSHA256(CustomerMobileNo, kIDNo);
+
+            byte[] kcompanyCode = HmacSHA256(CompanyCode, kPhone);
+            byte[] device = HmacSHA256(deviceID, kcompanyCode);
+            byte[] kname = HmacSHA256(Name, device);
+            byte[] kEmail = HmacSHA256(Email, kname);
+            byte[] kReason = HmacSHA256(reason, kEmail);
+            byte[] kdescription = HmacSHA256(description, kReason);
+
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kdescription);
+            return kSigning;
+        }
+
+        private bool VerifySignatureForContactUs(string signatureReceived, string dateStamp, string serviceName, string CustomerMobileNo, string CompanyCode, string deviceID, string Name, string Email, string reason, string description)
+        {
+            if (Convert.ToBase64String(getContactUsKey(dateStamp, serviceName, CustomerMobileNo, CompanyCode, deviceID, Name, Email, reason, description)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+        #endregion
+
+        #region Fetch PIN API
+        private bool VerifySignatureUpdatePINRequest(FetchUpdatePINRequest userData)
+        {
+            if (Convert.ToBase64String(getUpdatePINSignatureKey(userData)).Trim().Equals(userData.signature.Trim()))
+                return true;
+            else
+                return false;
+        }
+        private byte[] getUpdatePINSignatureKey(FetchUpdatePINRequest userData)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekcustID = HmacSHA256(userData.custID, kSecret);
+            byte[] kdateStamp = HmacSHA256(userData.dateStamp, datekcustID);
+            byte[] kdeviceId = HmacSHA256(userData.DeviceID, kdateStamp);
+            byte[] kserviceName = HmacSHA256(userData.serviceName, kdeviceId);
+            byte[] kpwd = HmacSHA256("100", kserviceName);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kpwd);
+            return kSigning;
+        }
+        private bool VerifySignatureFetchForgetPINRequest(FetchForgetPINRequest userData)
+        {
+            Login loginData = new Login();
+            loginData = logic.AuthenticateUserWithMob(Convert.ToString(userData.Phone.ToString()), userData.DeviceId);
+            if (loginData != null)
+            {
+                userData.Passwrd = Convert.ToString(loginData.Password);
+            }
+            else
+            {
+                userData.Passwrd = "";
+            }
+            if (Convert.ToBase64String(getForgetPINSignatureKey(userData)).Trim().Equals(userData.signature.Trim()))
+                return true;
+            else
+                return false;
+        }
+        private byte[] getForgetPINSignatureKey(FetchForgetPINRequest userData)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datedateStamp = HmacSHA256(userData.dateStamp, kSecret);
+            byte[] kphone = HmacSHA256(userData.Phone, datedateStamp);
+
+            byte[] kDeviceId = HmacSHA256(userData.DeviceId, kphone);
+            byte[] kService = HmacSHA256(userData.serviceName, kDeviceId);
+            byte[] kcurCode = HmacSHA256("100", kService);
+
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kcurCode);
+            return kSigning;
+        }
+
+        #endregion
+
+        #region Activation Module Flow
+        private bool VerifySignatureForFetchDeviceId(FetchActivateAccountRequest userData)
+        {
+            userData.Passwrd = "";
+            if (Convert.ToBase64String(getActivateAccountSignatureKey(userData)).Trim().Equals(userData.signature.Trim()))
+                return true;
+            else
+                return false;
+        }
+        #endregion
+
+    }
+}
