@@ -569,7 +569,7 @@ namespace IXBENEX.OnlineHelper
             }
         }
        
-        public int InsertCustomer(IXBENEX.Customer objprofile)
+        public int InsertCustomer(IXBENEX.OnlineHelper.Customer objprofile)
         {
             this.logic = new ONLINETORNENO_LOGIC();
             return this.logic.InsertCustomer(objprofile);

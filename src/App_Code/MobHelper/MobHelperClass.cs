@@ -15,7 +15,7 @@ using System.Web.UI.HtmlControls;
 
 namespace IXBENEX.MobHelper
 {
-    public class MobHelperClass
+    public partial class MobHelperClass
     {
         TORNENO_LOGIC logic;
 

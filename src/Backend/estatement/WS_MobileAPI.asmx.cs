@@ -4,9 +4,7 @@ using System.Net.NetworkInformation;
 using System.Web.Script.Serialization;
 using System.Web.Script.Services;
 using System.Web.Services;
-using static braredor.Library.ConnectionSettings;
 using IXBENEX.AppClasses;
-using static IXBENEX.AppClasses.WSSignature;
 namespace IXBENEX
 {
     [System.Web.Script.Services.ScriptService]

@@ -1,7 +1,7 @@
 using IXBENEX.AppClasses;
 using IXBENEX.MobDAL;
-using IXBENEX.MobMailFactorys;
-using IXBENEX.MobMails;
+using IXBENEX.OnlineMailFactorys;
+using IXBENEX.OnlineMails;
 using Newtonsoft.Json;
 using System;
 using System.Configuration;
@@ -452,13 +452,13 @@ namespace IXBENEX.Commonclasses
 
             theDataSet.ReadXml(theReader);
 
-            MobMail objMobMail = new MobMail();
-            MobMailFactory objMobMailFactory = new MobMailFactory();
+            OnlineMail objMobMail = new OnlineMail();
+            OnlineMailFactory objMobMailFactory = new OnlineMailFactory();
             SqlConnection conn = null;
             conn = mobtornenodal.openConnection(conn);
 
             objMobMail.To.Add(new MailAddress(toEmail, Name));
-            MobMailFactory obj = new MobMailFactory();
+            OnlineMailFactory obj = new OnlineMailFactory();
             objMobMail.Subject = theDataSet.Tables[0].Rows[0]["subject"].ToString();
             objMobMail.Body = theDataSet.Tables[0].Rows[0]["Message"].ToString();
             objMobMail.Priority = MailPriority.Normal;

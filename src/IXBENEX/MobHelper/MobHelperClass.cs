@@ -3,14 +3,12 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Web;
-using IXBENEX.MobKeys;
 using IXBENEX.MobBLL;
 
 namespace IXBENEX.MobHelper
 {
     public partial class MobHelperClass
     {
-        TORNENO_LOGIC logic;
 
         /// <summary>
         /// AddRemittanceTransaction

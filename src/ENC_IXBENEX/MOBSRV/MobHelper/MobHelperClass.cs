@@ -8,9 +8,9 @@ namespace IXBENEX.MobHelper
     using IXBENEX.MobDAL;
     using System.Data.SqlClient;
     using System.Net;
-    using IXBENEX.MobMails;
+    using IXBENEX.OnlineMails;
     using System.Net.Mail;
-    using IXBENEX.MobMailFactorys;
+    using IXBENEX.OnlineMailFactorys;
     using IXBENEX.MobBLL;
     using System.Web;
     using Newtonsoft.Json;
@@ -20,7 +20,6 @@ namespace IXBENEX.MobHelper
     public partial class MobHelperClass
     {
 
-        TORNENO_LOGIC logic;
 
         #region Signature Verification- School      
 
@@ -475,12 +474,12 @@ namespace IXBENEX.MobHelper
             DataSet dsData = new DataSet();
             dsData.ReadXml(strreader);
             
-            MobMail objMail = new MobMail();
-            MobMailFactory objMobMailFactory = new IXBENEX.MobMailFactorys.MobMailFactory();
+            OnlineMail objMail = new OnlineMail();
+            OnlineMailFactory objMobMailFactory = new IXBENEX.OnlineMailFactorys.OnlineMailFactory();
             SqlConnection objSqlConnection = null;
             objSqlConnection = objDbOperations.openConnection(objSqlConnection);
             objMail.To.Add(new System.Net.Mail.MailAddress(toEmail, Name));
-            MobMailFactory objMailFact = new MobMailFactory();
+            OnlineMailFactory objMailFact = new OnlineMailFactory();
             objMail.Subject = dsData.Tables[0].Rows[0]["subject"].ToString();
             objMail.Body = dsData.Tables[0].Rows[0]["Message"].ToString();
             objMail.Priority = MailPriority.Normal;

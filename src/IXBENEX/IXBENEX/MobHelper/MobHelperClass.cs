@@ -14,7 +14,6 @@ namespace IXBENEX.MobHelper
     public partial class MobHelperClass
     {
 
-        IXBENEX.MobBLL.TORNENO_LOGIC logic;
 
         internal FetchfeedbackListResponse FetchfeedbackList(FetchFeedbackListRequest reqfeedbackList)
         {

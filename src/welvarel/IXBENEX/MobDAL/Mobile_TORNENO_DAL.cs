@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using IXBENEX.Commonclasses;
 using IXBENEX.MobHelper;
 using System.Web.Configuration;
-using IXBENEX.Helper;
 using System.Configuration;
 using IXBENEX.AppClasses;
 
