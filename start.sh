@@ -1,7 +1,7 @@
 #!/bin/bash
 # Builds IXBENEX and starts it on 127.0.0.1 with everything it needs: PostgreSQL with db/ loaded,
-# the SQL Server stand-in (stubs/sqlserver), the mail stand-in (aiosmtpd) and the host (nginx in
-# front of fastcgi-mono-server4). The service answers at http://127.0.0.1:8080/WS_MobileAPI.asmx.
+# the SQL Server stand-in (stubs/sqlserver), the mail stand-in (aiosmtpd), the SMS gateway
+# stand-in (stubs/sms) and the host (nginx in front of fastcgi-mono-server4). The service answers at http://127.0.0.1:8080/WS_MobileAPI.asmx.
 # ./stop.sh ends what this started.
 set -e
 cd "$(dirname "$0")"
@@ -27,6 +27,10 @@ done
 # Mail stand-in: keeps each message in .run/mail (a maildir)
 python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$RUN/mail" &
 echo $! > "$RUN/smtp.pid"
+
+# SMS gateway stand-in: keeps each message in .run/sms
+python3 stubs/sms/gateway.py 8090 "$RUN/sms" &
+echo $! > "$RUN/sms.pid"
 
 # Host: fastcgi-mono-server4 serving site/, nginx in front
 cd "$ROOT/site"

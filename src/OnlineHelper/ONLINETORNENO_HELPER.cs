@@ -356,7 +356,7 @@ namespace IXBENEX.OnlineHelper
                 {
                     msg = "Dear " + name + ",  You have initiated transaction resend OTP request from CONTOSO. OTP to verify the same is: " + otp;
                 }
-                string t = "http://bulksms.mysmsmantra.com:8080/WebSMS/SMSAPI.jsp?username=YOUR_SMS_USERNAME&password=YOUR_SMS_PASSWORD&sendername=YOUR_SENDER_ID&mobileno="+mobileNumber+"&message=" + msg;
+                string t = System.Configuration.ConfigurationManager.AppSettings["SMSGatewayURL"] + "?username=YOUR_SMS_USERNAME&password=YOUR_SMS_PASSWORD&sendername=YOUR_SENDER_ID&mobileno="+mobileNumber+"&message=" + msg;
 
                 WebClient client = new WebClient();
                 Stream data = client.OpenRead(t);
