@@ -120,6 +120,62 @@ namespace IXBENEX.MobHelper
             return result;
         }
 
+        private byte[] getPromoCodeSignatureKey(string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID)
+        {
+            string keystring = "SIGNATURE_KEY_PLACEHOLDER";
+
+            byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
+            byte[] kDateStamp = HmacSHA256(dateStamp, signatureString);
+            byte[] kServiceName = HmacSHA256(serviceName, kDateStamp);
+            byte[] kCustomerID = HmacSHA256(CustomerID, kServiceName);
+            byte[] kCompanyCode = HmacSHA256(CompanyCode, kCustomerID);
+            byte[] kDeviceID = HmacSHA256(deviceID, kCompanyCode);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kDeviceID);
+
+            return kSigning;
+        }
+
+        private bool VerifySignatureForPromoCode(string signatureReceived, string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID)
+        {
+
+            bool result = false;
+            string signatureKey = Convert.ToBase64String(getPromoCodeSignatureKey(dateStamp, serviceName, CustomerID, CompanyCode, deviceID)).Trim();
+
+            if (signatureKey.Trim().Equals(signatureReceived.Trim()))
+            {
+                result = true;
+            }
+            return result;
+        }
+
+        private byte[] getAddPromotionSignatureKey(string dateStamp, string serviceName, string mobile, string CompanyCode, string deviceID)
+        {
+            string keystring = "SIGNATURE_KEY_PLACEHOLDER";
+
+            byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
+            byte[] kDateStamp = HmacSHA256(dateStamp, signatureString);
+            byte[] kServiceName = HmacSHA256(serviceName, kDateStamp);
+            byte[] kMobile = HmacSHA256(mobile, kServiceName);
+            byte[] kCompanyCode = HmacSHA256(CompanyCode, kMobile);
+            byte[] kDeviceID = HmacSHA256(deviceID, kCompanyCode);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kDeviceID);
+
+            return kSigning;
+        }
+
+        private bool VerifySignatureForAddPromotion(string signatureReceived, string dateStamp, string serviceName, string mobile, string CompanyCode, string deviceID)
+        {
+
+            bool result = false;
+            string signatureKey = Convert.ToBase64String(getAddPromotionSignatureKey(dateStamp, serviceName, mobile, CompanyCode, deviceID)).Trim();
+
+            if (signatureKey.Trim().Equals(signatureReceived.Trim()))
+            {
+                result = true;
+            }
+            return result;
+        }
+
         #endregion
 
         #region Sinature Verification- Registration
@@ -144,6 +200,91 @@ namespace IXBENEX.MobHelper
             bool result = false;
             string signatureKey = Convert.ToBase64String(getRegSignatureKey(dateStamp, serviceName, DeviceId, CompanyCode)).Trim();
 
+
+            if (signatureKey.Trim().Equals(signatureReceived.Trim()))
+            {
+                result = true;
+            }
+            return result;
+        }
+
+        private byte[] getAddCustomerSignatureKey(string dateStamp, string serviceName, string CustomerMobileNo, string CompanyCode, string deviceID, string CustomerNationality, string CustomerIDNo, string CustomerName)
+        {
+            string keystring = "SIGNATURE_KEY_PLACEHOLDER";
+
+            byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
+            byte[] kDateStamp = HmacSHA256(dateStamp, signatureString);
+            byte[] kServiceName = HmacSHA256(serviceName, kDateStamp);
+            byte[] kCustomerMobileNo = HmacSHA256(CustomerMobileNo, kServiceName);
+            byte[] kCompanyCode = HmacSHA256(CompanyCode, kCustomerMobileNo);
+            byte[] kDeviceID = HmacSHA256(deviceID, kCompanyCode);
+            byte[] kCustomerNationality = HmacSHA256(CustomerNationality, kDeviceID);
+            byte[] kCustomerIDNo = HmacSHA256(CustomerIDNo, kCustomerNationality);
+            byte[] kCustomerName = HmacSHA256(CustomerName, kCustomerIDNo);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCustomerName);
+
+            return kSigning;
+        }
+
+        private bool VerifySignatureForAddCustomerData(string signatureReceived, string dateStamp, string serviceName, string CustomerMobileNo, string CompanyCode, string deviceID, string CustomerNationality, string CustomerIDNo, string CustomerName)
+        {
+
+            bool result = false;
+            string signatureKey = Convert.ToBase64String(getAddCustomerSignatureKey(dateStamp, serviceName, CustomerMobileNo, CompanyCode, deviceID, CustomerNationality, CustomerIDNo, CustomerName)).Trim();
+
+            if (signatureKey.Trim().Equals(signatureReceived.Trim()))
+            {
+                result = true;
+            }
+            return result;
+        }
+
+        private byte[] getCustOTPSignatureKey(string dateStamp, string serviceName, string CompanyCode, string OTP)
+        {
+            string keystring = "SIGNATURE_KEY_PLACEHOLDER";
+
+            byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
+            byte[] kDateStamp = HmacSHA256(dateStamp, signatureString);
+            byte[] kServiceName = HmacSHA256(serviceName, kDateStamp);
+            byte[] kCompanyCode = HmacSHA256(CompanyCode, kServiceName);
+            byte[] kOTP = HmacSHA256(OTP, kCompanyCode);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kOTP);
+
+            return kSigning;
+        }
+
+        private bool VerifySignatureForCustOTP(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string OTP)
+        {
+
+            bool result = false;
+            string signatureKey = Convert.ToBase64String(getCustOTPSignatureKey(dateStamp, serviceName, CompanyCode, OTP)).Trim();
+
+            if (signatureKey.Trim().Equals(signatureReceived.Trim()))
+            {
+                result = true;
+            }
+            return result;
+        }
+
+        private byte[] getCustResendOTPSignatureKey(string dateStamp, string serviceName, string CompanyCode, string CustomerID)
+        {
+            string keystring = "SIGNATURE_KEY_PLACEHOLDER";
+
+            byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
+            byte[] kDateStamp = HmacSHA256(dateStamp, signatureString);
+            byte[] kServiceName = HmacSHA256(serviceName, kDateStamp);
+            byte[] kCompanyCode = HmacSHA256(CompanyCode, kServiceName);
+            byte[] kCustomerID = HmacSHA256(CustomerID, kCompanyCode);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCustomerID);
+
+            return kSigning;
+        }
+
+        private bool VerifySignatureForCustResendOTP(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string CustomerID)
+        {
+
+            bool result = false;
+            string signatureKey = Convert.ToBase64String(getCustResendOTPSignatureKey(dateStamp, serviceName, CompanyCode, CustomerID)).Trim();
 
             if (signatureKey.Trim().Equals(signatureReceived.Trim()))
             {
@@ -178,6 +319,225 @@ namespace IXBENEX.MobHelper
             bool result = false;
             string signatureKey = Convert.ToBase64String(getBeneSignatureKey(dateStamp, serviceName, Convert.ToString(CustomerID), CompanyCode)).Trim();
 
+
+            if (signatureKey.Trim().Equals(signatureReceived.Trim()))
+            {
+                result = true;
+            }
+            return result;
+        }
+
+        private byte[] getBeneUpdateSignatureKey(string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID, string BeneID)
+        {
+            string keystring = "SIGNATURE_KEY_PLACEHOLDER";
+
+            byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
+            byte[] kDateStamp = HmacSHA256(dateStamp, signatureString);
+            byte[] kServiceName = HmacSHA256(serviceName, kDateStamp);
+            byte[] kCustomerID = HmacSHA256(CustomerID, kServiceName);
+            byte[] kCompanyCode = HmacSHA256(CompanyCode, kCustomerID);
+            byte[] kDeviceID = HmacSHA256(deviceID, kCompanyCode);
+            byte[] kBeneID = HmacSHA256(BeneID, kDeviceID);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kBeneID);
+
+            return kSigning;
+        }
+
+        private bool VerifySignatureForBeneUpdateData(string signatureReceived, string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID, string BeneID)
+        {
+
+            bool result = false;
+            string signatureKey = Convert.ToBase64String(getBeneUpdateSignatureKey(dateStamp, serviceName, CustomerID, CompanyCode, deviceID, BeneID)).Trim();
+
+            if (signatureKey.Trim().Equals(signatureReceived.Trim()))
+            {
+                result = true;
+            }
+            return result;
+        }
+
+        private byte[] getAddBeneSignatureKey(string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID)
+        {
+            string keystring = "SIGNATURE_KEY_PLACEHOLDER";
+
+            byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
+            byte[] kDateStamp = HmacSHA256(dateStamp, signatureString);
+            byte[] kServiceName = HmacSHA256(serviceName, kDateStamp);
+            byte[] kCustomerID = HmacSHA256(CustomerID, kServiceName);
+            byte[] kCompanyCode = HmacSHA256(CompanyCode, kCustomerID);
+            byte[] kDeviceID = HmacSHA256(deviceID, kCompanyCode);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kDeviceID);
+
+            return kSigning;
+        }
+
+        private bool VerifySignatureForAddBeneData(string signatureReceived, string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID)
+        {
+
+            bool result = false;
+            string signatureKey = Convert.ToBase64String(getAddBeneSignatureKey(dateStamp, serviceName, CustomerID, CompanyCode, deviceID)).Trim();
+
+            if (signatureKey.Trim().Equals(signatureReceived.Trim()))
+            {
+                result = true;
+            }
+            return result;
+        }
+
+        #endregion
+
+        #region Receipt
+
+        private byte[] getReceiptSignatureKey(string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID)
+        {
+            string keystring = "SIGNATURE_KEY_PLACEHOLDER";
+
+            byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
+            byte[] kDateStamp = HmacSHA256(dateStamp, signatureString);
+            byte[] kServiceName = HmacSHA256(serviceName, kDateStamp);
+            byte[] kCustomerID = HmacSHA256(CustomerID, kServiceName);
+            byte[] kCompanyCode = HmacSHA256(CompanyCode, kCustomerID);
+            byte[] kDeviceID = HmacSHA256(deviceID, kCompanyCode);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kDeviceID);
+
+            return kSigning;
+        }
+
+        private bool VerifySignatureForReceipt(string signatureReceived, string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID)
+        {
+
+            bool result = false;
+            string signatureKey = Convert.ToBase64String(getReceiptSignatureKey(dateStamp, serviceName, CustomerID, CompanyCode, deviceID)).Trim();
+
+            if (signatureKey.Trim().Equals(signatureReceived.Trim()))
+            {
+                result = true;
+            }
+            return result;
+        }
+
+        #endregion
+
+        #region Transaction Status
+
+        private byte[] getTransactionStatusSignatureKey(string dateStamp, string CompanyCode, string serviceName, string CustomerID, string deviceID, string RemitterID, string Status, string txnRefNo)
+        {
+            string keystring = "SIGNATURE_KEY_PLACEHOLDER";
+
+            byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
+            byte[] kDateStamp = HmacSHA256(dateStamp, signatureString);
+            byte[] kCompanyCode = HmacSHA256(CompanyCode, kDateStamp);
+            byte[] kServiceName = HmacSHA256(serviceName, kCompanyCode);
+            byte[] kCustomerID = HmacSHA256(CustomerID, kServiceName);
+            byte[] kDeviceID = HmacSHA256(deviceID, kCustomerID);
+            byte[] kRemitterID = HmacSHA256(RemitterID, kDeviceID);
+            byte[] kStatus = HmacSHA256(Status, kRemitterID);
+            byte[] kTxnRefNo = HmacSHA256(txnRefNo, kStatus);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kTxnRefNo);
+
+            return kSigning;
+        }
+
+        private bool VerifySignatureForTransactionStatusUpdate(string signatureReceived, string dateStamp, string CompanyCode, string serviceName, string CustomerID, string deviceID, string RemitterID, string Status, string txnRefNo)
+        {
+
+            bool result = false;
+            string signatureKey = Convert.ToBase64String(getTransactionStatusSignatureKey(dateStamp, CompanyCode, serviceName, CustomerID, deviceID, RemitterID, Status, txnRefNo)).Trim();
+
+            if (signatureKey.Trim().Equals(signatureReceived.Trim()))
+            {
+                result = true;
+            }
+            return result;
+        }
+
+        #endregion
+
+        #region Contact Us
+
+        private byte[] getAddContactUsSignatureKey(string dateStamp, string serviceName, string mobile, string CompanyCode, string deviceID)
+        {
+            string keystring = "SIGNATURE_KEY_PLACEHOLDER";
+
+            byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
+            byte[] kDateStamp = HmacSHA256(dateStamp, signatureString);
+            byte[] kServiceName = HmacSHA256(serviceName, kDateStamp);
+            byte[] kMobile = HmacSHA256(mobile, kServiceName);
+            byte[] kCompanyCode = HmacSHA256(CompanyCode, kMobile);
+            byte[] kDeviceID = HmacSHA256(deviceID, kCompanyCode);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kDeviceID);
+
+            return kSigning;
+        }
+
+        private bool VerifySignatureForAddContactUs(string signatureReceived, string dateStamp, string serviceName, string mobile, string CompanyCode, string deviceID)
+        {
+
+            bool result = false;
+            string signatureKey = Convert.ToBase64String(getAddContactUsSignatureKey(dateStamp, serviceName, mobile, CompanyCode, deviceID)).Trim();
+
+            if (signatureKey.Trim().Equals(signatureReceived.Trim()))
+            {
+                result = true;
+            }
+            return result;
+        }
+
+        #endregion
+
+        #region Feedback
+
+        private byte[] getAddFeedbackSignatureKey(string dateStamp, string serviceName, string mobile, string CompanyCode, string deviceID)
+        {
+            string keystring = "SIGNATURE_KEY_PLACEHOLDER";
+
+            byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
+            byte[] kDateStamp = HmacSHA256(dateStamp, signatureString);
+            byte[] kServiceName = HmacSHA256(serviceName, kDateStamp);
+            byte[] kMobile = HmacSHA256(mobile, kServiceName);
+            byte[] kCompanyCode = HmacSHA256(CompanyCode, kMobile);
+            byte[] kDeviceID = HmacSHA256(deviceID, kCompanyCode);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kDeviceID);
+
+            return kSigning;
+        }
+
+        private bool VerifySignatureForAddFeedback(string signatureReceived, string dateStamp, string serviceName, string mobile, string CompanyCode, string deviceID)
+        {
+
+            bool result = false;
+            string signatureKey = Convert.ToBase64String(getAddFeedbackSignatureKey(dateStamp, serviceName, mobile, CompanyCode, deviceID)).Trim();
+
+            if (signatureKey.Trim().Equals(signatureReceived.Trim()))
+            {
+                result = true;
+            }
+            return result;
+        }
+
+        #endregion
+
+        #region Loyality Redeem
+
+        private byte[] getLoyalityRedeemSignatureKey(string dateStamp, string serviceName, string CompanyCode, string deviceID)
+        {
+            string keystring = "SIGNATURE_KEY_PLACEHOLDER";
+
+            byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
+            byte[] kDateStamp = HmacSHA256(dateStamp, signatureString);
+            byte[] kServiceName = HmacSHA256(serviceName, kDateStamp);
+            byte[] kCompanyCode = HmacSHA256(CompanyCode, kServiceName);
+            byte[] kDeviceID = HmacSHA256(deviceID, kCompanyCode);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kDeviceID);
+
+            return kSigning;
+        }
+
+        private bool VerifySignatureForAddCustomerLoyalityRedeem(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string deviceID)
+        {
+
+            bool result = false;
+            string signatureKey = Convert.ToBase64String(getLoyalityRedeemSignatureKey(dateStamp, serviceName, CompanyCode, deviceID)).Trim();
 
             if (signatureKey.Trim().Equals(signatureReceived.Trim()))
             {

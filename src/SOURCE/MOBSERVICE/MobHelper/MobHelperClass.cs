@@ -205,6 +205,27 @@ namespace IXBENEX.MobHelper
             return kSigning;
         }
 
+        private bool VerifySignatureForAddDocuments(DocuploadsRequest objDocuploadrequest)
+        {
+            if (Convert.ToBase64String(getAddDocumentsSignatureKey(objDocuploadrequest)).Trim().Equals(objDocuploadrequest.signature.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getAddDocumentsSignatureKey(DocuploadsRequest objDocuploadrequest)
+        {
+            string key = "SIGNATURE_KEY_PLACEHOLDER";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekSecret = HmacSHA256(objDocuploadrequest.dateStamp, kSecret);
+            byte[] kservice = HmacSHA256(objDocuploadrequest.serviceName, datekSecret);
+            byte[] kcompanyCode = HmacSHA256(objDocuploadrequest.companyCode, kservice);
+            byte[] device = HmacSHA256(objDocuploadrequest.deviceId, kcompanyCode);
+            byte[] kcustid = HmacSHA256(Convert.ToString(objDocuploadrequest.custid), device);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kcustid);
+            return kSigning;
+        }
+
         private bool VerifySignatureForKYCOTPVerification(string signatureReceived, string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode, string OTP)
         {
             if (Convert.ToBase64String(getVerifyKYCOTPSignatureKey(dateStamp, deviceId, serviceName, phoneNumber, CompanyCode, OTP)).Trim().Equals(signatureReceived.Trim()))
@@ -463,6 +484,26 @@ namespace IXBENEX.MobHelper
             return objApiResponseData;
         }
 
+        /// <summary>
+        /// Rows to a list of T: each column fills the property of the same name (DBNull and columns with no property are skipped).
+        /// </summary>
+        internal static System.Collections.Generic.List<T> ConvertDataTable<T>(DataTable dt)
+        {
+            System.Collections.Generic.List<T> data = new System.Collections.Generic.List<T>();
+            foreach (DataRow row in dt.Rows)
+            {
+                T item = (T)Activator.CreateInstance(typeof(T), true);
+                foreach (DataColumn column in dt.Columns)
+                {
+                    System.Reflection.PropertyInfo pro = typeof(T).GetProperty(column.ColumnName);
+                    if (pro != null && row[column] != DBNull.Value)
+                        pro.SetValue(item, Convert.ChangeType(row[column], Nullable.GetUnderlyingType(pro.PropertyType) ?? pro.PropertyType), null);
+                }
+                data.Add(item);
+            }
+            return data;
+        }
+
         private bool VerifySignatureNotification(string signatureReceived, string dateStamp, string deviceId, string serviceName, string custId, string CompanyCode)
         {
             if (Convert.ToBase64String(getNotifictaionSignatureKey(dateStamp, deviceId, serviceName, custId, CompanyCode)).Trim().Equals(signatureReceived.Trim()))
@@ -677,6 +718,21 @@ namespace IXBENEX.MobHelper
                 return true;
             else
                 return false;
+        }
+
+        private byte[] getActivateAccountSignatureKey(FetchActivateAccountRequest userData)
+        {
+            string key = "SIGNATURE_KEY_PLACEHOLDER";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kIDNo = HmacSHA256(userData.cprno, kSecret);
+            byte[] datekIDNo = HmacSHA256(userData.dateStamp, kIDNo);
+            byte[] kPhone = HmacSHA256(userData.Phone, datekIDNo);
+            byte[] kdevice = HmacSHA256(userData.DeviceId, kPhone);
+            byte[] kService = HmacSHA256(userData.serviceName, kdevice);
+            byte[] kCompany = HmacSHA256(userData.CompanyCode, kService);
+            byte[] Passwrd = HmacSHA256(userData.Passwrd, kCompany);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", Passwrd);
+            return kSigning;
         }
         #endregion
 
