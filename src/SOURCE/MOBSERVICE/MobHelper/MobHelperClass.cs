@@ -215,7 +215,7 @@ namespace IXBENEX.MobHelper
 
         private byte[] getAddDocumentsSignatureKey(DocuploadsRequest objDocuploadrequest)
         {
-            string key = "SIGNATURE_KEY_PLACEHOLDER";
+            string key = "YOUR_SECRET_KEY";
             byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
             byte[] datekSecret = HmacSHA256(objDocuploadrequest.dateStamp, kSecret);
             byte[] kservice = HmacSHA256(objDocuploadrequest.serviceName, datekSecret);
@@ -722,7 +722,7 @@ namespace IXBENEX.MobHelper
 
         private byte[] getActivateAccountSignatureKey(FetchActivateAccountRequest userData)
         {
-            string key = "SIGNATURE_KEY_PLACEHOLDER";
+            string key = "YOUR_SECRET_KEY";
             byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
             byte[] kIDNo = HmacSHA256(userData.cprno, kSecret);
             byte[] datekIDNo = HmacSHA256(userData.dateStamp, kIDNo);
