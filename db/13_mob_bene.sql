@@ -33,7 +33,7 @@ declare
   v_name text := btrim(regexp_replace(coalesce(ben_fname, '') || ' ' || coalesce(ben_mname, '') || ' '
                    || coalesce(ben_lname, ''), '\s+', ' ', 'g'));
   v_id int;
-  v_otp text := '';
+  v_otp text;
   c customer%rowtype;
 begin
   select * into c from customer cu where cu.cust_id = ben_rem and cu.ccode = spmob_beneins_v6.ccode;
