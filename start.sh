@@ -1,7 +1,8 @@
 #!/bin/bash
 # Builds IXBENEX and starts it on 127.0.0.1 with everything it needs: PostgreSQL with db/ loaded,
 # the SQL Server stand-in (stubs/sqlserver), the mail stand-in (aiosmtpd), the SMS gateway
-# stand-in (stubs/sms) and the host (nginx in front of fastcgi-mono-server4). The service answers at http://127.0.0.1:8080/WS_MobileAPI.asmx.
+# stand-in (stubs/sms) and the host (nginx in front of fastcgi-mono-server4).
+# The service answers at http://127.0.0.1:8080/WS_MobileAPI.asmx.
 # ./stop.sh ends what this started.
 set -e
 cd "$(dirname "$0")"
@@ -11,6 +12,7 @@ PG=/usr/lib/postgresql/15/bin
 ./stop.sh >/dev/null 2>&1 || true
 mkdir -p "$RUN/mail" /tmp/ixbenex/logs
 dotnet build -v q -nologo src/IXBENEX.csproj
+dotnet build -v q -nologo stubs/sqlserver/SqlServerStub.csproj
 
 # PostgreSQL, in a fresh data folder the postgres user can reach
 PGDATA=$(mktemp -d /tmp/ixbenex-pg.XXXXXX)
@@ -24,8 +26,13 @@ for f in db/*.sql; do
     psql -h 127.0.0.1 -U postgres -d ixbenex -q -v ON_ERROR_STOP=1 -f "$f" >/dev/null
 done
 
+# SQL Server stand-in: hands the site's stored-procedure calls on to PostgreSQL
+dotnet stubs/sqlserver/bin/Debug/net10.0/SqlServerStub.dll 1433 \
+    "Host=127.0.0.1;Port=5432;Username=postgres;Database=ixbenex" > "$RUN/sqlserver.log" 2>&1 &
+echo $! > "$RUN/sqlserver.pid"
+
 # Mail stand-in: keeps each message in .run/mail (a maildir)
-python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$RUN/mail" &
+/usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$RUN/mail" &
 echo $! > "$RUN/smtp.pid"
 
 # SMS gateway stand-in: keeps each message in .run/sms
@@ -63,4 +70,5 @@ for i in $(seq 60); do
     curl -sf -o /dev/null "http://127.0.0.1:8080/WS_MobileAPI.asmx?wsdl" && break
     sleep 1
 done
+curl -sf -o /dev/null "http://127.0.0.1:8080/WS_MobileAPI.asmx?wsdl" || { echo "the service did not start"; exit 1; }
 echo "IXBENEX started: http://127.0.0.1:8080/WS_MobileAPI.asmx"

@@ -2,7 +2,7 @@
 # Ends what start.sh started, by process id.
 cd "$(dirname "$0")"
 RUN=$PWD/.run
-for p in nginx fastcgi smtp sms; do
+for p in nginx fastcgi smtp sms sqlserver; do
     [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null
     rm -f "$RUN/$p.pid"
 done
