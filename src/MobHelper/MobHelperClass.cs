@@ -137,6 +137,35 @@ namespace IXBENEX.MobHelper
 
             return fetchtrnsmodeRes;
         }
+        internal LiveChatResponse LiveChatOpr(LiveChatRequest LiveChat)
+        {
+            LiveChatResponse liveChatRes = new LiveChatResponse();
+            logic = new MobBLL.TORNENO_LOGIC();
+            if (VerifySignatureForLiveChat(LiveChat.signature, LiveChat.dateStamp, LiveChat.serviceName, Convert.ToString(LiveChat.companyCode), Convert.ToString(LiveChat.deviceUID), LiveChat.RemCode))
+            {
+                liveChatRes.ChatDetails = logic.LiveChatOpr(LiveChat);
+                liveChatRes.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+                liveChatRes.ApiResponse = GetApiResponse(1, "SUCCESS", "Succesfully Chat  Details");
+            }
+            else
+            {
+                liveChatRes.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (System.Configuration.ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC143LIVECHAT";
+                objLog.serviceName = "LiveChatOpr";
+                objLog.reqValue = JsonConvert.SerializeObject(LiveChat);
+                objLog.resValue = JsonConvert.SerializeObject(liveChatRes);
+                objLog.deviceID = Convert.ToString(LiveChat.deviceUID);
+                objLog.userID = Convert.ToString(LiveChat.RemCode);
+                objLog.serviceStatus = JsonConvert.SerializeObject(liveChatRes.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return liveChatRes;
+        }
         #region outreach
         internal APIRateResponse APIRate(APIRaterequest objAPIRaterequest)
         {

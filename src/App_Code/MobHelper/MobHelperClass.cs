@@ -193,6 +193,45 @@ namespace IXBENEX.MobHelper
         }
 
 
+        internal FetchTermCondResponse FetchTermCondition(FetchTermCondRequest objReq)
+        {
+            FetchTermCondResponse termResponse = new FetchTermCondResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureTermCondRequest(objReq))
+            {
+                FetchTermCondResponse termCondition = logic.FetchTermCondition(objReq);
+                if (termCondition != null)
+                {
+                    termResponse = termCondition;
+                    termResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "Terms and conditions fetched Succesfully");
+                }
+                else
+                {
+                    termResponse.ApiResponse = GetApiResponse(3, "No Data", "Terms and conditions are not available");
+                }
+                termResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                termResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC143TERMCON";
+                objLog.serviceName = "FetchTermCondition";
+                objLog.reqValue = JsonConvert.SerializeObject(objReq);
+                objLog.deviceID = Convert.ToString(objReq.DeviceId);
+                objLog.resValue = JsonConvert.SerializeObject(termResponse);
+                objLog.userID = String.Empty;
+                objLog.serviceStatus = JsonConvert.SerializeObject(termResponse.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return termResponse;
+        }
+
+
         internal AuthenticateUserResponse authenticateUser(SignatureData signatureData)
         {
             AuthenticateUserResponse loginResponse = new AuthenticateUserResponse();

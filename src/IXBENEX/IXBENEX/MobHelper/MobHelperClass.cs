@@ -284,6 +284,46 @@ namespace IXBENEX.MobHelper
         }
 
 
+        // Used when Transaction receipt details are added for download
+        internal AddTransReceiptResponse AddTransReceipt(AddTransReceiptRequest TransReceipt)
+        {
+            AddTransReceiptResponse objResp = new AddTransReceiptResponse();
+            logic = new IXBENEX.MobBLL.TORNENO_LOGIC();
+            if (VerifySignatureForAddTransReceipt(Convert.ToString(TransReceipt.signature),
+               Convert.ToString(TransReceipt.dateStamp), Convert.ToString(TransReceipt.serviceName), Convert.ToString(TransReceipt.custid), Convert.ToString(TransReceipt.companyCode), Convert.ToString(TransReceipt.deviceId), Convert.ToString(TransReceipt.transrefno)))
+            {
+                AddTransReceiptResponse receipt = logic.AddTransReceipt(TransReceipt);
+                if (receipt != null)
+                {
+                    objResp = receipt;
+                    objResp.ApiResponse = GetApiResponse(1, "SUCCESS", "Get Transaction details Successfully");
+                }
+                else
+                {
+                    objResp.ApiResponse = GetApiResponse(3, "FAILURE", "Fetching Details Failed");
+                }
+                objResp.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                objResp.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objjLog = new MLog();
+                objjLog.tableName = "PBC147RM";
+                objjLog.serviceName = "AddTransReceipt";
+                objjLog.reqValue = JsonConvert.SerializeObject(TransReceipt);
+                objjLog.resValue = JsonConvert.SerializeObject(objResp);
+                objjLog.deviceID = Convert.ToString(TransReceipt.deviceId);
+                objjLog.userID = Convert.ToString(TransReceipt.custid);
+                objjLog.serviceStatus = JsonConvert.SerializeObject(objResp.ApiResponse);
+                objjLog.reqFrom = "1";
+                logic.writeLog(objjLog);
+            }
+            return objResp;
+        }
+
         // Used when Bene Rate is fetched
         internal FetchBeneRateResponse AuthenticateBeneRate(FetchBeneRateRequest objRate)
         {
@@ -556,6 +596,82 @@ namespace IXBENEX.MobHelper
             return objResp;
         }
 
+        internal AddProfilePicResponse AddProfilePic(AddProfilePicRequest ProfilePic)
+        {
+            AddProfilePicResponse objResp = new AddProfilePicResponse();
+            logic = new IXBENEX.MobBLL.TORNENO_LOGIC();
+            if (VerifySignatureForProfileData(Convert.ToString(ProfilePic.signature),
+               Convert.ToString(ProfilePic.dateStamp), Convert.ToString(ProfilePic.serviceName), Convert.ToString(ProfilePic.custid), Convert.ToString(ProfilePic.companyCode), Convert.ToString(ProfilePic.deviceId)))
+            {
+                objResp = logic.AddProfilePic(ProfilePic);
+                if (objResp.flag != null)
+                {
+                    objResp.ApiResponse = GetApiResponse(1, "SUCCESS", "Profile picture updated Succesfully");
+                }
+                else
+                {
+                    objResp.ApiResponse = GetApiResponse(3, "FAILURE", "Profile picture updation failed");
+                }
+                objResp.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                objResp.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objjLog = new MLog();
+                objjLog.tableName = "PBC143REM";
+                objjLog.serviceName = "AddProfilePic";
+                objjLog.reqValue = JsonConvert.SerializeObject(ProfilePic);
+                objjLog.resValue = JsonConvert.SerializeObject(objResp);
+                objjLog.deviceID = Convert.ToString(ProfilePic.deviceId);
+                objjLog.userID = Convert.ToString(ProfilePic.custid);
+                objjLog.serviceStatus = JsonConvert.SerializeObject(objResp.ApiResponse);
+                objjLog.reqFrom = "1";
+                logic.writeLog(objjLog);
+            }
+            return objResp;
+        }
+
+        internal EditProfileResponse EditProfile(EditProfileRequest EditProfile)
+        {
+            EditProfileResponse objResp = new EditProfileResponse();
+            logic = new IXBENEX.MobBLL.TORNENO_LOGIC();
+            if (VerifySignatureForProfileData(Convert.ToString(EditProfile.signature),
+               Convert.ToString(EditProfile.dateStamp), Convert.ToString(EditProfile.serviceName), Convert.ToString(EditProfile.custid), Convert.ToString(EditProfile.companyCode), Convert.ToString(EditProfile.deviceId)))
+            {
+                objResp = logic.EditProfile(EditProfile);
+                if (objResp.flag != null)
+                {
+                    objResp.ApiResponse = GetApiResponse(1, "SUCCESS", "Profile updated Succesfully");
+                }
+                else
+                {
+                    objResp.ApiResponse = GetApiResponse(3, "FAILURE", "Profile updation failed");
+                }
+                objResp.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                objResp.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objjLog = new MLog();
+                objjLog.tableName = "PBC143REM";
+                objjLog.serviceName = "EditProfile";
+                objjLog.reqValue = JsonConvert.SerializeObject(EditProfile);
+                objjLog.resValue = JsonConvert.SerializeObject(objResp);
+                objjLog.deviceID = Convert.ToString(EditProfile.deviceId);
+                objjLog.userID = Convert.ToString(EditProfile.custid);
+                objjLog.serviceStatus = JsonConvert.SerializeObject(objResp.ApiResponse);
+                objjLog.reqFrom = "1";
+                logic.writeLog(objjLog);
+            }
+            return objResp;
+        }
+
         internal AddCustomerLoyaltyRedeemResponse AddCustomerLoyaltyRedeem(AddCustomerLoyaltyRedeemRequest loyalityPointRedeemRequest)
         {
             AddCustomerLoyaltyRedeemResponse response = new AddCustomerLoyaltyRedeemResponse();
@@ -614,6 +730,116 @@ namespace IXBENEX.MobHelper
             }
             return response;
 
+        }
+
+        internal AddMerchantRedeemResponse AddMerchantRedeemApprove(AddMerchantRedeemRequest MerchantRedeemApprove)
+        {
+            AddMerchantRedeemResponse response = new AddMerchantRedeemResponse();
+            logic = new IXBENEX.MobBLL.TORNENO_LOGIC();
+            if (VerifySignatureForLoyalityStatus(Convert.ToString(MerchantRedeemApprove.signature),
+               Convert.ToString(MerchantRedeemApprove.dateStamp), Convert.ToString(MerchantRedeemApprove.serviceName), Convert.ToString(MerchantRedeemApprove.custid),
+               Convert.ToString(MerchantRedeemApprove.companyCode), Convert.ToString(MerchantRedeemApprove.deviceId), Convert.ToString(MerchantRedeemApprove.refno)))
+            {
+                response = logic.AddMerchantRedeemApprove(MerchantRedeemApprove);
+                if (response.MerAppLtMail != null)
+                {
+                    response.ApiResponse = GetApiResponse(1, "SUCCESS", "Approved Succesfully");
+                }
+                else
+                {
+                    response.ApiResponse = GetApiResponse(3, "FAILURE", "Approval failed");
+                }
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objjLog = new MLog();
+                objjLog.tableName = "PBC485LPCUST";
+                objjLog.serviceName = "AddMerchantRedeemApprove";
+                objjLog.reqValue = JsonConvert.SerializeObject(MerchantRedeemApprove);
+                objjLog.resValue = JsonConvert.SerializeObject(response);
+                objjLog.deviceID = Convert.ToString(MerchantRedeemApprove.deviceId);
+                objjLog.userID = Convert.ToString(MerchantRedeemApprove.custid);
+                objjLog.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objjLog.reqFrom = "1";
+                logic.writeLog(objjLog);
+            }
+            return response;
+        }
+
+        internal UpdateCustomerLoyalityStatusResponse UpdateCustomerLoyaltyStatus(UpdateCustomerLoyalityStatusRequest ChangeCustomerLoyaltyStatus)
+        {
+            UpdateCustomerLoyalityStatusResponse response = new UpdateCustomerLoyalityStatusResponse();
+            logic = new IXBENEX.MobBLL.TORNENO_LOGIC();
+            if (VerifySignatureForLoyalityStatus(Convert.ToString(ChangeCustomerLoyaltyStatus.signature),
+               Convert.ToString(ChangeCustomerLoyaltyStatus.dateStamp), Convert.ToString(ChangeCustomerLoyaltyStatus.serviceName), Convert.ToString(ChangeCustomerLoyaltyStatus.custid),
+               Convert.ToString(ChangeCustomerLoyaltyStatus.companyCode), Convert.ToString(ChangeCustomerLoyaltyStatus.deviceId), Convert.ToString(ChangeCustomerLoyaltyStatus.refno)))
+            {
+                response = logic.UpdateCustomerLoyaltyStatus(ChangeCustomerLoyaltyStatus);
+                if (response.CustCancelLtMail != null)
+                {
+                    response.ApiResponse = GetApiResponse(1, "SUCCESS", "Status updated Succesfully");
+                }
+                else
+                {
+                    response.ApiResponse = GetApiResponse(3, "FAILURE", "Status updation failed");
+                }
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objjLog = new MLog();
+                objjLog.tableName = "PBC485LPCUST";
+                objjLog.serviceName = "UpdateCustomerLoyaltyStatus";
+                objjLog.reqValue = JsonConvert.SerializeObject(ChangeCustomerLoyaltyStatus);
+                objjLog.resValue = JsonConvert.SerializeObject(response);
+                objjLog.deviceID = Convert.ToString(ChangeCustomerLoyaltyStatus.deviceId);
+                objjLog.userID = Convert.ToString(ChangeCustomerLoyaltyStatus.custid);
+                objjLog.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objjLog.reqFrom = "1";
+                logic.writeLog(objjLog);
+            }
+            return response;
+        }
+
+        internal FetchMerchantResponse DisplayMerchantList(FetchMerchantRequest MerchantList)
+        {
+            FetchMerchantResponse objResp = new FetchMerchantResponse();
+            logic = new IXBENEX.MobBLL.TORNENO_LOGIC();
+            if (VerifySignatureForMerchantList(Convert.ToString(MerchantList.signature),
+               Convert.ToString(MerchantList.dateStamp), Convert.ToString(MerchantList.serviceName), Convert.ToString(MerchantList.customerID),
+               Convert.ToString(MerchantList.companyCode), Convert.ToString(MerchantList.deviceId), Convert.ToString(MerchantList.merchantID)))
+            {
+                objResp.LpMerchantApproveList = logic.DisplayMerchantList(MerchantList);
+                objResp.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+                objResp.ApiResponse = GetApiResponse(1, "SUCCESS", "Details fetched Succesfully");
+            }
+            else
+            {
+                objResp.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objjLog = new MLog();
+                objjLog.tableName = "PBC485LPCUST";
+                objjLog.serviceName = "DisplayMerchantList";
+                objjLog.reqValue = JsonConvert.SerializeObject(MerchantList);
+                objjLog.resValue = JsonConvert.SerializeObject(objResp);
+                objjLog.deviceID = Convert.ToString(MerchantList.deviceId);
+                objjLog.userID = Convert.ToString(MerchantList.customerID);
+                objjLog.serviceStatus = JsonConvert.SerializeObject(objResp.ApiResponse);
+                objjLog.reqFrom = "1";
+                logic.writeLog(objjLog);
+            }
+            return objResp;
         }
     }
 }

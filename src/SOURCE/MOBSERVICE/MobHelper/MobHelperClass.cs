@@ -91,6 +91,294 @@ namespace IXBENEX.MobHelper
             return response;
         }
 
+        internal FetchPreRegistrationResponse PreRegistration(FetchPreRegistrationRequest PreRegistrationData)
+        {
+            FetchPreRegistrationResponse response = new FetchPreRegistrationResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureForPreRegistration(PreRegistrationData))
+            {
+                if (logic.CheckKYCIPAddress(PreRegistrationData))
+                {
+                    response = logic.PreRegistration(PreRegistrationData);
+                    if (response.CustomerMail != null && response.customerId != "0")
+                    {
+                        response.ApiResponse = GetApiResponse(1, "SUCCESS", "Pre registration OTP Sent");
+                        SendSMS(PreRegistrationData.Phone, response.CustomerMail[0].OTP, response.CustomerMail[0].FULLNAME, string.Empty, 11);
+                        SendMail(response.CustomerMail[0].EMail, response.CustomerMail[0].FULLNAME, response.CustomerMail[0].OTP, "CustomerMobileRegOTP", string.Empty);
+                    }
+                    else
+                    {
+                        response.customerId = "FAILURE";
+                        response.ApiResponse = GetApiResponse(3, "FAILURE", "Pre registration failed");
+                    }
+                    response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+                }
+                else
+                {
+                    response.customerId = "FAILURE";
+                    response.ApiResponse = GetApiResponse(4, "IPADDRESSINCORRECT", "You are not authorized to use app from this location. Please contact Northwind Remittance Co. for more information.");
+                }
+            }
+            else
+            {
+                response.customerId = "FAILURE";
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143REM";
+                objMLoG.serviceName = "PreRegistration";
+                objMLoG.reqValue = JsonConvert.SerializeObject(PreRegistrationData);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(PreRegistrationData.DeviceId);
+                objMLoG.userID = Convert.ToString(response.customerId);
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal PreRegistrationOTPResponse PreRegVerifyOTP(PreRegistrationOTPRequest PreRegVerify)
+        {
+            PreRegistrationOTPResponse response = new PreRegistrationOTPResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureForKYCOTPVerification(PreRegVerify.signature, PreRegVerify.dateStamp, PreRegVerify.DeviceId, PreRegVerify.serviceName, PreRegVerify.Phone, Convert.ToString(PreRegVerify.CompanyCode), PreRegVerify.OTP))
+            {
+                response = logic.PreRegVerifyOTP(PreRegVerify);
+                if (response.customerId != null && response.customerId != "0")
+                    response.ApiResponse = GetApiResponse(1, "SUCCESS", "OTP verified sucessfully");
+                else
+                    response.ApiResponse = GetApiResponse(3, "FAILURE", "OTP is Failed");
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143REM";
+                objMLoG.serviceName = "PreRegVerifyOTP";
+                objMLoG.reqValue = JsonConvert.SerializeObject(PreRegVerify);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(PreRegVerify.DeviceId);
+                objMLoG.userID = Convert.ToString(response.customerId);
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal NewCustomerRegResponse NewCustomerRegistration(NewCustomerRegRequest CustomerRegistration)
+        {
+            NewCustomerRegResponse response = new NewCustomerRegResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureForKYCCustRegistration(CustomerRegistration.signature, CustomerRegistration.dateStamp, CustomerRegistration.serviceName, Convert.ToString(CustomerRegistration.CustomerMobileNo),
+                CustomerRegistration.CompanyCode, CustomerRegistration.DeviceId, Convert.ToString(CustomerRegistration.Nationality), Convert.ToString(CustomerRegistration.CustomerIDNo), Convert.ToString(CustomerRegistration.CustomerFirstName)))
+            {
+                response.customerPreRegID = logic.NewCustomerRegistration(CustomerRegistration);
+                if (response.customerPreRegID != "0")
+                    response.ApiResponse = GetApiResponse(1, "SUCCESS", "Insert Details Succesfully");
+                else
+                    response.ApiResponse = GetApiResponse(3, "FAILURE", "Customer registration failed");
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143REM";
+                objMLoG.serviceName = "NewCustomerRegistration";
+                objMLoG.reqValue = JsonConvert.SerializeObject(CustomerRegistration);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(CustomerRegistration.DeviceId);
+                objMLoG.userID = string.Empty;
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal VideoUploadResponse VideoUpload(VideoUploadRequest VideoUploadData)
+        {
+            VideoUploadResponse response = new VideoUploadResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureForKYCVideoUpload(VideoUploadData.signature, VideoUploadData.dateStamp, VideoUploadData.serviceName, VideoUploadData.CompanyCode, VideoUploadData.DeviceId, Convert.ToString(VideoUploadData.ImageName)))
+            {
+                VideoUploadResponse uploaded = logic.VideoUpload(VideoUploadData);
+                if (uploaded != null && uploaded.SucessFlag != "0")
+                {
+                    response = uploaded;
+                    response.ApiResponse = GetApiResponse(1, "SUCCESS", "Video uploaded succesfully");
+                }
+                else
+                {
+                    response.ApiResponse = GetApiResponse(3, "FAILURE", "Video upload failed");
+                }
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143KYC_IMG";
+                objMLoG.serviceName = "VideoUpload";
+                objMLoG.reqValue = JsonConvert.SerializeObject(VideoUploadData);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(VideoUploadData.DeviceId);
+                objMLoG.userID = string.Empty;
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal ImageUploadResponse ImageUpload(ImageUploadRequest ImageUploadData)
+        {
+            ImageUploadResponse response = new ImageUploadResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureForKYCImgUpload(ImageUploadData.signature, ImageUploadData.dateStamp, ImageUploadData.serviceName, ImageUploadData.CompanyCode, ImageUploadData.DeviceId, Convert.ToString(ImageUploadData.CustImageUp)))
+            {
+                ImageUploadResponse uploaded = logic.ImageUpload(ImageUploadData);
+                if (uploaded != null && uploaded.SucessFlag != "0")
+                {
+                    response = uploaded;
+                    response.ApiResponse = GetApiResponse(1, "SUCCESS", "Image uploaded succesfully");
+                }
+                else
+                {
+                    response.ApiResponse = GetApiResponse(3, "FAILURE", "Image upload failed");
+                }
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143KYC_IMG";
+                objMLoG.serviceName = "ImageUpload";
+                objMLoG.reqValue = JsonConvert.SerializeObject(ImageUploadData);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(ImageUploadData.DeviceId);
+                objMLoG.userID = string.Empty;
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal DocUploadResponse DocUpload(DocUploadRequest DocUploadData)
+        {
+            DocUploadResponse response = new DocUploadResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureForKYCDocUpload(DocUploadData.signature, DocUploadData.dateStamp, DocUploadData.serviceName, DocUploadData.CompanyCode, DocUploadData.DeviceId, Convert.ToString(DocUploadData.customerPreRegID)))
+            {
+                DocUploadResponse uploaded = logic.DocUpload(DocUploadData);
+                if (uploaded != null && uploaded.SucessFlag != "0")
+                {
+                    response = uploaded;
+                    response.ApiResponse = GetApiResponse(1, "SUCCESS", "Documents uploaded succesfully");
+                }
+                else
+                {
+                    response.ApiResponse = GetApiResponse(3, "FAILURE", "Documents upload failed");
+                }
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143KYCDOCU";
+                objMLoG.serviceName = "DocUpload";
+                objMLoG.reqValue = JsonConvert.SerializeObject(DocUploadData);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(DocUploadData.DeviceId);
+                objMLoG.userID = string.Empty;
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal KycApproveResponse KycApprove(KycApproveRequest KycApproveData)
+        {
+            KycApproveResponse response = new KycApproveResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureForKYCApprove(KycApproveData.signature, KycApproveData.dateStamp, KycApproveData.serviceName, KycApproveData.CompanyCode, KycApproveData.DeviceId, Convert.ToString(KycApproveData.CustMobileNo), Convert.ToString(KycApproveData.CustIIDNo)))
+            {
+                KycApproveResponse approved = logic.KycApprove(KycApproveData);
+                if (approved != null && approved.SucessFlag != "0")
+                {
+                    response = approved;
+                    response.ApiResponse = GetApiResponse(1, "SUCCESS", "KYC processed succesfully");
+                }
+                else
+                {
+                    response.ApiResponse = GetApiResponse(3, "FAILURE", "KYC process failed");
+                }
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143REM";
+                objMLoG.serviceName = "KycApprove";
+                objMLoG.reqValue = JsonConvert.SerializeObject(KycApproveData);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(KycApproveData.DeviceId);
+                objMLoG.userID = Convert.ToString(response.RemCode);
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal long KYCIDMISSIONLOG(string IDno, string MobileNo, string ErrorDescription, int Source, string Name)
+        {
+            logic = new TORNENO_LOGIC();
+            long newNo = logic.KYCIDMISSIONLOG(IDno, MobileNo, ErrorDescription, Source, Name);
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143REM";
+                objMLoG.serviceName = "KYCIDMISSIONLOG";
+                objMLoG.reqValue = JsonConvert.SerializeObject(new { IDno, MobileNo, ErrorDescription, Source, Name });
+                objMLoG.resValue = Convert.ToString(newNo);
+                objMLoG.deviceID = string.Empty;
+                objMLoG.userID = string.Empty;
+                objMLoG.serviceStatus = Convert.ToString(newNo);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return newNo;
+        }
+
         private bool VerifySignatureForPreRegistration(FetchPreRegistrationRequest PreRegistrationData)
         {
             Login userData = new Login();
@@ -245,6 +533,28 @@ namespace IXBENEX.MobHelper
             byte[] kService = HmacSHA256(serviceName, kdevice);
             byte[] kCompany = HmacSHA256(CompanyCode, kService);
             byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
+            return kSigning;
+        }
+
+        private bool VerifySignatureForKYCApprove(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string deviceID, string CustMobileNo, string CustIIDNo)
+        {
+            if (Convert.ToBase64String(getKYCApproveSignatureKey(dateStamp, serviceName, CompanyCode, deviceID, CustMobileNo, CustIIDNo)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getKYCApproveSignatureKey(string dateStamp, string serviceName, string CompanyCode, string deviceID, string CustMobileNo, string CustIIDNo)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekIDNo = HmacSHA256(dateStamp, kSecret);
+            byte[] kIDNo = HmacSHA256(serviceName, datekIDNo);
+            byte[] kcompanyCode = HmacSHA256(CompanyCode, kIDNo);
+            byte[] device = HmacSHA256(deviceID, kcompanyCode);
+            byte[] kPhone = HmacSHA256(CustMobileNo, device);
+            byte[] CIDNo = HmacSHA256(CustIIDNo, kPhone);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", CIDNo);
             return kSigning;
         }
         internal FetchFCMCheckResponse FetchFCMCheck(FetchFCMCheckRequest FetchFCMCheckData)
@@ -504,6 +814,66 @@ namespace IXBENEX.MobHelper
             return data;
         }
 
+        internal FetchNotificResponse Notification(FetchNotificRequest notice)
+        {
+            FetchNotificResponse response = new FetchNotificResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureNotification(notice.signature, notice.dateStamp, notice.DeviceId, notice.serviceName, notice.custId, notice.CompanyCode))
+            {
+                response.Notice = logic.Notification(notice);
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+                response.ApiResponse = GetApiResponse(1, "SUCCESS", "Notification fetched Succesfully");
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143NTF";
+                objMLoG.serviceName = "Notification";
+                objMLoG.reqValue = JsonConvert.SerializeObject(notice);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(notice.DeviceId);
+                objMLoG.userID = Convert.ToString(notice.custId);
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal FetchNotificResponse NotificationIsRead(FetchNotificRequest noticeIsRead)
+        {
+            FetchNotificResponse response = new FetchNotificResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureNotification(noticeIsRead.signature, noticeIsRead.dateStamp, noticeIsRead.DeviceId, noticeIsRead.serviceName, noticeIsRead.custId, noticeIsRead.CompanyCode))
+            {
+                response.Notice = logic.NotificationIsRead(noticeIsRead);
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+                response.ApiResponse = GetApiResponse(1, "SUCCESS", "Notification updated Succesfully");
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143NTF";
+                objMLoG.serviceName = "NotificationIsRead";
+                objMLoG.reqValue = JsonConvert.SerializeObject(noticeIsRead);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(noticeIsRead.DeviceId);
+                objMLoG.userID = Convert.ToString(noticeIsRead.custId);
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
         private bool VerifySignatureNotification(string signatureReceived, string dateStamp, string deviceId, string serviceName, string custId, string CompanyCode)
         {
             if (Convert.ToBase64String(getNotifictaionSignatureKey(dateStamp, deviceId, serviceName, custId, CompanyCode)).Trim().Equals(signatureReceived.Trim()))
@@ -626,6 +996,24 @@ namespace IXBENEX.MobHelper
             byte[] kSigning = HmacSHA256("SignatureVersion4", kCompanyCode);
             return kSigning;
         }
+        private bool VerifySignatureTermCondRequest(FetchTermCondRequest userData)
+        {
+            if (Convert.ToBase64String(getTermCondSignatureKey(userData)).Trim().Equals(userData.signature.Trim()))
+                return true;
+            else
+                return false;
+        }
+        private byte[] getTermCondSignatureKey(FetchTermCondRequest userData)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekdateStamp = HmacSHA256(userData.dateStamp, kSecret);
+            byte[] kdeviceId = HmacSHA256(userData.DeviceId, datekdateStamp);
+            byte[] kserviceName = HmacSHA256(userData.serviceName, kdeviceId);
+            byte[] kCompanyCode = HmacSHA256(userData.CompanyCode, kserviceName);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompanyCode);
+            return kSigning;
+        }
 
         #region
         private byte[] getContactUsKey(string dateStamp, string serviceName, string CustomerMobileNo, string CompanyCode, string deviceID, string Name, string Email, string reason, string description)
@@ -653,6 +1041,27 @@ namespace IXBENEX.MobHelper
                 return true;
             else
                 return false;
+        }
+
+        private bool VerifySignatureForLiveChat(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string deviceID, string RemCode)
+        {
+            if (Convert.ToBase64String(getLiveChatKey(dateStamp, serviceName, CompanyCode, deviceID, RemCode)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getLiveChatKey(string dateStamp, string serviceName, string CompanyCode, string deviceID, string RemCode)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekIDNo = HmacSHA256(dateStamp, kSecret);
+            byte[] kIDNo = HmacSHA256(serviceName, datekIDNo);
+            byte[] kcompanyCode = HmacSHA256(CompanyCode, kIDNo);
+            byte[] device = HmacSHA256(deviceID, kcompanyCode);
+            byte[] kRemCode = HmacSHA256(RemCode, device);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kRemCode);
+            return kSigning;
         }
         #endregion
 

@@ -38,6 +38,11 @@ namespace IXBENEX.MobBLL
 
         #region App start and reference data
 
+        public FetchTermCondResponse FetchTermCondition(FetchTermCondRequest objReq)
+        {
+            return FirstRow<FetchTermCondResponse>(objDAL.FetchTermCondition(objReq.CompanyCode, objReq.type));
+        }
+
         public BuildVer fetchBuildVersion(FetchBuildVerRequest ver)
         {
             return FirstRow<BuildVer>(objDAL.fetchBuildVersion(ver.companyCode, ver.buildVer, ver.platformVer, ver.deviceId, ver.mobileModel, ver.mobileVer));
@@ -134,6 +139,59 @@ namespace IXBENEX.MobBLL
 
         #region Onboarding and KYC
 
+        public bool CheckKYCIPAddress(FetchPreRegistrationRequest PreRegistrationData)
+        {
+            DataTable dt = objDAL.CheckKYCIpAddress(PreRegistrationData);
+            return dt != null && dt.Rows.Count > 0;
+        }
+
+        public FetchPreRegistrationResponse PreRegistration(FetchPreRegistrationRequest PreRegistrationData)
+        {
+            DataTable dt = objDAL.FetchPreRegistration(PreRegistrationData);
+            FetchPreRegistrationResponse res = FirstRow<FetchPreRegistrationResponse>(dt) ?? new FetchPreRegistrationResponse();
+            res.CustomerMail = ToList<CustomerMail>(dt);
+            return res;
+        }
+
+        public PreRegistrationOTPResponse PreRegVerifyOTP(PreRegistrationOTPRequest PreRegVerify)
+        {
+            DataSet ds = objDAL.PreRegistrationOTPVerifyOTP(PreRegVerify);
+            PreRegistrationOTPResponse res = FirstRow<PreRegistrationOTPResponse>(Table(ds, 0)) ?? new PreRegistrationOTPResponse();
+            res.CustomerMail = ToList<CustomerMail>(Table(ds, 1));
+            return res;
+        }
+
+        public string NewCustomerRegistration(NewCustomerRegRequest CustomerRegistration)
+        {
+            NewCustomerRegResponse row = FirstRow<NewCustomerRegResponse>(objDAL.InsertCustomerRegistration(CustomerRegistration));
+            return row == null ? "0" : row.customerPreRegID;
+        }
+
+        public VideoUploadResponse VideoUpload(VideoUploadRequest VideoUploadData)
+        {
+            return FirstRow<VideoUploadResponse>(objDAL.VideoUploadOperation(VideoUploadData));
+        }
+
+        public ImageUploadResponse ImageUpload(ImageUploadRequest ImageUploadData)
+        {
+            return FirstRow<ImageUploadResponse>(objDAL.ImageUploadOperation(ImageUploadData));
+        }
+
+        public DocUploadResponse DocUpload(DocUploadRequest DocUploadData)
+        {
+            return FirstRow<DocUploadResponse>(objDAL.DocUploadOperation(DocUploadData));
+        }
+
+        public KycApproveResponse KycApprove(KycApproveRequest KycApproveData)
+        {
+            return FirstRow<KycApproveResponse>(objDAL.KYCOperation(KycApproveData));
+        }
+
+        public long KYCIDMISSIONLOG(string IDno, string MobileNo, string ErrorDescription, int Source, string Name)
+        {
+            return objDAL.KYCIDMISSIONLOG(IDno, MobileNo, ErrorDescription, Source, Name);
+        }
+
         public DataTable AddCustomerDetails(AddCustomerRequest customerData)
         {
             return objDAL.InsertCustomer(customerData);
@@ -177,6 +235,16 @@ namespace IXBENEX.MobBLL
         #endregion
 
         #region Login, account and PIN
+
+        public AddProfilePicResponse AddProfilePic(AddProfilePicRequest ProfilePic)
+        {
+            return FirstRow<AddProfilePicResponse>(objDAL.AddProfilePic(ProfilePic)) ?? new AddProfilePicResponse();
+        }
+
+        public EditProfileResponse EditProfile(EditProfileRequest EditProfile)
+        {
+            return FirstRow<EditProfileResponse>(objDAL.EditProfile(EditProfile)) ?? new EditProfileResponse();
+        }
 
         public Login AuthenticateUser(string userName, string deviceID)
         {
@@ -271,6 +339,15 @@ namespace IXBENEX.MobBLL
 
         #region Rates and remittances
 
+        public AddTransReceiptResponse AddTransReceipt(AddTransReceiptRequest TransReceipt)
+        {
+            DataTable dt = Table(objDAL.GetTransactionDetails(TransReceipt), 0);
+            AddTransReceiptResponse res = FirstRow<AddTransReceiptResponse>(dt);
+            if (res != null)
+                res.DtValues = JsonConvert.SerializeObject(dt);
+            return res;
+        }
+
         public List<Rate> DisplayRate(FetchRateRequest objRate)
         {
             return ToList<Rate>(objDAL.GetRate(objRate));
@@ -320,6 +397,27 @@ namespace IXBENEX.MobBLL
         #endregion
 
         #region Loyalty, merchants and promotions
+
+        public AddMerchantRedeemResponse AddMerchantRedeemApprove(AddMerchantRedeemRequest MerchantRedeemApprove)
+        {
+            DataTable dt = objDAL.AddMerchantRedeemApprove(MerchantRedeemApprove);
+            AddMerchantRedeemResponse res = FirstRow<AddMerchantRedeemResponse>(dt) ?? new AddMerchantRedeemResponse();
+            res.MerAppLtMail = ToList<MerAppLtMail>(dt);
+            return res;
+        }
+
+        public UpdateCustomerLoyalityStatusResponse UpdateCustomerLoyaltyStatus(UpdateCustomerLoyalityStatusRequest ChangeCustomerLoyaltyStatus)
+        {
+            DataTable dt = objDAL.UpdateCustomerLoyalyStatus(ChangeCustomerLoyaltyStatus);
+            UpdateCustomerLoyalityStatusResponse res = FirstRow<UpdateCustomerLoyalityStatusResponse>(dt) ?? new UpdateCustomerLoyalityStatusResponse();
+            res.CustCancelLtMail = ToList<CustCancelLtMail>(dt);
+            return res;
+        }
+
+        public List<LPMerchantApproveList> DisplayMerchantList(FetchMerchantRequest MerchantList)
+        {
+            return ToList<LPMerchantApproveList>(objDAL.GetLPMerchantDetails(MerchantList));
+        }
 
         public List<LPHistory> LoltyPTSHistory(LPRequest customerData)
         {
@@ -411,6 +509,21 @@ namespace IXBENEX.MobBLL
         #endregion
 
         #region Customer service
+
+        public List<Notification> Notification(FetchNotificRequest notice)
+        {
+            return ToList<Notification>(objDAL.Notification(notice.CompanyCode, notice.custId));
+        }
+
+        public List<Notification> NotificationIsRead(FetchNotificRequest noticeIsRead)
+        {
+            return ToList<Notification>(objDAL.NotificationIsRead(noticeIsRead.CompanyCode, noticeIsRead.custId, noticeIsRead.noticeId));
+        }
+
+        public List<ChatDetails> LiveChatOpr(LiveChatRequest LiveChat)
+        {
+            return ToList<ChatDetails>(objDAL.AddLiveChat(LiveChat.RemCode, LiveChat.ChatMsg, LiveChat.companyCode));
+        }
 
         public AddContactUsResponse AddContactUs(AddContactUsRequest customerData)
         {
