@@ -720,6 +720,133 @@ namespace IXBENEX.MobHelper
             return forgetPinOtpResponse;
         }//--------- Forget PIN End ------------------
 
+        internal ActivateMPINResponse authenticateAndActivateMPIN(FetchActivateMPINRequest ActivateMPIN)
+        {
+            ActivateMPINResponse activateMPINResponse = new ActivateMPINResponse();
+            logic = new TORNENO_LOGIC();
+            String customerId = string.Empty;
+            if (VerifySignatureActivateMPINRequest(ActivateMPIN))
+            {
+                customerId = logic.ActivateMPIN(ActivateMPIN);
+                if (customerId != string.Empty && customerId != "0")
+                {
+                    activateMPINResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "MPIN activated successfully");
+                    activateMPINResponse.customerId = customerId;
+                }
+                else
+                {
+                    activateMPINResponse.ApiResponse = GetApiResponse(2, "FAILURE", "MPIN activation failed");
+                }
+                activateMPINResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                activateMPINResponse.ApiResponse = GetApiResponse(4, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC143MUSR";
+                objLog.serviceName = "authenticateAndActivateMPIN";
+                objLog.reqValue = JsonConvert.SerializeObject(new { ActivateMPIN.CompanyCode, ActivateMPIN.DeviceId, ActivateMPIN.Phone });
+                objLog.deviceID = Convert.ToString(ActivateMPIN.DeviceId);
+                objLog.resValue = JsonConvert.SerializeObject(activateMPINResponse);
+                objLog.userID = Convert.ToString(customerId);
+                objLog.serviceStatus = JsonConvert.SerializeObject(activateMPINResponse.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return activateMPINResponse;
+        }
+
+        internal FetchResendOTPResponse authenticateAndResendOTPMPIN(FetchResendOTPPINRequest resendOTP)
+        {
+            FetchResendOTPResponse resendOTPResponse = new FetchResendOTPResponse();
+            logic = new TORNENO_LOGIC();
+            String CustomerID = "0";
+            if (VerifySignatureResendOTPMPIN(resendOTP.signature, resendOTP.dateStamp, resendOTP.DeviceId, resendOTP.serviceName, resendOTP.Phone, resendOTP.CompanyCode))
+            {
+                DataTable dtCustomer = logic.fetchResendOTPMPIN(resendOTP);
+                if (dtCustomer != null && dtCustomer.Rows.Count > 0)
+                {
+                    CustomerID = Convert.ToString(dtCustomer.Rows[0]["CustomerID"]);
+                    resendOTPResponse.CustomerMail = ConvertDataTable<CustomerMail>(dtCustomer);
+                }
+                if (CustomerID != "0")
+                {
+                    resendOTPResponse.customerId = CustomerID;
+                    resendOTPResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "Forget PIN OTP Resent");
+                }
+                else
+                {
+                    resendOTPResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Resent OTP is failed");
+                }
+                resendOTPResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                resendOTPResponse.ApiResponse = GetApiResponse(4, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC143MUSR";
+                objLog.serviceName = "authenticateAndResendOTPMPIN";
+                objLog.reqValue = JsonConvert.SerializeObject(resendOTP);
+                objLog.deviceID = Convert.ToString(resendOTP.DeviceId);
+                objLog.resValue = JsonConvert.SerializeObject(resendOTPResponse);
+                objLog.userID = Convert.ToString(CustomerID);
+                objLog.serviceStatus = JsonConvert.SerializeObject(resendOTPResponse.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return resendOTPResponse;
+        }
+
+        internal FetchOTPResponse authenticateAndVerifyMPINOTP(FetchVerfiyOTPPINRequest verifyOTP)
+        {
+            FetchOTPResponse verifyOTPResponse = new FetchOTPResponse();
+            logic = new TORNENO_LOGIC();
+            String CustomerID = "0";
+            if (VerifySignatureVerifyOTPMPIN(verifyOTP.signature, verifyOTP.dateStamp, verifyOTP.DeviceId, verifyOTP.serviceName, verifyOTP.Phone, verifyOTP.CompanyCode, verifyOTP.OTP))
+            {
+                DataTable dtCustomer = logic.fetchVerifyMPINOTP(verifyOTP);
+                if (dtCustomer != null && dtCustomer.Rows.Count > 0)
+                {
+                    CustomerID = Convert.ToString(dtCustomer.Rows[0]["CustomerID"]);
+                    verifyOTPResponse.CustomerMail = ConvertDataTable<CustomerMail>(dtCustomer);
+                }
+                if (CustomerID != "0")
+                {
+                    verifyOTPResponse.customerId = CustomerID;
+                    verifyOTPResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "OTP verified sucessfully");
+                }
+                else
+                {
+                    verifyOTPResponse.ApiResponse = GetApiResponse(3, "FAILURE", "OTP is Failed");
+                }
+                verifyOTPResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                verifyOTPResponse.ApiResponse = GetApiResponse(4, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC143MUSR";
+                objLog.serviceName = "authenticateAndVerifyMPINOTP";
+                objLog.reqValue = JsonConvert.SerializeObject(verifyOTP);
+                objLog.deviceID = Convert.ToString(verifyOTP.DeviceId);
+                objLog.resValue = JsonConvert.SerializeObject(verifyOTPResponse);
+                objLog.userID = Convert.ToString(CustomerID);
+                objLog.serviceStatus = JsonConvert.SerializeObject(verifyOTPResponse.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return verifyOTPResponse;
+        }
+
 
         internal UpdatePINResponse authenticateAndUpdateMPIN(FetchUpdatePINRequest ActivateMPIN)
         {

@@ -588,6 +588,196 @@ namespace IXBENEX.MobHelper
         }
 
 
+        //For Resending Beneficiary OTP
+        internal FetchResendOTPResponse authenticateAndResendOTPwithBENE(FetchResendOTPBeneRequest resendOTP)
+        {
+            logic = new TORNENO_LOGIC();
+            FetchResendOTPResponse beneResendOTPResponse = new FetchResendOTPResponse();
+            string CustomerID = "0";
+            if (VerifySignatureResendOTPBENE(resendOTP.signature, resendOTP.dateStamp, resendOTP.DeviceId, resendOTP.serviceName, resendOTP.CompanyCode))
+            {
+                DataTable table = logic.fetchResendOTPBENE(resendOTP);
+                if (table != null && table.Rows.Count > 0)
+                {
+                    CustomerID = Convert.ToString(table.Rows[0]["CustomerID"]);
+                    beneResendOTPResponse.CustomerMail = ConvertDataTable<CustomerMail>(table);
+                }
+                if (CustomerID != "0")
+                {
+                    beneResendOTPResponse.customerId = CustomerID;
+                    beneResendOTPResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "Resent OTP is sucessfully");
+                }
+                else
+                {
+                    beneResendOTPResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Resent OTP is failed");
+                }
+                beneResendOTPResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                beneResendOTPResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+
+            if (System.Configuration.ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC143BENE";
+                objLog.serviceName = "authenticateAndResendOTPwithBENE";
+                objLog.reqValue = JsonConvert.SerializeObject(resendOTP);
+                objLog.resValue = JsonConvert.SerializeObject(beneResendOTPResponse);
+                objLog.deviceID = Convert.ToString(resendOTP.DeviceId);
+                objLog.userID = Convert.ToString(resendOTP.CustomerID);
+                objLog.serviceStatus = JsonConvert.SerializeObject(beneResendOTPResponse.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return beneResendOTPResponse;
+        }
+
+
+        //For Verifying Beneficiary OTP
+        internal FetchOTPResponse authenticateAndVerifyBENEOTP(FetchVerfiyOTPBeneRequest verifyOTP)
+        {
+            logic = new TORNENO_LOGIC();
+            FetchOTPResponse beneOTPResponse = new FetchOTPResponse();
+            string CustomerID = "0";
+            if (VerifySignatureVerifyOTPBENE(verifyOTP.signature, verifyOTP.dateStamp, verifyOTP.DeviceId, verifyOTP.serviceName, verifyOTP.CompanyCode,
+                                                verifyOTP.OTP, verifyOTP.BeneficiaryID, verifyOTP.CustomerID))
+            {
+                DataTable table = logic.VerifyBeneOTP(Convert.ToInt32(verifyOTP.CustomerID), Convert.ToInt32(verifyOTP.BeneficiaryID), Convert.ToInt32(verifyOTP.CompanyCode), Convert.ToInt32(verifyOTP.OTP));
+                if (table != null && table.Rows.Count > 0)
+                {
+                    CustomerID = Convert.ToString(table.Rows[0]["CustomerID"]);
+                    beneOTPResponse.CustomerMail = ConvertDataTable<CustomerMail>(table);
+                }
+                if (CustomerID != "0")
+                {
+                    beneOTPResponse.customerId = CustomerID;
+                    beneOTPResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "OTP verified sucessfully");
+                }
+                else
+                {
+                    beneOTPResponse.ApiResponse = GetApiResponse(3, "FAILURE", "OTP is Failed");
+                }
+                beneOTPResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                beneOTPResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+
+            if (System.Configuration.ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC143BENE";
+                objLog.serviceName = "authenticateAndVerifyBENEOTP";
+                objLog.reqValue = JsonConvert.SerializeObject(verifyOTP);
+                objLog.resValue = JsonConvert.SerializeObject(beneOTPResponse);
+                objLog.deviceID = Convert.ToString(verifyOTP.DeviceId);
+                objLog.userID = Convert.ToString(verifyOTP.CustomerID);
+                objLog.serviceStatus = JsonConvert.SerializeObject(beneOTPResponse.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return beneOTPResponse;
+        }
+
+
+        //For Resending Transaction OTP
+        internal FetchResendOTPTXNResponse authenticateAndResendOTPwithTXN(FetchResendOTPTxnRequest resendOTP)
+        {
+            logic = new TORNENO_LOGIC();
+            FetchResendOTPTXNResponse txnResendOTPResponse = new FetchResendOTPTXNResponse();
+            string TxnID = "0";
+            if (VerifySignatureResendOTPTXN(resendOTP.signature, resendOTP.dateStamp, resendOTP.DeviceId, resendOTP.serviceName, resendOTP.CompanyCode, resendOTP.txnRefNo))
+            {
+                DataTable table = logic.fetchResendOTPTXN(resendOTP);
+                if (table != null && table.Rows.Count > 0)
+                {
+                    TxnID = Convert.ToString(table.Rows[0]["txnId"]);
+                    txnResendOTPResponse.CustomerMail = ConvertDataTable<CustomerTXNMail>(table);
+                }
+                if (TxnID != "0")
+                {
+                    txnResendOTPResponse.txnId = TxnID;
+                    txnResendOTPResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "Resent OTP is sucessfully");
+                }
+                else
+                {
+                    txnResendOTPResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Resent OTP is failed");
+                }
+                txnResendOTPResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                txnResendOTPResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+
+            if (System.Configuration.ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC147RM";
+                objLog.serviceName = "authenticateAndResendOTPwithTXN";
+                objLog.reqValue = JsonConvert.SerializeObject(resendOTP);
+                objLog.resValue = JsonConvert.SerializeObject(txnResendOTPResponse);
+                objLog.deviceID = Convert.ToString(resendOTP.DeviceId);
+                objLog.userID = string.Empty;
+                objLog.serviceStatus = JsonConvert.SerializeObject(txnResendOTPResponse.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return txnResendOTPResponse;
+        }
+
+
+        //For Verifying Transaction OTP
+        internal FetchOTPResponse authenticateAndVerifyOTPTXN(FetchVerfiyOTPTXNRequest verifyOTP)
+        {
+            logic = new TORNENO_LOGIC();
+            FetchOTPResponse txnOTPResponse = new FetchOTPResponse();
+            string CustomerID = "0";
+            if (VerifySignatureVerifyOTPTXN(verifyOTP.signature, verifyOTP.dateStamp, verifyOTP.DeviceId, verifyOTP.serviceName, verifyOTP.CompanyCode,
+                                                verifyOTP.OTP, verifyOTP.TXNRefNO, verifyOTP.CustomerID))
+            {
+                DataTable table = logic.VerifyOTPTXN(Convert.ToInt32(verifyOTP.CustomerID), Convert.ToInt64(verifyOTP.TXNRefNO), Convert.ToInt32(verifyOTP.CompanyCode), Convert.ToInt32(verifyOTP.OTP));
+                if (table != null && table.Rows.Count > 0)
+                {
+                    CustomerID = Convert.ToString(table.Rows[0]["CustomerID"]);
+                    txnOTPResponse.CustomerMail = ConvertDataTable<CustomerMail>(table);
+                }
+                if (CustomerID != "0")
+                {
+                    txnOTPResponse.customerId = CustomerID;
+                    txnOTPResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "OTP verified sucessfully");
+                }
+                else
+                {
+                    txnOTPResponse.ApiResponse = GetApiResponse(3, "FAILURE", "OTP is Failed");
+                }
+                txnOTPResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                txnOTPResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+
+            if (System.Configuration.ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC147RM";
+                objLog.serviceName = "authenticateAndVerifyOTPTXN";
+                objLog.reqValue = JsonConvert.SerializeObject(verifyOTP);
+                objLog.resValue = JsonConvert.SerializeObject(txnOTPResponse);
+                objLog.deviceID = Convert.ToString(verifyOTP.DeviceId);
+                objLog.userID = Convert.ToString(verifyOTP.CustomerID);
+                objLog.serviceStatus = JsonConvert.SerializeObject(txnOTPResponse.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return txnOTPResponse;
+        }
+
+
         /// <summary>
         /// ADD Contact Us
         /// </summary>

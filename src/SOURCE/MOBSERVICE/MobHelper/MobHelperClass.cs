@@ -566,6 +566,117 @@ namespace IXBENEX.MobHelper
             byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
             return kSigning;
         }
+
+        private bool VerifySignatureResendOTPTXN(string signatureReceived, string dateStamp, string deviceId, string serviceName, string CompanyCode, string txnRefNo)
+        {
+            if (Convert.ToBase64String(getResendOTPSignatureKeyTXN(dateStamp, deviceId, serviceName, CompanyCode, txnRefNo)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getResendOTPSignatureKeyTXN(string dateStamp, string deviceId, string serviceName, string CompanyCode, string txnRefNo)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kDate = HmacSHA256(dateStamp, kSecret);
+            byte[] kdevice = HmacSHA256(deviceId, kDate);
+            byte[] kService = HmacSHA256(serviceName, kdevice);
+            byte[] kCompany = HmacSHA256(CompanyCode, kService);
+            byte[] kTxn = HmacSHA256(txnRefNo, kCompany);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kTxn);
+            return kSigning;
+        }
+
+        private bool VerifySignatureVerifyOTP(string signatureReceived, string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode, string OTP)
+        {
+            if (Convert.ToBase64String(getVerifyOTPSignatureKey(dateStamp, deviceId, serviceName, phoneNumber, CompanyCode, OTP)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getVerifyOTPSignatureKey(string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode, string OTP)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kOTP = HmacSHA256(OTP, kSecret);
+            byte[] datekOTP = HmacSHA256(dateStamp, kOTP);
+            byte[] kPhone = HmacSHA256(phoneNumber, datekOTP);
+            byte[] kdevice = HmacSHA256(deviceId, kPhone);
+            byte[] kService = HmacSHA256(serviceName, kdevice);
+            byte[] kCompany = HmacSHA256(CompanyCode, kService);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
+            return kSigning;
+        }
+
+        private bool VerifySignatureVerifyOTPMPIN(string signatureReceived, string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode, string OTP)
+        {
+            if (Convert.ToBase64String(getVerifyOTPSignatureKeyPIN(dateStamp, deviceId, serviceName, phoneNumber, CompanyCode, OTP)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getVerifyOTPSignatureKeyPIN(string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode, string OTP)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kOTP = HmacSHA256(OTP, kSecret);
+            byte[] datekOTP = HmacSHA256(dateStamp, kOTP);
+            byte[] kPhone = HmacSHA256(phoneNumber, datekOTP);
+            byte[] kdevice = HmacSHA256(deviceId, kPhone);
+            byte[] kService = HmacSHA256(serviceName, kdevice);
+            byte[] kCompany = HmacSHA256(CompanyCode, kService);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
+            return kSigning;
+        }
+
+        private bool VerifySignatureVerifyOTPBENE(string signatureReceived, string dateStamp, string deviceId, string serviceName, string CompanyCode, string OTP, string BeneficiaryID, string CustomerID)
+        {
+            if (Convert.ToBase64String(getVerifyOTPSignatureKeyBENE(dateStamp, deviceId, serviceName, CompanyCode, OTP, BeneficiaryID, CustomerID)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getVerifyOTPSignatureKeyBENE(string dateStamp, string deviceId, string serviceName, string CompanyCode, string OTP, string BeneficiaryID, string CustomerID)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kOTP = HmacSHA256(OTP, kSecret);
+            byte[] datekOTP = HmacSHA256(dateStamp, kOTP);
+            byte[] kdevice = HmacSHA256(deviceId, datekOTP);
+            byte[] kService = HmacSHA256(serviceName, kdevice);
+            byte[] kCompany = HmacSHA256(CompanyCode, kService);
+            byte[] kBene = HmacSHA256(BeneficiaryID, kCompany);
+            byte[] kCustomer = HmacSHA256(CustomerID, kBene);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCustomer);
+            return kSigning;
+        }
+
+        private bool VerifySignatureVerifyOTPTXN(string signatureReceived, string dateStamp, string deviceId, string serviceName, string CompanyCode, string OTP, string TXNRefNO, string CustomerID)
+        {
+            if (Convert.ToBase64String(getVerifyOTPSignatureKeyTXN(dateStamp, deviceId, serviceName, CompanyCode, OTP, TXNRefNO, CustomerID)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getVerifyOTPSignatureKeyTXN(string dateStamp, string deviceId, string serviceName, string CompanyCode, string OTP, string TXNRefNO, string CustomerID)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kOTP = HmacSHA256(OTP, kSecret);
+            byte[] datekOTP = HmacSHA256(dateStamp, kOTP);
+            byte[] kdevice = HmacSHA256(deviceId, datekOTP);
+            byte[] kService = HmacSHA256(serviceName, kdevice);
+            byte[] kCompany = HmacSHA256(CompanyCode, kService);
+            byte[] kTxn = HmacSHA256(TXNRefNO, kCompany);
+            byte[] kCustomer = HmacSHA256(CustomerID, kTxn);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCustomer);
+            return kSigning;
+        }
         private bool VerifySignatureBuildVerRequest(FetchBuildVerRequest userData)
         {
             if (Convert.ToBase64String(getBuildVerSignatureKey(userData)).Trim().Equals(userData.signature.Trim()))
@@ -667,9 +778,204 @@ namespace IXBENEX.MobHelper
             return kSigning;
         }
 
+        private bool VerifySignatureActivateMPINRequest(FetchActivateMPINRequest userData)
+        {
+            if (Convert.ToBase64String(getActivateMPINSignatureKey(userData)).Trim().Equals(userData.signature.Trim()))
+                return true;
+            else
+                return false;
+        }
+        private byte[] getActivateMPINSignatureKey(FetchActivateMPINRequest userData)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datedateStamp = HmacSHA256(userData.dateStamp, kSecret);
+            byte[] kphone = HmacSHA256(userData.Phone, datedateStamp);
+            byte[] kDeviceId = HmacSHA256(userData.DeviceId, kphone);
+            byte[] kService = HmacSHA256(userData.serviceName, kDeviceId);
+            byte[] kCompany = HmacSHA256(userData.CompanyCode, kService);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
+            return kSigning;
+        }
+
         #endregion
 
         #region Activation Module Flow
+        internal ActivateAccountResponse authenticateAndActivateAccount(FetchActivateAccountRequest ActivateAccount)
+        {
+            ActivateAccountResponse activateResponse = new ActivateAccountResponse();
+            logic = new TORNENO_LOGIC();
+            string CustomerID = "0";
+            if (ActivateAccount.IPAddress == null || ActivateAccount.IPAddress == string.Empty)
+            {
+                activateResponse.ApiResponse = GetApiResponse(0, "FAILURE", "Authentication is failed");
+                activateResponse.customerId = "FAILURE";
+            }
+            //------------------------  To Check Activate IP address in Country table------------------
+            else if (!logic.CheckActivateIPAddressCountry(ActivateAccount))
+            {
+                activateResponse.ApiResponse = GetApiResponse(4, "IPADDRESSINCORRECT", "You are not authorized to use app from this location. Please contact Northwind Remittance Co. for more information.");
+                activateResponse.customerId = "FAILURE";
+            }
+            else if (VerifySignatureForFetchDeviceId(ActivateAccount))
+            {
+                DataTable dtCustomer = logic.fetchActivateUserAccount(ActivateAccount);
+                if (dtCustomer != null && dtCustomer.Rows.Count > 0)
+                {
+                    CustomerID = Convert.ToString(dtCustomer.Rows[0]["CustomerID"]);
+                    activateResponse.CustomerMail = ConvertDataTable<CustomerMail>(dtCustomer);
+                }
+                if (CustomerID != "0")
+                    activateResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "Account Activation OTP Sent");
+                else
+                    activateResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Incorrect Input. Please verified it");
+                activateResponse.customerId = CustomerID;
+                activateResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                activateResponse.ApiResponse = GetApiResponse(0, "FAILURE", "Authentication is failed");
+                activateResponse.customerId = "FAILURE";
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC143MUSR";
+                objLog.serviceName = "authenticateAndActivateAccount";
+                objLog.reqValue = JsonConvert.SerializeObject(ActivateAccount);
+                objLog.resValue = JsonConvert.SerializeObject(activateResponse);
+                objLog.deviceID = Convert.ToString(ActivateAccount.DeviceId);
+                objLog.userID = Convert.ToString(CustomerID);
+                objLog.serviceStatus = JsonConvert.SerializeObject(activateResponse.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return activateResponse;
+        }
+
+        internal ActivateAccountResponse authenticateAndFetchDeviceId(FetchActivateAccountRequest ActivateAccount)
+        {
+            ActivateAccountResponse deviceResponse = new ActivateAccountResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureForFetchDeviceId(ActivateAccount))
+            {
+                ActivateAccountResponse deviceData = logic.fetchDeviceId(ActivateAccount);
+                if (deviceData != null)
+                {
+                    deviceResponse = deviceData;
+                    deviceResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "Device Id fetched successfully");
+                }
+                else
+                {
+                    deviceResponse.ApiResponse = GetApiResponse(2, "FAILURE", "User doesnot exist");
+                }
+                deviceResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                deviceResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+                deviceResponse.customerId = "FAILURE";
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC143MUSR";
+                objLog.serviceName = "authenticateAndFetchDeviceId";
+                objLog.reqValue = JsonConvert.SerializeObject(ActivateAccount);
+                objLog.resValue = JsonConvert.SerializeObject(deviceResponse);
+                objLog.deviceID = Convert.ToString(ActivateAccount.DeviceId);
+                objLog.userID = Convert.ToString(deviceResponse.customerId);
+                objLog.serviceStatus = JsonConvert.SerializeObject(deviceResponse.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return deviceResponse;
+        }
+
+        internal FetchResendOTPResponse authenticateAndResendOTP(FetchResendOTPRequest resendOTP)
+        {
+            FetchResendOTPResponse resendOTPResponse = new FetchResendOTPResponse();
+            logic = new TORNENO_LOGIC();
+            string CustomerID = "0";
+            if (VerifySignatureResendOTP(resendOTP.signature, resendOTP.dateStamp, resendOTP.DeviceId, resendOTP.serviceName, resendOTP.Phone, resendOTP.CompanyCode))
+            {
+                DataTable table = logic.fetchResendOTP(resendOTP);
+                if (table != null && table.Rows.Count > 0)
+                {
+                    CustomerID = Convert.ToString(table.Rows[0]["CustomerID"]);
+                    resendOTPResponse.CustomerMail = ConvertDataTable<CustomerMail>(table);
+                }
+                if (CustomerID != "0")
+                {
+                    resendOTPResponse.customerId = CustomerID;
+                    resendOTPResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "Resent OTP is sucessfully");
+                }
+                else
+                    resendOTPResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Resent OTP is failed");
+                resendOTPResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                resendOTPResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC143MUSR";
+                objLog.serviceName = "authenticateAndResendOTP";
+                objLog.reqValue = JsonConvert.SerializeObject(resendOTP);
+                objLog.resValue = JsonConvert.SerializeObject(resendOTPResponse);
+                objLog.deviceID = Convert.ToString(resendOTP.DeviceId);
+                objLog.userID = Convert.ToString(CustomerID);
+                objLog.serviceStatus = JsonConvert.SerializeObject(resendOTPResponse.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return resendOTPResponse;
+        }
+
+        internal FetchOTPResponse authenticateAndVerifyOTP(FetchOTPRequest verifyOTP)
+        {
+            FetchOTPResponse verifyOTPResponse = new FetchOTPResponse();
+            logic = new TORNENO_LOGIC();
+            string CustomerID = "0";
+            if (VerifySignatureVerifyOTP(verifyOTP.signature, verifyOTP.dateStamp, verifyOTP.DeviceId, verifyOTP.serviceName, verifyOTP.Phone, verifyOTP.CompanyCode, verifyOTP.OTP))
+            {
+                DataTable table = logic.fetchVerifyOTP(verifyOTP);
+                if (table != null && table.Rows.Count > 0)
+                {
+                    CustomerID = Convert.ToString(table.Rows[0]["CustomerID"]);
+                    verifyOTPResponse.CustomerMail = ConvertDataTable<CustomerMail>(table);
+                }
+                if (CustomerID != "0")
+                {
+                    verifyOTPResponse.customerId = CustomerID;
+                    verifyOTPResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "OTP verified sucessfully");
+                }
+                else
+                    verifyOTPResponse.ApiResponse = GetApiResponse(3, "FAILURE", "OTP is Failed");
+                verifyOTPResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                verifyOTPResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC143MUSR";
+                objLog.serviceName = "authenticateAndVerifyOTP";
+                objLog.reqValue = JsonConvert.SerializeObject(verifyOTP);
+                objLog.resValue = JsonConvert.SerializeObject(verifyOTPResponse);
+                objLog.deviceID = Convert.ToString(verifyOTP.DeviceId);
+                objLog.userID = Convert.ToString(CustomerID);
+                objLog.serviceStatus = JsonConvert.SerializeObject(verifyOTPResponse.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return verifyOTPResponse;
+        }
+
         private bool VerifySignatureForFetchDeviceId(FetchActivateAccountRequest userData)
         {
             userData.Passwrd = "";
