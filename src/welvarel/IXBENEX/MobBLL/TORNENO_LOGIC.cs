@@ -209,6 +209,48 @@ namespace IXBENEX.MobBLL
             return objDAL.ForgetPINWithOTP(userData);
         }
 
+        public bool CheckActivateIPAddressCountry(FetchActivateAccountRequest ActivateAccount)
+        {
+            DataTable dt = objDAL.CheckActivateIpAddress(ActivateAccount);
+            return dt != null && dt.Rows.Count > 0;
+        }
+
+        public DataTable fetchActivateUserAccount(FetchActivateAccountRequest userData)
+        {
+            return objDAL.fetchActivateUserAccount(userData);
+        }
+
+        public ActivateAccountResponse fetchDeviceId(FetchActivateAccountRequest userData)
+        {
+            return FirstRow<ActivateAccountResponse>(objDAL.fetchDeviceId(userData));
+        }
+
+        public DataTable fetchResendOTP(FetchResendOTPRequest resendData)
+        {
+            return objDAL.fetchResendOTP(resendData);
+        }
+
+        public DataTable fetchVerifyOTP(FetchOTPRequest verifyData)
+        {
+            return objDAL.fetchVerifyOTP(verifyData);
+        }
+
+        public string ActivateMPIN(FetchActivateMPINRequest userData)
+        {
+            ActivateMPINResponse row = FirstRow<ActivateMPINResponse>(objDAL.fetchActivateMPIN(userData));
+            return row == null ? string.Empty : Convert.ToString(row.customerId);
+        }
+
+        public DataTable fetchResendOTPMPIN(FetchResendOTPPINRequest resendData)
+        {
+            return objDAL.fetchResendOTPMPIN(resendData);
+        }
+
+        public DataTable fetchVerifyMPINOTP(FetchVerfiyOTPPINRequest verifyData)
+        {
+            return objDAL.fetchVerifyMPINOTP(verifyData);
+        }
+
         public string UpdateMPIN(FetchUpdatePINRequest ActivateMPIN)
         {
             UpdatePINResponse row = FirstRow<UpdatePINResponse>(objDAL.UpdateMPIN(ActivateMPIN));
@@ -267,6 +309,16 @@ namespace IXBENEX.MobBLL
             return row == null ? "0" : row.SucessFlag;
         }
 
+        public DataTable fetchResendOTPBENE(FetchResendOTPBeneRequest resendData)
+        {
+            return objDAL.fetchResendOTPBENE(resendData);
+        }
+
+        public DataTable VerifyBeneOTP(int remID, int beneID, int CCode, int OTP)
+        {
+            return objDAL.VerifyBeneOTP(remID, beneID, CCode, OTP);
+        }
+
         #endregion
 
         #region Rates and remittances
@@ -305,6 +357,16 @@ namespace IXBENEX.MobBLL
         {
             TransactionStatusUpdateResponse row = FirstRow<TransactionStatusUpdateResponse>(objDAL.updateRemittanceStatus(verifyData));
             return row == null ? 0 : Convert.ToInt32(row.transactionId);
+        }
+
+        public DataTable fetchResendOTPTXN(FetchResendOTPTxnRequest resendData)
+        {
+            return objDAL.fetchResendOTPTXN(resendData);
+        }
+
+        public DataTable VerifyOTPTXN(int remID, long txnRefNo, int CCode, int OTP)
+        {
+            return objDAL.VerifyOTPTXN(remID, txnRefNo, CCode, OTP);
         }
 
         public List<TxnReceipt> FetchTXNReceipt(FetchTxnReceiptRequest objReceipt, string ip, string BrowserAgent)
