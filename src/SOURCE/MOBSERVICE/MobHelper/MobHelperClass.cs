@@ -91,6 +91,294 @@ namespace IXBENEX.MobHelper
             return response;
         }
 
+        internal FetchPreRegistrationResponse PreRegistration(FetchPreRegistrationRequest PreRegistrationData)
+        {
+            FetchPreRegistrationResponse response = new FetchPreRegistrationResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureForPreRegistration(PreRegistrationData))
+            {
+                if (logic.CheckKYCIPAddress(PreRegistrationData))
+                {
+                    response = logic.PreRegistration(PreRegistrationData);
+                    if (response.CustomerMail != null && response.customerId != "0")
+                    {
+                        response.ApiResponse = GetApiResponse(1, "SUCCESS", "Pre registration OTP Sent");
+                        SendSMS(PreRegistrationData.Phone, response.CustomerMail[0].OTP, response.CustomerMail[0].FULLNAME, string.Empty, 11);
+                        SendMail(response.CustomerMail[0].EMail, response.CustomerMail[0].FULLNAME, response.CustomerMail[0].OTP, "CustomerMobileRegOTP", string.Empty);
+                    }
+                    else
+                    {
+                        response.customerId = "FAILURE";
+                        response.ApiResponse = GetApiResponse(3, "FAILURE", "Pre registration failed");
+                    }
+                    response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+                }
+                else
+                {
+                    response.customerId = "FAILURE";
+                    response.ApiResponse = GetApiResponse(4, "IPADDRESSINCORRECT", "You are not authorized to use app from this location. Please contact Northwind Remittance Co. for more information.");
+                }
+            }
+            else
+            {
+                response.customerId = "FAILURE";
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143REM";
+                objMLoG.serviceName = "PreRegistration";
+                objMLoG.reqValue = JsonConvert.SerializeObject(PreRegistrationData);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(PreRegistrationData.DeviceId);
+                objMLoG.userID = Convert.ToString(response.customerId);
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal PreRegistrationOTPResponse PreRegVerifyOTP(PreRegistrationOTPRequest PreRegVerify)
+        {
+            PreRegistrationOTPResponse response = new PreRegistrationOTPResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureForKYCOTPVerification(PreRegVerify.signature, PreRegVerify.dateStamp, PreRegVerify.DeviceId, PreRegVerify.serviceName, PreRegVerify.Phone, Convert.ToString(PreRegVerify.CompanyCode), PreRegVerify.OTP))
+            {
+                response = logic.PreRegVerifyOTP(PreRegVerify);
+                if (response.customerId != null && response.customerId != "0")
+                    response.ApiResponse = GetApiResponse(1, "SUCCESS", "OTP verified sucessfully");
+                else
+                    response.ApiResponse = GetApiResponse(3, "FAILURE", "OTP is Failed");
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143REM";
+                objMLoG.serviceName = "PreRegVerifyOTP";
+                objMLoG.reqValue = JsonConvert.SerializeObject(PreRegVerify);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(PreRegVerify.DeviceId);
+                objMLoG.userID = Convert.ToString(response.customerId);
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal NewCustomerRegResponse NewCustomerRegistration(NewCustomerRegRequest CustomerRegistration)
+        {
+            NewCustomerRegResponse response = new NewCustomerRegResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureForKYCCustRegistration(CustomerRegistration.signature, CustomerRegistration.dateStamp, CustomerRegistration.serviceName, Convert.ToString(CustomerRegistration.CustomerMobileNo),
+                CustomerRegistration.CompanyCode, CustomerRegistration.DeviceId, Convert.ToString(CustomerRegistration.Nationality), Convert.ToString(CustomerRegistration.CustomerIDNo), Convert.ToString(CustomerRegistration.CustomerFirstName)))
+            {
+                response.customerPreRegID = logic.NewCustomerRegistration(CustomerRegistration);
+                if (response.customerPreRegID != "0")
+                    response.ApiResponse = GetApiResponse(1, "SUCCESS", "Insert Details Succesfully");
+                else
+                    response.ApiResponse = GetApiResponse(3, "FAILURE", "Customer registration failed");
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143REM";
+                objMLoG.serviceName = "NewCustomerRegistration";
+                objMLoG.reqValue = JsonConvert.SerializeObject(CustomerRegistration);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(CustomerRegistration.DeviceId);
+                objMLoG.userID = string.Empty;
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal VideoUploadResponse VideoUpload(VideoUploadRequest VideoUploadData)
+        {
+            VideoUploadResponse response = new VideoUploadResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureForKYCVideoUpload(VideoUploadData.signature, VideoUploadData.dateStamp, VideoUploadData.serviceName, VideoUploadData.CompanyCode, VideoUploadData.DeviceId, Convert.ToString(VideoUploadData.ImageName)))
+            {
+                VideoUploadResponse uploaded = logic.VideoUpload(VideoUploadData);
+                if (uploaded != null && uploaded.SucessFlag != "0")
+                {
+                    response = uploaded;
+                    response.ApiResponse = GetApiResponse(1, "SUCCESS", "Video uploaded succesfully");
+                }
+                else
+                {
+                    response.ApiResponse = GetApiResponse(3, "FAILURE", "Video upload failed");
+                }
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143KYC_IMG";
+                objMLoG.serviceName = "VideoUpload";
+                objMLoG.reqValue = JsonConvert.SerializeObject(VideoUploadData);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(VideoUploadData.DeviceId);
+                objMLoG.userID = string.Empty;
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal ImageUploadResponse ImageUpload(ImageUploadRequest ImageUploadData)
+        {
+            ImageUploadResponse response = new ImageUploadResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureForKYCImgUpload(ImageUploadData.signature, ImageUploadData.dateStamp, ImageUploadData.serviceName, ImageUploadData.CompanyCode, ImageUploadData.DeviceId, Convert.ToString(ImageUploadData.CustImageUp)))
+            {
+                ImageUploadResponse uploaded = logic.ImageUpload(ImageUploadData);
+                if (uploaded != null && uploaded.SucessFlag != "0")
+                {
+                    response = uploaded;
+                    response.ApiResponse = GetApiResponse(1, "SUCCESS", "Image uploaded succesfully");
+                }
+                else
+                {
+                    response.ApiResponse = GetApiResponse(3, "FAILURE", "Image upload failed");
+                }
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143KYC_IMG";
+                objMLoG.serviceName = "ImageUpload";
+                objMLoG.reqValue = JsonConvert.SerializeObject(ImageUploadData);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(ImageUploadData.DeviceId);
+                objMLoG.userID = string.Empty;
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal DocUploadResponse DocUpload(DocUploadRequest DocUploadData)
+        {
+            DocUploadResponse response = new DocUploadResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureForKYCDocUpload(DocUploadData.signature, DocUploadData.dateStamp, DocUploadData.serviceName, DocUploadData.CompanyCode, DocUploadData.DeviceId, Convert.ToString(DocUploadData.customerPreRegID)))
+            {
+                DocUploadResponse uploaded = logic.DocUpload(DocUploadData);
+                if (uploaded != null && uploaded.SucessFlag != "0")
+                {
+                    response = uploaded;
+                    response.ApiResponse = GetApiResponse(1, "SUCCESS", "Documents uploaded succesfully");
+                }
+                else
+                {
+                    response.ApiResponse = GetApiResponse(3, "FAILURE", "Documents upload failed");
+                }
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143KYCDOCU";
+                objMLoG.serviceName = "DocUpload";
+                objMLoG.reqValue = JsonConvert.SerializeObject(DocUploadData);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(DocUploadData.DeviceId);
+                objMLoG.userID = string.Empty;
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal KycApproveResponse KycApprove(KycApproveRequest KycApproveData)
+        {
+            KycApproveResponse response = new KycApproveResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureForKYCApprove(KycApproveData.signature, KycApproveData.dateStamp, KycApproveData.serviceName, KycApproveData.CompanyCode, KycApproveData.DeviceId, Convert.ToString(KycApproveData.CustMobileNo), Convert.ToString(KycApproveData.CustIIDNo)))
+            {
+                KycApproveResponse approved = logic.KycApprove(KycApproveData);
+                if (approved != null && approved.SucessFlag != "0")
+                {
+                    response = approved;
+                    response.ApiResponse = GetApiResponse(1, "SUCCESS", "KYC processed succesfully");
+                }
+                else
+                {
+                    response.ApiResponse = GetApiResponse(3, "FAILURE", "KYC process failed");
+                }
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143REM";
+                objMLoG.serviceName = "KycApprove";
+                objMLoG.reqValue = JsonConvert.SerializeObject(KycApproveData);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(KycApproveData.DeviceId);
+                objMLoG.userID = Convert.ToString(response.RemCode);
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal long KYCIDMISSIONLOG(string IDno, string MobileNo, string ErrorDescription, int Source, string Name)
+        {
+            logic = new TORNENO_LOGIC();
+            long newNo = logic.KYCIDMISSIONLOG(IDno, MobileNo, ErrorDescription, Source, Name);
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143REM";
+                objMLoG.serviceName = "KYCIDMISSIONLOG";
+                objMLoG.reqValue = JsonConvert.SerializeObject(new { IDno, MobileNo, ErrorDescription, Source, Name });
+                objMLoG.resValue = Convert.ToString(newNo);
+                objMLoG.deviceID = string.Empty;
+                objMLoG.userID = string.Empty;
+                objMLoG.serviceStatus = Convert.ToString(newNo);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return newNo;
+        }
+
         private bool VerifySignatureForPreRegistration(FetchPreRegistrationRequest PreRegistrationData)
         {
             Login userData = new Login();
@@ -245,6 +533,28 @@ namespace IXBENEX.MobHelper
             byte[] kService = HmacSHA256(serviceName, kdevice);
             byte[] kCompany = HmacSHA256(CompanyCode, kService);
             byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
+            return kSigning;
+        }
+
+        private bool VerifySignatureForKYCApprove(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string deviceID, string CustMobileNo, string CustIIDNo)
+        {
+            if (Convert.ToBase64String(getKYCApproveSignatureKey(dateStamp, serviceName, CompanyCode, deviceID, CustMobileNo, CustIIDNo)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getKYCApproveSignatureKey(string dateStamp, string serviceName, string CompanyCode, string deviceID, string CustMobileNo, string CustIIDNo)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekIDNo = HmacSHA256(dateStamp, kSecret);
+            byte[] kIDNo = HmacSHA256(serviceName, datekIDNo);
+            byte[] kcompanyCode = HmacSHA256(CompanyCode, kIDNo);
+            byte[] device = HmacSHA256(deviceID, kcompanyCode);
+            byte[] kPhone = HmacSHA256(CustMobileNo, device);
+            byte[] CIDNo = HmacSHA256(CustIIDNo, kPhone);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", CIDNo);
             return kSigning;
         }
         internal FetchFCMCheckResponse FetchFCMCheck(FetchFCMCheckRequest FetchFCMCheckData)
@@ -504,6 +814,66 @@ namespace IXBENEX.MobHelper
             return data;
         }
 
+        internal FetchNotificResponse Notification(FetchNotificRequest notice)
+        {
+            FetchNotificResponse response = new FetchNotificResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureNotification(notice.signature, notice.dateStamp, notice.DeviceId, notice.serviceName, notice.custId, notice.CompanyCode))
+            {
+                response.Notice = logic.Notification(notice);
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+                response.ApiResponse = GetApiResponse(1, "SUCCESS", "Notification fetched Succesfully");
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143NTF";
+                objMLoG.serviceName = "Notification";
+                objMLoG.reqValue = JsonConvert.SerializeObject(notice);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(notice.DeviceId);
+                objMLoG.userID = Convert.ToString(notice.custId);
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
+        internal FetchNotificResponse NotificationIsRead(FetchNotificRequest noticeIsRead)
+        {
+            FetchNotificResponse response = new FetchNotificResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureNotification(noticeIsRead.signature, noticeIsRead.dateStamp, noticeIsRead.DeviceId, noticeIsRead.serviceName, noticeIsRead.custId, noticeIsRead.CompanyCode))
+            {
+                response.Notice = logic.NotificationIsRead(noticeIsRead);
+                response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+                response.ApiResponse = GetApiResponse(1, "SUCCESS", "Notification updated Succesfully");
+            }
+            else
+            {
+                response.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objMLoG = new MLog();
+                objMLoG.tableName = "PBC143NTF";
+                objMLoG.serviceName = "NotificationIsRead";
+                objMLoG.reqValue = JsonConvert.SerializeObject(noticeIsRead);
+                objMLoG.resValue = JsonConvert.SerializeObject(response);
+                objMLoG.deviceID = Convert.ToString(noticeIsRead.DeviceId);
+                objMLoG.userID = Convert.ToString(noticeIsRead.custId);
+                objMLoG.serviceStatus = JsonConvert.SerializeObject(response.ApiResponse);
+                objMLoG.reqFrom = "1";
+                logic.writeLog(objMLoG);
+            }
+            return response;
+        }
+
         private bool VerifySignatureNotification(string signatureReceived, string dateStamp, string deviceId, string serviceName, string custId, string CompanyCode)
         {
             if (Convert.ToBase64String(getNotifictaionSignatureKey(dateStamp, deviceId, serviceName, custId, CompanyCode)).Trim().Equals(signatureReceived.Trim()))
@@ -607,6 +977,117 @@ namespace IXBENEX.MobHelper
             byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
             return kSigning;
         }
+
+        private bool VerifySignatureResendOTPTXN(string signatureReceived, string dateStamp, string deviceId, string serviceName, string CompanyCode, string txnRefNo)
+        {
+            if (Convert.ToBase64String(getResendOTPSignatureKeyTXN(dateStamp, deviceId, serviceName, CompanyCode, txnRefNo)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getResendOTPSignatureKeyTXN(string dateStamp, string deviceId, string serviceName, string CompanyCode, string txnRefNo)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kDate = HmacSHA256(dateStamp, kSecret);
+            byte[] kdevice = HmacSHA256(deviceId, kDate);
+            byte[] kService = HmacSHA256(serviceName, kdevice);
+            byte[] kCompany = HmacSHA256(CompanyCode, kService);
+            byte[] kTxn = HmacSHA256(txnRefNo, kCompany);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kTxn);
+            return kSigning;
+        }
+
+        private bool VerifySignatureVerifyOTP(string signatureReceived, string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode, string OTP)
+        {
+            if (Convert.ToBase64String(getVerifyOTPSignatureKey(dateStamp, deviceId, serviceName, phoneNumber, CompanyCode, OTP)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getVerifyOTPSignatureKey(string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode, string OTP)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kOTP = HmacSHA256(OTP, kSecret);
+            byte[] datekOTP = HmacSHA256(dateStamp, kOTP);
+            byte[] kPhone = HmacSHA256(phoneNumber, datekOTP);
+            byte[] kdevice = HmacSHA256(deviceId, kPhone);
+            byte[] kService = HmacSHA256(serviceName, kdevice);
+            byte[] kCompany = HmacSHA256(CompanyCode, kService);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
+            return kSigning;
+        }
+
+        private bool VerifySignatureVerifyOTPMPIN(string signatureReceived, string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode, string OTP)
+        {
+            if (Convert.ToBase64String(getVerifyOTPSignatureKeyPIN(dateStamp, deviceId, serviceName, phoneNumber, CompanyCode, OTP)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getVerifyOTPSignatureKeyPIN(string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode, string OTP)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kOTP = HmacSHA256(OTP, kSecret);
+            byte[] datekOTP = HmacSHA256(dateStamp, kOTP);
+            byte[] kPhone = HmacSHA256(phoneNumber, datekOTP);
+            byte[] kdevice = HmacSHA256(deviceId, kPhone);
+            byte[] kService = HmacSHA256(serviceName, kdevice);
+            byte[] kCompany = HmacSHA256(CompanyCode, kService);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
+            return kSigning;
+        }
+
+        private bool VerifySignatureVerifyOTPBENE(string signatureReceived, string dateStamp, string deviceId, string serviceName, string CompanyCode, string OTP, string BeneficiaryID, string CustomerID)
+        {
+            if (Convert.ToBase64String(getVerifyOTPSignatureKeyBENE(dateStamp, deviceId, serviceName, CompanyCode, OTP, BeneficiaryID, CustomerID)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getVerifyOTPSignatureKeyBENE(string dateStamp, string deviceId, string serviceName, string CompanyCode, string OTP, string BeneficiaryID, string CustomerID)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kOTP = HmacSHA256(OTP, kSecret);
+            byte[] datekOTP = HmacSHA256(dateStamp, kOTP);
+            byte[] kdevice = HmacSHA256(deviceId, datekOTP);
+            byte[] kService = HmacSHA256(serviceName, kdevice);
+            byte[] kCompany = HmacSHA256(CompanyCode, kService);
+            byte[] kBene = HmacSHA256(BeneficiaryID, kCompany);
+            byte[] kCustomer = HmacSHA256(CustomerID, kBene);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCustomer);
+            return kSigning;
+        }
+
+        private bool VerifySignatureVerifyOTPTXN(string signatureReceived, string dateStamp, string deviceId, string serviceName, string CompanyCode, string OTP, string TXNRefNO, string CustomerID)
+        {
+            if (Convert.ToBase64String(getVerifyOTPSignatureKeyTXN(dateStamp, deviceId, serviceName, CompanyCode, OTP, TXNRefNO, CustomerID)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getVerifyOTPSignatureKeyTXN(string dateStamp, string deviceId, string serviceName, string CompanyCode, string OTP, string TXNRefNO, string CustomerID)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] kOTP = HmacSHA256(OTP, kSecret);
+            byte[] datekOTP = HmacSHA256(dateStamp, kOTP);
+            byte[] kdevice = HmacSHA256(deviceId, datekOTP);
+            byte[] kService = HmacSHA256(serviceName, kdevice);
+            byte[] kCompany = HmacSHA256(CompanyCode, kService);
+            byte[] kTxn = HmacSHA256(TXNRefNO, kCompany);
+            byte[] kCustomer = HmacSHA256(CustomerID, kTxn);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCustomer);
+            return kSigning;
+        }
         private bool VerifySignatureBuildVerRequest(FetchBuildVerRequest userData)
         {
             if (Convert.ToBase64String(getBuildVerSignatureKey(userData)).Trim().Equals(userData.signature.Trim()))
@@ -623,6 +1104,24 @@ namespace IXBENEX.MobHelper
             byte[] kserviceName = HmacSHA256(userData.serviceName, kdeviceId);
 
             byte[] kCompanyCode = HmacSHA256(userData.companyCode, kserviceName);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompanyCode);
+            return kSigning;
+        }
+        private bool VerifySignatureTermCondRequest(FetchTermCondRequest userData)
+        {
+            if (Convert.ToBase64String(getTermCondSignatureKey(userData)).Trim().Equals(userData.signature.Trim()))
+                return true;
+            else
+                return false;
+        }
+        private byte[] getTermCondSignatureKey(FetchTermCondRequest userData)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekdateStamp = HmacSHA256(userData.dateStamp, kSecret);
+            byte[] kdeviceId = HmacSHA256(userData.DeviceId, datekdateStamp);
+            byte[] kserviceName = HmacSHA256(userData.serviceName, kdeviceId);
+            byte[] kCompanyCode = HmacSHA256(userData.CompanyCode, kserviceName);
             byte[] kSigning = HmacSHA256("SignatureVersion4", kCompanyCode);
             return kSigning;
         }
@@ -653,6 +1152,27 @@ namespace IXBENEX.MobHelper
                 return true;
             else
                 return false;
+        }
+
+        private bool VerifySignatureForLiveChat(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string deviceID, string RemCode)
+        {
+            if (Convert.ToBase64String(getLiveChatKey(dateStamp, serviceName, CompanyCode, deviceID, RemCode)).Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+
+        private byte[] getLiveChatKey(string dateStamp, string serviceName, string CompanyCode, string deviceID, string RemCode)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datekIDNo = HmacSHA256(dateStamp, kSecret);
+            byte[] kIDNo = HmacSHA256(serviceName, datekIDNo);
+            byte[] kcompanyCode = HmacSHA256(CompanyCode, kIDNo);
+            byte[] device = HmacSHA256(deviceID, kcompanyCode);
+            byte[] kRemCode = HmacSHA256(RemCode, device);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kRemCode);
+            return kSigning;
         }
         #endregion
 
@@ -708,9 +1228,204 @@ namespace IXBENEX.MobHelper
             return kSigning;
         }
 
+        private bool VerifySignatureActivateMPINRequest(FetchActivateMPINRequest userData)
+        {
+            if (Convert.ToBase64String(getActivateMPINSignatureKey(userData)).Trim().Equals(userData.signature.Trim()))
+                return true;
+            else
+                return false;
+        }
+        private byte[] getActivateMPINSignatureKey(FetchActivateMPINRequest userData)
+        {
+            string key = "YOUR_SECRET_KEY";
+            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
+            byte[] datedateStamp = HmacSHA256(userData.dateStamp, kSecret);
+            byte[] kphone = HmacSHA256(userData.Phone, datedateStamp);
+            byte[] kDeviceId = HmacSHA256(userData.DeviceId, kphone);
+            byte[] kService = HmacSHA256(userData.serviceName, kDeviceId);
+            byte[] kCompany = HmacSHA256(userData.CompanyCode, kService);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
+            return kSigning;
+        }
+
         #endregion
 
         #region Activation Module Flow
+        internal ActivateAccountResponse authenticateAndActivateAccount(FetchActivateAccountRequest ActivateAccount)
+        {
+            ActivateAccountResponse activateResponse = new ActivateAccountResponse();
+            logic = new TORNENO_LOGIC();
+            string CustomerID = "0";
+            if (ActivateAccount.IPAddress == null || ActivateAccount.IPAddress == string.Empty)
+            {
+                activateResponse.ApiResponse = GetApiResponse(0, "FAILURE", "Authentication is failed");
+                activateResponse.customerId = "FAILURE";
+            }
+            //------------------------  To Check Activate IP address in Country table------------------
+            else if (!logic.CheckActivateIPAddressCountry(ActivateAccount))
+            {
+                activateResponse.ApiResponse = GetApiResponse(4, "IPADDRESSINCORRECT", "You are not authorized to use app from this location. Please contact Northwind Remittance Co. for more information.");
+                activateResponse.customerId = "FAILURE";
+            }
+            else if (VerifySignatureForFetchDeviceId(ActivateAccount))
+            {
+                DataTable dtCustomer = logic.fetchActivateUserAccount(ActivateAccount);
+                if (dtCustomer != null && dtCustomer.Rows.Count > 0)
+                {
+                    CustomerID = Convert.ToString(dtCustomer.Rows[0]["CustomerID"]);
+                    activateResponse.CustomerMail = ConvertDataTable<CustomerMail>(dtCustomer);
+                }
+                if (CustomerID != "0")
+                    activateResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "Account Activation OTP Sent");
+                else
+                    activateResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Incorrect Input. Please verified it");
+                activateResponse.customerId = CustomerID;
+                activateResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                activateResponse.ApiResponse = GetApiResponse(0, "FAILURE", "Authentication is failed");
+                activateResponse.customerId = "FAILURE";
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC143MUSR";
+                objLog.serviceName = "authenticateAndActivateAccount";
+                objLog.reqValue = JsonConvert.SerializeObject(ActivateAccount);
+                objLog.resValue = JsonConvert.SerializeObject(activateResponse);
+                objLog.deviceID = Convert.ToString(ActivateAccount.DeviceId);
+                objLog.userID = Convert.ToString(CustomerID);
+                objLog.serviceStatus = JsonConvert.SerializeObject(activateResponse.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return activateResponse;
+        }
+
+        internal ActivateAccountResponse authenticateAndFetchDeviceId(FetchActivateAccountRequest ActivateAccount)
+        {
+            ActivateAccountResponse deviceResponse = new ActivateAccountResponse();
+            logic = new TORNENO_LOGIC();
+            if (VerifySignatureForFetchDeviceId(ActivateAccount))
+            {
+                ActivateAccountResponse deviceData = logic.fetchDeviceId(ActivateAccount);
+                if (deviceData != null)
+                {
+                    deviceResponse = deviceData;
+                    deviceResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "Device Id fetched successfully");
+                }
+                else
+                {
+                    deviceResponse.ApiResponse = GetApiResponse(2, "FAILURE", "User doesnot exist");
+                }
+                deviceResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                deviceResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+                deviceResponse.customerId = "FAILURE";
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC143MUSR";
+                objLog.serviceName = "authenticateAndFetchDeviceId";
+                objLog.reqValue = JsonConvert.SerializeObject(ActivateAccount);
+                objLog.resValue = JsonConvert.SerializeObject(deviceResponse);
+                objLog.deviceID = Convert.ToString(ActivateAccount.DeviceId);
+                objLog.userID = Convert.ToString(deviceResponse.customerId);
+                objLog.serviceStatus = JsonConvert.SerializeObject(deviceResponse.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return deviceResponse;
+        }
+
+        internal FetchResendOTPResponse authenticateAndResendOTP(FetchResendOTPRequest resendOTP)
+        {
+            FetchResendOTPResponse resendOTPResponse = new FetchResendOTPResponse();
+            logic = new TORNENO_LOGIC();
+            string CustomerID = "0";
+            if (VerifySignatureResendOTP(resendOTP.signature, resendOTP.dateStamp, resendOTP.DeviceId, resendOTP.serviceName, resendOTP.Phone, resendOTP.CompanyCode))
+            {
+                DataTable table = logic.fetchResendOTP(resendOTP);
+                if (table != null && table.Rows.Count > 0)
+                {
+                    CustomerID = Convert.ToString(table.Rows[0]["CustomerID"]);
+                    resendOTPResponse.CustomerMail = ConvertDataTable<CustomerMail>(table);
+                }
+                if (CustomerID != "0")
+                {
+                    resendOTPResponse.customerId = CustomerID;
+                    resendOTPResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "Resent OTP is sucessfully");
+                }
+                else
+                    resendOTPResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Resent OTP is failed");
+                resendOTPResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                resendOTPResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC143MUSR";
+                objLog.serviceName = "authenticateAndResendOTP";
+                objLog.reqValue = JsonConvert.SerializeObject(resendOTP);
+                objLog.resValue = JsonConvert.SerializeObject(resendOTPResponse);
+                objLog.deviceID = Convert.ToString(resendOTP.DeviceId);
+                objLog.userID = Convert.ToString(CustomerID);
+                objLog.serviceStatus = JsonConvert.SerializeObject(resendOTPResponse.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return resendOTPResponse;
+        }
+
+        internal FetchOTPResponse authenticateAndVerifyOTP(FetchOTPRequest verifyOTP)
+        {
+            FetchOTPResponse verifyOTPResponse = new FetchOTPResponse();
+            logic = new TORNENO_LOGIC();
+            string CustomerID = "0";
+            if (VerifySignatureVerifyOTP(verifyOTP.signature, verifyOTP.dateStamp, verifyOTP.DeviceId, verifyOTP.serviceName, verifyOTP.Phone, verifyOTP.CompanyCode, verifyOTP.OTP))
+            {
+                DataTable table = logic.fetchVerifyOTP(verifyOTP);
+                if (table != null && table.Rows.Count > 0)
+                {
+                    CustomerID = Convert.ToString(table.Rows[0]["CustomerID"]);
+                    verifyOTPResponse.CustomerMail = ConvertDataTable<CustomerMail>(table);
+                }
+                if (CustomerID != "0")
+                {
+                    verifyOTPResponse.customerId = CustomerID;
+                    verifyOTPResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "OTP verified sucessfully");
+                }
+                else
+                    verifyOTPResponse.ApiResponse = GetApiResponse(3, "FAILURE", "OTP is Failed");
+                verifyOTPResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+            }
+            else
+            {
+                verifyOTPResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+            }
+            if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
+            {
+                MLog objLog = new MLog();
+                objLog.tableName = "PBC143MUSR";
+                objLog.serviceName = "authenticateAndVerifyOTP";
+                objLog.reqValue = JsonConvert.SerializeObject(verifyOTP);
+                objLog.resValue = JsonConvert.SerializeObject(verifyOTPResponse);
+                objLog.deviceID = Convert.ToString(verifyOTP.DeviceId);
+                objLog.userID = Convert.ToString(CustomerID);
+                objLog.serviceStatus = JsonConvert.SerializeObject(verifyOTPResponse.ApiResponse);
+                objLog.reqFrom = "1";
+                logic.writeLog(objLog);
+            }
+            return verifyOTPResponse;
+        }
+
         private bool VerifySignatureForFetchDeviceId(FetchActivateAccountRequest userData)
         {
             userData.Passwrd = "";
