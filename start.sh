@@ -10,7 +10,8 @@ ROOT=$PWD
 RUN=$ROOT/.run
 PG=/usr/lib/postgresql/15/bin
 ./stop.sh >/dev/null 2>&1 || true
-mkdir -p "$RUN/mail" /tmp/ixbenex/logs
+rm -rf "$RUN/mail" "$RUN/sms"
+mkdir -p "$RUN" /tmp/ixbenex/logs
 dotnet build -v q -nologo src/IXBENEX.csproj
 dotnet build -v q -nologo stubs/sqlserver/SqlServerStub.csproj
 

@@ -49,6 +49,27 @@ namespace IXBENEX.Tests
                 return h.ComputeHash(Encoding.UTF8.GetBytes(data ?? ""));
         }
 
+        /// <summary>The folder where start.sh keeps what the stand-ins received (mail/, sms/).</summary>
+        public static readonly string Run = System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.run"));
+
+        /// <summary>Waits for a message holding the text in a stand-in's folder ("mail/new" or "sms") and answers it.</summary>
+        public static string WaitFor(string folder, string text)
+        {
+            for (int i = 0; i < 60; i++)
+            {
+                string dir = System.IO.Path.Combine(Run, folder);
+                if (System.IO.Directory.Exists(dir))
+                    foreach (string file in System.IO.Directory.GetFiles(dir))
+                    {
+                        string message = System.IO.File.ReadAllText(file);
+                        if (message.Contains(text))
+                            return message;
+                    }
+                System.Threading.Thread.Sleep(500);
+            }
+            throw new Exception("no message in " + folder + " holds " + text);
+        }
+
         public static string Today
         {
             get { return DateTime.UtcNow.ToString("yyyyMMdd"); }
