@@ -23,5 +23,8 @@ class Gateway(http.server.BaseHTTPRequestHandler):
         self.end_headers()
         self.wfile.write(body)
 
+    def log_message(self, *args):
+        pass
+
 
 http.server.ThreadingHTTPServer(("127.0.0.1", port), Gateway).serve_forever()
