@@ -16,7 +16,7 @@ namespace IXBENEX.Tests
             string mobile = "974" + rnd.Next(10000000, 99999999), idNo = "2" + rnd.Next(10000000, 99999999);
             JObject add = Api.Call("AddNewCustomer", "addCustomerRequest", new
             {
-                signature = Api.Sign(Api.Today, "AddNewCustomer", mobile, Cmp, Device, "PK", idNo, "Bilal"),
+                signature = Api.Sign(Api.Key, Api.Today, "AddNewCustomer", mobile, Cmp, Device, "PK", idNo, "Bilal"),
                 serviceName = "AddNewCustomer", dateStamp = Api.Today, CompanyCode = Cmp, DeviceId = Device,
                 SubmittedBy = "1", CustomerNationality = "PK", CustomerMobileNo = mobile, CustomerIDType = "1",
                 CustomerIDNo = idNo, CustomerFirstName = "Bilal", CustomerLastName = "Ahmed", CustomerLanguage = "1",
@@ -25,7 +25,7 @@ namespace IXBENEX.Tests
             string custId = (string)add["SucessFlag"], otp = (string)add["CustomerMail"][0]["OTP"];
             JObject verify = Api.Call("VerifyNewCustOTP", "custOTPData", new
             {
-                signature = Api.Sign(Api.Today, "VerifyNewCustOTP", Cmp, otp),
+                signature = Api.Sign(Api.Key, Api.Today, "VerifyNewCustOTP", Cmp, otp),
                 serviceName = "VerifyNewCustOTP", dateStamp = Api.Today, CompanyCode = Cmp, OTP = otp, CustomerID = custId
             });
             Assert.Equal("SUCCESS", Status(verify));
@@ -36,8 +36,8 @@ namespace IXBENEX.Tests
         {
             return new
             {
-                signature = beneId == null ? Api.Sign(Api.Today, method, custId, Cmp, Device)
-                                           : Api.Sign(Api.Today, method, custId, Cmp, Device, beneId),
+                signature = beneId == null ? Api.Sign(Api.Key, Api.Today, method, custId, Cmp, Device)
+                                           : Api.Sign(Api.Key, Api.Today, method, custId, Cmp, Device, beneId),
                 serviceName = method, dateStamp = Api.Today, CompanyCode = Cmp, CustomerID = custId, DeviceId = Device,
                 BeneID = beneId, destinationCountry = "PK", product = "101", BeneCurrency = "PKR", BeneDeliveryType = "1",
                 BeneMobileNo = "923001234567", BeneBeneficiaryBank = "1002", BeneBeneficiaryBranch = "100201",
@@ -57,14 +57,14 @@ namespace IXBENEX.Tests
         {
             return Api.Call("FetchBeneficiaryList", "fetchBeneficiaryRequest", new
             {
-                signature = Api.Sign(Api.Today, Cmp, "FetchBeneficiaryList", custId),
+                signature = Api.Sign(Api.Key, Api.Today, Cmp, "FetchBeneficiaryList", custId),
                 serviceName = "FetchBeneficiaryList", dateStamp = Api.Today, CustomerID = custId, CompanyCode = Cmp, DeviceID = Device
             });
         }
 
         static JToken Listed(string custId, string beneId)
         {
-            return ((JArray)List(custId)["beneData"] ?? new JArray()).FirstOrDefault(b => (string)b["BENESERIALNO"] == beneId);
+            return (List(custId)["beneData"] as JArray ?? new JArray()).FirstOrDefault(b => (string)b["BENESERIALNO"] == beneId);
         }
 
         static JObject Verify(string custId, string beneId, string otp)
@@ -91,7 +91,7 @@ namespace IXBENEX.Tests
         {
             return Api.Call("DeleteBeneficiary", "addBeneficiaryRequest", new
             {
-                signature = Api.Sign(Api.Today, "DeleteBeneficiary", custId, Cmp, Device, beneId),
+                signature = Api.Sign(Api.Key, Api.Today, "DeleteBeneficiary", custId, Cmp, Device, beneId),
                 serviceName = "DeleteBeneficiary", dateStamp = Api.Today, CompanyCode = Cmp, CustomerID = custId,
                 DeviceId = Device, BeneSlNo = beneId
             });
