@@ -45,17 +45,21 @@ select 100, 'KYCFIELD', n, f, n from unnest(array['CustomerFirstName', 'Customer
   'PassportExpiry', 'OtherProfession', 'DualPassportNumber']) with ordinality as t(f, n)
 on conflict do nothing;
 
--- Addresses the app may be used from (SPMOB_CHECKIPADDRESS): ranges and their country
-create table if not exists ip_country (ip_range cidr primary key, cou_code char(2) not null);
-insert into ip_country values ('127.0.0.0/8', 'QA') on conflict do nothing;
+-- Address ranges the app may be used from, with their country (CheckKYCIpAddress; the same table
+-- and function as group 3's login checks, so either file may load first).
+create table if not exists ip_range (
+  ip_from inet primary key,
+  ip_to inet not null,
+  cou_code char(2) not null references country
+);
+insert into ip_range (ip_from, ip_to, cou_code) values ('127.0.0.0', '127.255.255.255', 'QA')
+on conflict do nothing;
 
--- CheckKYCIpAddress (also the activation and login checks): a row when the address lies in the
--- home country of a company
+-- SPMOB_CHECKIPADDRESS: a row when the address lies in a range the app may be used from.
 create or replace function spmob_checkipaddress(ipaddress text default null)
-returns table ("IPADDRESS" text, "COUNTRY" text) language sql stable as $$
-  select spmob_checkipaddress.ipaddress, i.cou_code::text from ip_country i
-   where i.ip_range >>= spmob_checkipaddress.ipaddress::inet
-     and exists (select 1 from company c where c.cou_code = i.cou_code)
+returns table (cou_code text) language sql stable as $$
+  select r.cou_code::text from ip_range r
+   where btrim(spmob_checkipaddress.ipaddress)::inet between r.ip_from and r.ip_to
 $$;
 
 -- AddNewCustomer: a new customer (status 0) and its REG OTP; existCheck 2 = inserted,
@@ -121,13 +125,13 @@ end $$;
 create or replace function spmobkyc_custprereg_v3(ccode int, name text default null, mob text default null,
   cprno text default null, dob text default null, ipaddress text default null,
   musr_deviceuid text default null, idexp text default null)
-returns table ("customerId" text, "OTP" text, "FULLNAME" text, "EMail" text)
+returns table ("customerId" text, "UID" text, "fcmToken" text, "OTP" text, "FULLNAME" text, "EMail" text)
 language plpgsql as $$
 declare v_id int;
 begin
   if exists (select 1 from customer k where k.ccode = spmobkyc_custprereg_v3.ccode and k.status not in (0, 9)
               and (k.id_no = btrim(cprno) or k.mobile = btrim(mob))) then
-    return query select '0'::text, ''::text, ''::text, ''::text;
+    return query select '0'::text, ''::text, ''::text, ''::text, ''::text, ''::text;
     return;
   end if;
   select k.cust_id into v_id from customer k
@@ -140,16 +144,17 @@ begin
          dob = parse_date(spmobkyc_custprereg_v3.dob), id_expiry = parse_date(idexp), last_ip = ipaddress,
          device_id = musr_deviceuid, source = 1
    where k.cust_id = v_id;
-  return query select k.cust_id::text, otp_new(k.ccode, 'PREREG', k.mobile), k.full_name, coalesce(k.email, '')
+  return query select k.cust_id::text, coalesce(k.device_id, ''), coalesce(k.fcm_token, ''),
+                      otp_new(k.ccode, 'PREREG', k.mobile), k.full_name, coalesce(k.email, '')
                  from customer k where k.cust_id = v_id;
 end $$;
 
 -- PreRegVerifyOTP: the live PREREG OTP of the mobile; [0] the applicant as far as known
--- (customerId 0 = wrong / spent / expired OTP or no such applicant)
+-- (customerId 0 = wrong / spent / expired OTP or no such applicant), [1] its name and mail address
 create or replace function spmobkyc_verified_v3(ccode int, mobno text default null, otp text default null,
   id text default null, musr_deviceuid text default null)
 returns setof refcursor language plpgsql as $$
-declare t0 refcursor; v_id int;
+declare t0 refcursor; t1 refcursor; v_id int;
 begin
   if otp_use(spmobkyc_verified_v3.ccode, 'PREREG', btrim(mobno), otp) then
     update customer k set device_id = coalesce(musr_deviceuid, k.device_id)
@@ -166,6 +171,8 @@ begin
       from (select 1) one left join customer k on k.cust_id = v_id
       left join country n on n.cou_code = k.nationality;
   return next t0;
+  open t1 for select k.full_name as "FULLNAME", coalesce(k.email, '') as "EMail" from customer k where k.cust_id = v_id;
+  return next t1;
 end $$;
 
 -- NewCustomerRegistration: the applicant's details (its pre-registration REGCODE, or a new customer
