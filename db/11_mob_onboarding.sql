@@ -102,6 +102,9 @@ begin
   update customer k set status = 1, mob_model = coalesce(model, k.mob_model), last_ip = coalesce(ip, k.last_ip)
    where k.cust_id = remid and k.ccode = spmob_reg_verifyotp.ccode and k.status in (0, 1)
   returning '1'::text, k.mobile, coalesce(k.email, ''), coalesce(k.submitted_by, ''), k.full_name;
+  if not found then
+    return query select '0'::text, ''::text, ''::text, ''::text, ''::text;
+  end if;
 end $$;
 
 -- ResendCustRegOTP: a new REG OTP for a customer not yet verified; CustomerID 0 = none such
@@ -176,7 +179,7 @@ begin
 end $$;
 
 -- NewCustomerRegistration: the applicant's details (its pre-registration REGCODE, or a new customer
--- when there is none); customerPreRegID 0 = the ID or mobile belongs to another customer
+-- when there is none); customerPreRegID 0 = the ID or mobile belongs to a registered customer
 create or replace function spmobkyc_custregopr_v3_new(ccode int, regcode bigint default 0,
   fname text default null, middlenme text default null, lastnme text default null, dob text default null,
   countrybirth text default null, nationality text default null, email text default null,
@@ -194,8 +197,7 @@ declare v_id int;
 begin
   select k.cust_id into v_id from customer k
    where k.cust_id = regcode and k.ccode = spmobkyc_custregopr_v3_new.ccode and k.status = 0;
-  if exists (select 1 from customer k where k.ccode = spmobkyc_custregopr_v3_new.ccode and k.status <> 9
-              and k.cust_id is distinct from v_id
+  if exists (select 1 from customer k where k.ccode = spmobkyc_custregopr_v3_new.ccode and k.status not in (0, 9)
               and (k.id_no = btrim(idnumber) or k.mobile = btrim(mobileno))) then
     return query select '0'::text;
     return;

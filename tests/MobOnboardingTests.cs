@@ -263,7 +263,9 @@ namespace IXBENEX.Tests
             Assert.Equal(3, Code(Upload("VideoUpload", "VideoUploadData", "ImageName", "x.mp4", "1")));
             Assert.Equal(3, Code(Upload("ImageUpload", "ImageUploadData", "CustImageUp", "x.jpg", "1")));
             Assert.Equal(3, Code(Docs("1")));
-            Assert.Equal(3, Code(PreReg(new App { Mobile = Digits(8), IdNo = Kyc(5).IdNo })));
+            string known = Kyc(5).IdNo;
+            Assert.Equal(3, Code(PreReg(new App { Mobile = Digits(8), IdNo = known })));
+            Assert.Equal("0", (string)Register(new App { Id = "0", Mobile = Digits(8), IdNo = known })["customerPreRegID"]);
         }
 
         [Fact]
