@@ -38,11 +38,6 @@ namespace IXBENEX.Tests
             return Convert.ToBase64String(Hmac("SignatureVersion4", k));
         }
 
-        public static string Sign(params string[] parts)
-        {
-            return Sign(Key, parts);
-        }
-
         static byte[] Hmac(string data, byte[] key)
         {
             using (HMACSHA256 h = new HMACSHA256(key))
