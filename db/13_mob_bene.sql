@@ -130,7 +130,9 @@ end $$;
 
 -- FetchBeneficiaryList (Mobile_TORNENO_DAL.fetchBeneficiaryDetail): 21 result sets, read by
 -- TORNENO_LOGIC.fetchBeneficiaryDetails in this order. Lists the app keeps no data for here (page
--- messages, loyalty cards and images, announcements, inquiries) come back empty.
+-- messages, loyalty cards and images, announcements, inquiries) come back empty; of the single values
+-- (set 20) only those the tables hold are returned, the rest (PkrLimit, banners, merchant, page
+-- visibility, MaxDocSize) stay unset.
 create or replace function spmob_bene_getdetails_v6(ccode int, custid int) returns setof refcursor
 language plpgsql as $$
 declare
