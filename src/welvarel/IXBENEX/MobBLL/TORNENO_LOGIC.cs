@@ -600,12 +600,14 @@ namespace IXBENEX.MobBLL
 
         public List<FeedBackList> FetchfeedbackList(FetchFeedbackListRequest reqfeedbackList)
         {
-            return ToList<FeedBackList>(objDAL.GetExistFeedBackList(reqfeedbackList));
+            DataTable dt = objDAL.GetExistFeedBackList(reqfeedbackList);
+            return dt == null ? null : MobHelperClass.ConvertDataTable<FeedBackList>(dt);
         }
 
         public List<Inquiry> FetchInquiry(FetchInquiryRequest reqInquiryList)
         {
-            return ToList<Inquiry>(objDAL.GetExistInquiry(reqInquiryList));
+            DataTable dt = objDAL.GetExistInquiry(reqInquiryList);
+            return dt == null ? null : MobHelperClass.ConvertDataTable<Inquiry>(dt);
         }
 
         public List<Inquiry> AddInquiry(AddInquiryRequest customerData)
