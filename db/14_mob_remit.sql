@@ -290,3 +290,37 @@ language sql stable as $$
    where r.ccode = rm_ccode and r.cust_id = rm_remid
    order by r.txn_ref_no desc
 $$;
+
+-- AddTransReceipt (GetTransactionDetails): [0] the customer's transfer as its receipt shows it, with
+-- the name the app gives the receipt's PDF.
+create or replace function spmob_tt_getreceiptdts_v2(rm_ccode int, rm_remid int, rm_txnrefno text default null)
+returns setof refcursor language plpgsql as $$
+declare t0 refcursor;
+begin
+  open t0 for
+    select '1' as "flag", 'Receipt_' || r.txn_ref_no || '.pdf' as "Pdfname", 'Receipt ' || r.txn_ref_no as "Pdflinkname",
+           r.txn_ref_no::text as "RM_TXNREFNO", to_char(r.created_at, 'DD/MM/YYYY HH24:MI') as "RM_MADEON",
+           to_char(r.value_date, 'DD/MM/YYYY') as "RM_VALUEDATE", c.cust_id::text as "RM_REMID", c.full_name as "RM_REMNAME",
+           coalesce(n.nationality, '') as "RM_NATIONALITY", coalesce(it.name, '') as "RM_IDTYPE",
+           coalesce(c.id_no, '') as "RM_IDNUMBER", coalesce(c.mobile, '') as "RM_MOBILENO", b.full_name as "RM_BENNAME",
+           coalesce(b.mobile, '') as "RM_BENMOBILE", co.name as "RM_DESTCOUNTRY", coalesce(dt.name, '') as "RM_DELTYPE",
+           coalesce(k.name, b.bank_name, '') as "RM_BENBANK", coalesce(br.name, b.branch_name, '') as "RM_BENBRANCH",
+           coalesce(b.account_no, '') as "RM_BENACCNO", r.cur_code::text as "RM_PRDCURRENCY", r.fc_amount as "RM_FCAMT",
+           r.lc_amount as "RM_LCAMT", r.rate as "RM_RATE", r.charge as "RM_CHRG1", r.discount as "RM_DISCOUNT",
+           r.redeem_amount as "RM_AMT", r.net_amount as "RM_NETAMOUNT", coalesce(soi.name, '') as "RM_SOI",
+           coalesce(pot.name, '') as "RM_POT", coalesce(st.name, '') as "RM_STATUS"
+      from remittance r
+      join customer c on c.cust_id = r.cust_id
+      join beneficiary b on b.bene_id = r.bene_id
+      join country co on co.cou_code = r.cou_code
+      left join country n on n.cou_code = c.nationality
+      left join bank k on k.bank_id = b.bank_id
+      left join bank_branch br on br.branch_id = b.branch_id
+      left join lookup it on it.ccode = r.ccode and it.kind = 'IDTYPE' and it.code = c.id_type
+      left join lookup dt on dt.ccode = r.ccode and dt.kind = 'DELTYPE' and dt.code = r.deltype
+      left join lookup soi on soi.ccode = r.ccode and soi.kind = 'SOI' and soi.code = r.soi
+      left join lookup pot on pot.ccode = r.ccode and pot.kind = 'POT' and pot.code = r.pot
+      left join lookup st on st.ccode = r.ccode and st.kind = 'TXNSTATUS' and st.code = r.status
+     where r.ccode = rm_ccode and r.cust_id = rm_remid and r.txn_ref_no::text = btrim(rm_txnrefno);
+  return next t0;
+end $$;
