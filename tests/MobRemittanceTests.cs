@@ -1,0 +1,369 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using IXBENEX.MobDAL;
+using IXBENEX.MobHelper;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace IXBENEX.Tests
+{
+    /// <summary>Mobile rates and remittances (group 5) over HTTP, for a customer and a Pakistan bank-transfer
+    /// beneficiary (product 101, PKR 76.50, charge 10 QAR up to 1000, 15 above) made through the
+    /// onboarding and beneficiary jobs.</summary>
+    public class MobRemittanceTests
+    {
+        const string Cmp = "100";
+        static readonly Random rnd = new Random();
+        static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromMinutes(2) };
+
+        class Cust { public string Id, Device, Bene; }
+
+        static Cust NewCustomer(bool verifyBene = true)
+        {
+            var c = new Cust { Device = "DEV-RM-" + rnd.Next(100000, 999999) };
+            string mobile = "974" + rnd.Next(10000000, 99999999), idNo = "2" + rnd.Next(10000000, 99999999);
+            JObject add = Api.Call("AddNewCustomer", "addCustomerRequest", new
+            {
+                signature = Api.Sign(Api.Key, Api.Today, "AddNewCustomer", mobile, Cmp, c.Device, "PK", idNo, "Bilal"),
+                serviceName = "AddNewCustomer", dateStamp = Api.Today, CompanyCode = Cmp, DeviceId = c.Device, SubmittedBy = "1",
+                CustomerNationality = "PK", CustomerMobileNo = mobile, CustomerIDType = "1", CustomerIDNo = idNo,
+                CustomerFirstName = "Bilal", CustomerLastName = "Ahmed", CustomerLanguage = "1", CustomerEmail = "b" + mobile + "@mail.example"
+            });
+            c.Id = (string)add["SucessFlag"];
+            string otp = (string)add["CustomerMail"][0]["OTP"];
+            Assert.Equal(1, Code(Api.Call("VerifyNewCustOTP", "custOTPData", new
+            {
+                signature = Api.Sign(Api.Key, Api.Today, "VerifyNewCustOTP", Cmp, otp),
+                serviceName = "VerifyNewCustOTP", dateStamp = Api.Today, CompanyCode = Cmp, OTP = otp, CustomerID = c.Id
+            })));
+            JObject bene = Api.Call("AddBeneficiary", "addBeneficiaryRequest", new
+            {
+                signature = Api.Sign(Api.Key, Api.Today, "AddBeneficiary", c.Id, Cmp, c.Device),
+                serviceName = "AddBeneficiary", dateStamp = Api.Today, CompanyCode = Cmp, CustomerID = c.Id, DeviceId = c.Device,
+                destinationCountry = "PK", product = "101", BeneCurrency = "PKR", BeneDeliveryType = "1", BeneMobileNo = "923001234567",
+                BeneBeneficiaryBank = "1002", BeneBeneficiaryBranch = "100201", BeneAcIBANNo = "100200300400", BeneFirstName = "Sara",
+                BeneLastName = "Khan", BeneAcctype = "1", BeneCustRelCode = "5", BeneCustRel = "Sister", BeneNationality = "PK"
+            });
+            c.Bene = (string)bene["BenID"];
+            if (verifyBene)
+            {
+                otp = (string)bene["OTP"];
+                Assert.Equal(1, Code(Api.Call("VerifyOTPWithBene", "verifyOTP", new
+                {
+                    signature = Api.Sign(Api.SourceKey, otp, Api.Today, c.Device, "VerifyOTPWithBene", Cmp, c.Bene, c.Id),
+                    serviceName = "VerifyOTPWithBene", dateStamp = Api.Today, DeviceId = c.Device, CompanyCode = Cmp,
+                    OTP = otp, BeneficiaryID = c.Bene, CustomerID = c.Id
+                })));
+            }
+            return c;
+        }
+
+        // A web method with more than one parameter
+        static JObject Post(string method, JObject body)
+        {
+            string text = http.PostAsync(Api.Url + method, new StringContent(body.ToString(), Encoding.UTF8, "application/json")).Result
+                .Content.ReadAsStringAsync().Result;
+            return (JObject)JObject.Parse(text)["d"];
+        }
+
+        static int Code(JObject d) { return (int)d["ApiResponse"]["StatusCode"]; }
+        static string Details(JObject d) { return (string)d["ApiResponse"]["Details"]; }
+
+        // The helper checks no signature for Remittance, FetchBeneficiaryRate and APIRate.
+        static JObject Remit(Cust c, string lc, string bene = null)
+        {
+            return Api.Call("Remittance", "RemittanceRequest", new
+            {
+                signature = "unchecked", serviceName = "Remittance", dateStamp = Api.Today, CompanyCode = Cmp, CustomerID = c.Id,
+                DeviceId = c.Device, REMITTERID = bene ?? c.Bene, RMLCAmt = lc, RMFCAmount = "0", RMRate = "80", REMSRCINCOME = "1",
+                REMPOT = "2", txnStatus = "0"
+            });
+        }
+
+        static string Txn(JObject remit)
+        {
+            Assert.Equal(1, Code(remit));
+            return (string)remit["TxnDetail"][0]["transactionId"];
+        }
+
+        static JObject Resend(Cust c, string txn, string device = null)
+        {
+            string dev = device ?? c.Device;
+            return Api.Call("ResendOTPWithTXN", "resendOTP", new
+            {
+                signature = Api.Sign(Api.SourceKey, Api.Today, dev, "ResendOTPWithTXN", Cmp, txn),
+                serviceName = "ResendOTPWithTXN", dateStamp = Api.Today, CompanyCode = Cmp, DeviceId = dev, txnRefNo = txn
+            });
+        }
+
+        static JObject Verify(Cust c, string txn, string otp)
+        {
+            return Api.Call("VerifyOTPWithTXN", "verifyOTP", new
+            {
+                signature = Api.Sign(Api.SourceKey, otp, Api.Today, c.Device, "VerifyOTPWithTXN", Cmp, txn, c.Id),
+                serviceName = "VerifyOTPWithTXN", dateStamp = Api.Today, CompanyCode = Cmp, DeviceId = c.Device, OTP = otp,
+                TXNRefNO = txn, CustomerID = c.Id
+            });
+        }
+
+        static string Otp(JObject resend) { return (string)resend["CustomerMail"][0]["OTP"]; }
+
+        static string Confirmed(Cust c, string lc)
+        {
+            string txn = Txn(Remit(c, lc));
+            Assert.Equal(1, Code(Verify(c, txn, Otp(Resend(c, txn)))));
+            return txn;
+        }
+
+        static JObject Update(Cust c, string txn, string status, string signature = null)
+        {
+            return Api.Call("RemittanceUpdateStatus", "reqconfirmRemittance", new
+            {
+                signature = signature ?? Api.Sign(Api.Key, Api.Today, Cmp, "RemittanceUpdateStatus", c.Id, c.Device, c.Bene, status, txn),
+                serviceName = "RemittanceUpdateStatus", dateStamp = Api.Today, CompanyCode = Cmp, CustomerID = c.Id, DeviceId = c.Device,
+                REMITTERID = c.Bene, Status = status, txnRefNo = txn
+            });
+        }
+
+        // The receipt-style requests: key chain dateStamp, serviceName, customerID, companyCode, deviceId
+        static object Listing(string method, Cust c)
+        {
+            return new
+            {
+                signature = Api.Sign(Api.Key, Api.Today, method, c.Id, Cmp, c.Device), serviceName = method, dateStamp = Api.Today,
+                customerID = c.Id, companyCode = Cmp, DeviceId = c.Device
+            };
+        }
+
+        static JArray Transactions(Cust c)
+        {
+            return (JArray)Api.Call("DisplayTransactionStatus", "objTransactionStatus", Listing("DisplayTransactionStatus", c))["Transactions"];
+        }
+
+        [Fact]
+        public void DisplayRate_ListsTheStoredRates()
+        {
+            var c = new Cust { Id = "10001", Device = "DEV-RATE" };
+            JObject d = Api.Call("DisplayRate", "objRate", Listing("DisplayRate", c));
+            Assert.Equal(1, Code(d));
+            JToken pkr = d["Rate"].Single(r => (string)r["BC"] == "PKR");
+            Assert.Equal(76.5m, (decimal)pkr["Normal"]);
+            Assert.Equal(76.9m, (decimal)pkr["IBRRate"]);
+            Assert.Equal("*", (string)pkr["Opr"]);
+            Assert.Equal(2, Code(Api.Call("DisplayRate", "objRate", new { signature = "bad", serviceName = "DisplayRate", dateStamp = Api.Today,
+                customerID = "1", companyCode = Cmp, DeviceId = "x" })));
+        }
+
+        [Fact]
+        public void FetchBeneficiaryRate_QuotesTheSlabChargeAndThePkrRebate()
+        {
+            Cust c = NewCustomer();
+            Func<string, JToken> quote = lc => Api.Call("FetchBeneficiaryRate", "objbeneRate", new
+            {
+                signature = "unchecked", serviceName = "FetchBeneficiaryRate", dateStamp = Api.Today, customerID = c.Id,
+                companyCode = Cmp, DeviceId = c.Device, beneficiaryID = c.Bene, LCAmount = lc, FCAmount = "0"
+            });
+            JToken small = quote("500"), big = quote("1200");
+            Assert.Equal(76.5m, (decimal)small["BeneRate"][0]["TellerRate"]);
+            Assert.Equal(10m, (decimal)small["BeneRate"][0]["CustChg"]);
+            Assert.Equal(0, (int)small["BeneRate"][0]["REBSTS"]);
+            Assert.Equal(15m, (decimal)big["BeneRate"][0]["CustChg"]);
+            Assert.Equal(1, (int)big["BeneRate"][0]["REBSTS"]);
+            Assert.Equal(2, ((JArray)big["SlabCharge"]).Count);
+            Assert.Equal(4, ((JArray)big["Purpose"]).Count);
+        }
+
+        [Fact]
+        public void APIRate_GivesTheRateInputsForTheBeneficiary()
+        {
+            Cust c = NewCustomer();
+            JObject d = Api.Call("APIRate", "objAPIRaterequest", new
+            {
+                signature = "unchecked", serviceName = "APIRate", dateStamp = Api.Today, companyCode = Cmp, remCode = c.Id,
+                deviceUID = c.Device, correspondent = "1", product = "101", beneSLNo = c.Bene
+            });
+            Assert.Equal(1, Code(d));
+            JToken input = d["rateInput"][0];
+            Assert.Equal("PK", (string)input["DestCountry"]);
+            Assert.Equal("PKR", (string)input["PayCurName"]);
+            Assert.Equal("UBL", (string)input["BankAssCodeValue"]);
+            Assert.Equal(76.5m, (decimal)input["offlineRate"]);
+            Assert.Equal(0.4m, (decimal)input["margin"]);
+        }
+
+        [Fact]
+        public void Remittance_StoresTheTransferAtTheStoredRateAwaitingItsOtp()
+        {
+            Cust c = NewCustomer();
+            JObject d = Remit(c, "500");
+            string txn = Txn(d);
+            Assert.Equal("0", (string)d["TxnDetail"][0]["TxnStatus"]);
+            JToken t = Transactions(c).Single();
+            Assert.Equal(txn, (string)t["txnRefNo"]);
+            Assert.Equal("38250.00", (string)t["Amount"]);
+            Assert.Equal("500.00", (string)t["LCAmnt"]);
+            Assert.Equal("Awaiting OTP", (string)t["StatusDesc"]);
+        }
+
+        [Fact]
+        public void ResendOTPWithTXN_AnswersANewOtpForTheTransfer()
+        {
+            Cust c = NewCustomer();
+            string txn = Txn(Remit(c, "300"));
+            JObject d = Resend(c, txn);
+            Assert.Equal(1, Code(d));
+            Assert.Equal(txn, (string)d["txnId"]);
+            Assert.Matches("^[1-9][0-9]{5}$", Otp(d));
+            Assert.Equal("Sara Khan", (string)d["CustomerMail"][0]["BeneName"]);
+            Assert.Equal("Bilal Ahmed", (string)d["CustomerMail"][0]["REM_FULLNAME"]);
+        }
+
+        [Fact]
+        public void VerifyOTPWithTXN_ConfirmsTheTransfer()
+        {
+            Cust c = NewCustomer();
+            string txn = Txn(Remit(c, "300"));
+            JObject d = Verify(c, txn, Otp(Resend(c, txn)));
+            Assert.Equal(1, Code(d));
+            Assert.Equal(c.Id, (string)d["customerId"]);
+            Assert.Equal("Awaiting Payment", (string)Transactions(c)[0]["StatusDesc"]);
+        }
+
+        [Fact]
+        public void RemittanceUpdateStatus_SetsTheStatusOfTheConfirmedTransfer()
+        {
+            Cust c = NewCustomer();
+            string txn = Confirmed(c, "300");
+            JObject d = Update(c, txn, "2");
+            Assert.Equal(1, Code(d));
+            Assert.Equal(txn, (string)d["transactionId"]);
+            Assert.Equal("Paid - In Process", (string)Transactions(c)[0]["StatusDesc"]);
+        }
+
+        [Fact]
+        public void FetchTXNReceipt_ShowsTheTransferWithItsChargeAndRebate()
+        {
+            Cust c = NewCustomer();
+            string txn = Txn(Remit(c, "1200"));
+            var body = new JObject
+            {
+                ["objReceipt"] = JObject.FromObject(new
+                {
+                    signature = Api.Sign(Api.Key, Api.Today, "FetchTXNReceipt", c.Id, Cmp, c.Device), serviceName = "FetchTXNReceipt",
+                    dateStamp = Api.Today, customerID = c.Id, cmpyCode = Cmp, DeviceId = c.Device, txnRefNo = txn
+                }),
+                ["ip"] = "127.0.0.1", ["BrowserAgent"] = "xunit"
+            };
+            JToken r = Post("FetchTXNReceipt", body)["TxnReceipt"].Single();
+            Assert.Equal(txn, (string)r["txnRefNo"]);
+            Assert.Equal("91800.00", (string)r["PayoutAmt"]);
+            Assert.Equal("15.00", (string)r["Charge"]);
+            Assert.Equal("15.00", (string)r["Discount"]);
+            Assert.Equal("1200.00", (string)r["NetAmount"]);
+            Assert.Equal("United Bank Limited", (string)r["BeneBank"]);
+            Assert.Equal("Education", (string)r["PurposeOfTran"]);
+        }
+
+        [Fact]
+        public void AddTransReceipt_AnswersTheReceiptData()
+        {
+            Cust c = NewCustomer();
+            string txn = Txn(Remit(c, "500"));
+            Func<string, JObject> receipt = id => Api.Call("AddTransReceipt", "TransReceipt", new
+            {
+                signature = Api.Sign(Api.Key, Api.Today, "AddTransReceipt", c.Id, Cmp, c.Device, id), serviceName = "AddTransReceipt",
+                dateStamp = Api.Today, companyCode = Cmp, deviceId = c.Device, custid = long.Parse(c.Id), transrefno = id
+            });
+            JObject d = receipt(txn);
+            Assert.Equal(1, Code(d));
+            Assert.Equal("Receipt_" + txn + ".pdf", (string)d["Pdfname"]);
+            JToken row = JArray.Parse((string)d["DtValues"]).Single();
+            Assert.Equal(510m, (decimal)row["RM_NETAMOUNT"]);
+            Assert.Equal("Sara Khan", (string)row["RM_BENNAME"]);
+            Assert.Equal(3, Code(receipt("1")));
+        }
+
+        [Fact]
+        public void DisplayTransactionStatus_ListsTheCustomersTransfersNewestFirst()
+        {
+            Cust c = NewCustomer();
+            string first = Txn(Remit(c, "100")), second = Txn(Remit(c, "200"));
+            JArray list = Transactions(c);
+            Assert.Equal(new[] { second, first }, list.Select(t => (string)t["txnRefNo"]));
+            Assert.Equal("PKR", (string)list[0]["Currency"]);
+            Assert.Equal("Pakistan", (string)list[0]["Destination"]);
+        }
+
+        [Fact]
+        public void PKRRebateCheck_AnswersForTheCustomersBeneficiary()
+        {
+            Cust c = NewCustomer();
+            Func<string, DataTable> check = bene => new Mobile_TORNENO_DAL().PKRRebateCheck(new PKRRebCheckRequest
+                { CompanyCode = Cmp, RemitterID = c.Id, BenSerialNO = bene, DeviceId = c.Device });
+            DataRow row = check(c.Bene).Rows[0];
+            Assert.Equal("1", row["ISPKRAPPLICABLE"]);
+            Assert.Equal(750m, Convert.ToDecimal(row["PKRLIMITLC"]));
+            Assert.Equal(57375m, Convert.ToDecimal(row["HIGHERLIMITFC"]));
+            Assert.Equal(0, check("1").Rows.Count);
+        }
+
+        [Fact]
+        public void VerifyOTPWithTXN_RefusesAWrongReplacedOrSpentOtp()
+        {
+            Cust c = NewCustomer();
+            string txn = Txn(Remit(c, "300"));
+            string replaced = Otp(Resend(c, txn)), live = Otp(Resend(c, txn));
+            Assert.Equal(3, Code(Verify(c, txn, replaced == live ? "100000" : replaced)));
+            Assert.Equal(3, Code(Verify(c, txn, live == "999999" ? "999998" : "999999")));
+            Assert.Equal(1, Code(Verify(c, txn, live)));
+            Assert.Equal(3, Code(Verify(c, txn, live)));
+            Assert.Equal("Resent OTP is failed", Details(Resend(c, txn)));
+        }
+
+        [Fact]
+        public void ResendOTPWithTXN_OnlyForAKnownTransferFromTheCustomersDevice()
+        {
+            Cust c = NewCustomer();
+            string txn = Txn(Remit(c, "300"));
+            Assert.Equal("Resent OTP is failed", Details(Resend(c, txn, "DEV-OTHER")));
+            Assert.Equal("Resent OTP is failed", Details(Resend(c, "1")));
+            Assert.Equal("Authentication is failed", Details(Api.Call("ResendOTPWithTXN", "resendOTP", new
+            {
+                signature = "bad", serviceName = "ResendOTPWithTXN", dateStamp = Api.Today, CompanyCode = Cmp, DeviceId = c.Device, txnRefNo = txn
+            })));
+        }
+
+        [Fact]
+        public void Remittance_RefusesAMissingOrUnverifiedBeneficiaryAndAmountsOverTheLimits()
+        {
+            Cust c = NewCustomer(false);
+            Func<JObject, string> refused = d =>
+            {
+                Assert.Equal("Transaction failed", Details(d));
+                return (string)d["TxnDetail"][0]["AmtExceedStatus"] + ":" + (string)d["TxnDetail"][0]["AmtExceedStatusMsg"];
+            };
+            Assert.Equal("0:Beneficiary not found", refused(Remit(c, "300")));
+            Assert.Equal("0:Beneficiary not found", refused(Remit(c, "300", "1")));
+            c = NewCustomer();
+            Assert.StartsWith("1:", refused(Remit(c, "10001")));
+            Txn(Remit(c, "9000"));
+            Txn(Remit(c, "9000"));
+            Assert.Equal("2:Daily limit of 20000 QAR exceeded", refused(Remit(c, "2500")));
+        }
+
+        [Fact]
+        public void RemittanceUpdateStatus_RefusesMissingFinalOrUnconfirmedTransfers()
+        {
+            Cust c = NewCustomer();
+            string txn = Txn(Remit(c, "300"));
+            Assert.Equal(2, Code(Update(c, txn, "2")));
+            Assert.Equal(1, Code(Update(c, txn, "4")));
+            Assert.Equal(2, Code(Update(c, txn, "1")));
+            Assert.Equal(2, Code(Update(c, "1", "4")));
+            Assert.Equal("Signature verification failed", Details(Update(c, Confirmed(c, "300"), "2", "bad")));
+        }
+    }
+}
