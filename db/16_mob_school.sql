@@ -104,8 +104,8 @@ $$;
 
 -- InsertStudent (InsertStudent): stores a child of the parent (remid) at a school; with slno an
 -- update, or a delete when action starts with D. [0] the parent's children at the school (the
--- AddStudentList rows), [1] 1 when another active child of the school has the same admission number
--- (nothing stored), else 0.
+-- AddStudentList rows), [1] 1 when another active child of the parent at the school has the same
+-- admission number (nothing stored), else 0.
 create or replace function spmob_insertstud(ccode int, regno text, remid int, name text, standard text,
   division text, fee numeric, schoolid int, stdid text default null, action text default null, slno int default 0)
 returns setof refcursor
@@ -116,7 +116,8 @@ begin
     update student set status = 9
      where stud_id = spmob_insertstud.slno and cust_id = spmob_insertstud.remid;
   elsif exists (select 1 from student s where s.ccode = spmob_insertstud.ccode and s.school_id = spmob_insertstud.schoolid
-                   and s.reg_no = spmob_insertstud.regno and s.status = 1 and s.stud_id <> coalesce(spmob_insertstud.slno, 0)) then
+                   and s.cust_id = spmob_insertstud.remid and s.reg_no = spmob_insertstud.regno and s.status = 1
+                   and s.stud_id <> coalesce(spmob_insertstud.slno, 0)) then
     dup := 1;
   elsif coalesce(spmob_insertstud.slno, 0) <> 0 then
     update student set reg_no = spmob_insertstud.regno, name = spmob_insertstud.name, standard = spmob_insertstud.standard,
@@ -138,16 +139,17 @@ end $$;
 -- XML (dtDetails rows: slNo = student, Fees; rows with isCheck false are left out) and answers its
 -- number in newno. totalfeepaid is the whole amount paid, addcharge the charge in it. A child of the
 -- payment already paid for (not cancelled) at the school for an overlapping month range this year
--- makes it a duplicate: newno 'Duplicate_<that payment's number>', nothing stored.
+-- makes it a duplicate: newno 'Duplicate_<that payment's number>', nothing stored. refno, operation,
+-- userid and the parent's nationality, ID and mobile are taken but not kept (nothing reads them).
 create or replace function spmob_pbc961studtxn(ccode int, schoolcode bigint, parentid int, refno bigint,
   apcblefeestructure int, incannulafeetype int, incannulafee int, frmmounth int, tomounth int,
   totalfeepaid numeric, addcharge numeric, userid int, xmlstring text, operation text default null,
   nationality text default null, idtype int default null, idno text default null, mobileno text default null)
 returns table (newno text)
 language plpgsql as $$
-declare studs int[]; fees numeric[]; dupno bigint; newref bigint;
+declare studs int[]; amounts numeric[]; dupno bigint; newref bigint;
 begin
-  select array_agg(x.slno), array_agg(x.fees) into studs, fees
+  select array_agg(x.slno), array_agg(x.fees) into studs, amounts
     from xmltable('/NewDataSet/dtDetails' passing xmlparse(document spmob_pbc961studtxn.xmlstring)
                   columns slno int path '@slNo', fees numeric path '@Fees', ischeck text path '@isCheck') x
    where lower(coalesce(x.ischeck, 'true')) not in ('false', '0');
@@ -171,7 +173,7 @@ begin
           spmob_pbc961studtxn.frmmounth, spmob_pbc961studtxn.tomounth, spmob_pbc961studtxn.totalfeepaid,
           spmob_pbc961studtxn.addcharge)
   returning ref_no into newref;
-  insert into school_fee_item (ref_no, stud_id, fee) select newref, u.s, u.f from unnest(studs, fees) u(s, f);
+  insert into school_fee_item (ref_no, stud_id, fee) select newref, u.s, u.f from unnest(studs, amounts) u(s, f);
   return query select newref::text;
 end $$;
 
