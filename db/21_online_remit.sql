@@ -7,14 +7,9 @@
 -- A transfer is stored with status 0 and an OTP, 1 once verified (awaiting payment), then the payment
 -- gateway's answer (UpdatePayment) makes it 2 (paid) or 5 (failed). School fee payments (refs from
 -- 5000000001) are paid through the same UpdatePayment.
-
--- LP_POINT_VALUE: QAR value of one loyalty point (one point per QAR of a paid transfer).
-insert into setting (ccode, name, value) values (100, 'LP_POINT_VALUE', '0.01') on conflict do nothing;
-
-insert into lookup (ccode, kind, code, name, status, sort) values
-(100, 'FEESTRUCT', 1, 'Monthly', 1, 1), (100, 'FEESTRUCT', 2, 'Quarterly', 1, 2),
-(100, 'FEESTRUCT', 3, 'Half Yearly', 1, 3), (100, 'FEESTRUCT', 4, 'Yearly', 1, 4)
-on conflict do nothing;
+-- Shared with the mobile groups (loaded before this file): group 5's remit_quote (rate, charge and PKR
+-- rebate of an amount), lp_balance and setting LP_POINT_VALUE; group 7's lookup FEESTRUCT and
+-- school_fee_period.
 
 -- Devices a customer took part in a promotion from (InsertPromoDetail, PBC480PROMCUSTDT).
 create table if not exists promo_device (
@@ -303,54 +298,47 @@ returns table (output int, outmsg text) language sql stable as $$
   select * from online_limit_check(sponline_checktransactionlinit.ccode, remcode, amount)
 $$;
 
--- Loyalty balance (QAR) of a customer: collected and done, less redeemed and not cancelled.
-create or replace function online_lp_balance(p_ccode int, p_cust int) returns numeric language sql stable as $$
-  select coalesce(sum(case when l.kind = 'C' and l.status = 1 then l.amount
-                           when l.kind = 'R' and l.status <> 2 then -l.amount else 0 end), 0)
-    from loyalty_txn l where l.ccode = p_ccode and l.cust_id = p_cust
-$$;
-
--- AddRemittance: a transfer of RM_FCAMT (foreign currency) to the customer's active beneficiary at
--- the stored rate and its charge slab, less RM_AMT of loyalty money, stored with status 0 and an
--- OTP (the portal sends it; verifyOTP checks it). AmtExceedStatus: 0 stored; 1 outside the product's
--- limits, 2/3/4 past the day/week/month limit, 5 more loyalty money than the balance; nothing is
--- stored then. TempResponseStatus 0 when nothing is stored.
+-- AddRemittance: a transfer of RM_FCAMT (foreign currency) to the customer's active beneficiary,
+-- priced as the app's transfers are (remit_quote: stored rate, charge slab, PKR rebate as a discount),
+-- less RM_AMT of loyalty money, stored with status 0 and an OTP (the portal sends it; verifyOTP checks
+-- it). AmtExceedStatus: 0 stored; 1 outside the product's limits, 2/3/4 past the day/week/month
+-- limit, 5 more loyalty money than the balance; TempResponseStatus 0 and nothing stored then.
 create or replace function sponline_tt_insert(rm_ccode int, rm_remid int, rm_benslno int, rm_fcamt numeric default 0,
   rm_soi int default null, rm_pot int default null, rm_amt numeric default 0)
 returns table ("TempResponseStatus" text, "transactionId" text, "AmtExceedStatus" text, "AmtExceedStatusMsg" text,
                "OTP" text, "CustName" text, "CustMobile" text, "CustEmail" text, "BeneName" text, "RM_LCAMT" numeric,
-               "RM_FCAMT" numeric, "RM_RATE" numeric, "RM_CHRG1" numeric, "RM_NETAMOUNT" numeric)
+               "RM_FCAMT" numeric, "RM_RATE" numeric, "RM_CHRG1" numeric, "RM_DISCOUNT" numeric, "RM_NETAMOUNT" numeric)
 language plpgsql as $$
-declare b beneficiary; p product; e exchange_rate; c customer; v_lc numeric; v_chg numeric; v_code int; v_msg text;
+declare b beneficiary; p product; q record; c customer; v_code int; v_msg text; v_disc numeric;
         v_redeem numeric := coalesce(rm_amt, 0); v_ref bigint; v_otp text;
 begin
   select * into b from beneficiary x where x.bene_id = rm_benslno and x.cust_id = rm_remid and x.ccode = rm_ccode and x.status = 1;
   select * into p from product x where x.product_code = b.product_code and x.status = 1;
-  select * into e from exchange_rate x where x.ccode = rm_ccode and x.cur_code = p.cur_code and x.status = 1;
-  if e.rate is null then
+  select * into q from remit_quote(rm_ccode, p.product_code, 0, rm_fcamt);
+  if not found then
     return query select '0', '0', '0', 'Beneficiary not found or not active'::text, null::text, null::text, null::text,
-                        null::text, null::text, null::numeric, null::numeric, null::numeric, null::numeric, null::numeric;
+                        null::text, null::text, null::numeric, null::numeric, null::numeric, null::numeric, null::numeric,
+                        null::numeric;
     return;
   end if;
   select * into c from customer x where x.cust_id = rm_remid;
-  v_lc := round(case e.operator when '*' then rm_fcamt / e.rate else rm_fcamt * e.rate end, 2);
-  v_chg := coalesce((select s.charge from charge_slab s where s.ccode = rm_ccode and s.product_code = p.product_code
-                        and v_lc between s.from_amount and s.to_amount), 0);
-  select l.code, l.msg into v_code, v_msg from online_limit_check(rm_ccode, rm_remid, v_lc) l;
-  if v_lc < p.min_amount or v_lc > p.max_amount then
+  v_disc := case when q.rebate then q.charge else 0 end;
+  select l.code, l.msg into v_code, v_msg from online_limit_check(rm_ccode, rm_remid, q.lc) l;
+  if q.lc < p.min_amount or q.lc > p.max_amount then
     v_code := 1; v_msg := format('The amount must be between %s and %s QAR', p.min_amount, p.max_amount);
-  elsif v_code = 0 and v_redeem > online_lp_balance(rm_ccode, rm_remid) then
+  elsif v_code = 0 and v_redeem > (lp_balance(rm_ccode, rm_remid)).amount then
     v_code := 5; v_msg := 'Redeem amount is more than the loyalty balance';
   end if;
   if v_code <> 0 then
     return query select '0', '0', v_code::text, v_msg, null::text, c.full_name, c.mobile, c.email, b.full_name,
-                        v_lc, rm_fcamt, e.rate, v_chg, null::numeric;
+                        q.lc, q.fc, q.rate, q.charge, v_disc, null::numeric;
     return;
   end if;
   insert into remittance (ccode, cust_id, bene_id, product_code, cou_code, cur_code, deltype, lc_amount, fc_amount,
-                          rate, cost_rate, charge, redeem_amount, net_amount, soi, pot, source)
-  values (rm_ccode, rm_remid, rm_benslno, p.product_code, p.cou_code, p.cur_code, p.deltype, v_lc, rm_fcamt, e.rate,
-          e.cost_rate, v_chg, v_redeem, v_lc + v_chg - v_redeem, nullif(rm_soi, 0), coalesce(nullif(rm_pot, 0), b.pot), 2)
+                          rate, cost_rate, charge, discount, redeem_amount, net_amount, soi, pot, source)
+  values (rm_ccode, rm_remid, rm_benslno, p.product_code, p.cou_code, p.cur_code, p.deltype, q.lc, q.fc, q.rate,
+          q.cost_rate, q.charge, v_disc, v_redeem, q.lc + q.charge - v_disc - v_redeem, nullif(rm_soi, 0),
+          coalesce(nullif(rm_pot, 0), b.pot), 2)
   returning txn_ref_no into v_ref;
   if v_redeem > 0 then
     insert into loyalty_txn (ccode, cust_id, kind, txn_ref_no, points, amount, status)
@@ -359,7 +347,7 @@ begin
   end if;
   v_otp := otp_new(rm_ccode, 'TXN', v_ref::text);
   return query select '1', v_ref::text, '0', ''::text, v_otp, c.full_name, c.mobile, c.email, b.full_name,
-                      v_lc, rm_fcamt, e.rate, v_chg, v_lc + v_chg - v_redeem;
+                      q.lc, q.fc, q.rate, q.charge, v_disc, q.lc + q.charge - v_disc - v_redeem;
 end $$;
 
 -- verifyOTP: the live OTP of the customer's transfer confirms it (status 0 -> 1, awaiting payment).
@@ -414,7 +402,7 @@ returns table ("REM_NAME" text, "REM_MOBILE" text, "REM_EMAIL" text, "REM_IDNO" 
 language sql stable as $$
   select c.full_name, coalesce(c.mobile, ''), coalesce(c.email, ''), coalesce(c.id_no, ''), b.full_name,
          coalesce(b.account_no, ''), coalesce(k.name, b.bank_name, ''), co.name, p.cur_code::text, p.product_code,
-         e.rate, p.min_amount, p.max_amount, online_lp_balance(rm_ccode, rm_remid)
+         e.rate, p.min_amount, p.max_amount, (lp_balance(rm_ccode, rm_remid)).amount
     from beneficiary b
     join customer c on c.cust_id = b.cust_id
     join product p on p.product_code = coalesce(nullif(rm_prodid, 0), b.product_code)
@@ -532,10 +520,10 @@ begin
            coalesce(sum(l.amount) filter (where l.kind = 'C' and l.status = 1), 0) "TotalAmt",
            coalesce(sum(l.points) filter (where l.kind = 'R' and l.status <> 2), 0) "RedeemedPts",
            coalesce(sum(l.amount) filter (where l.kind = 'R' and l.status <> 2), 0) "RedeemedAmt",
-           coalesce(sum(case when l.kind = 'C' and l.status = 1 then l.points
-                             when l.kind = 'R' and l.status <> 2 then -l.points else 0 end), 0) "BalPts",
-           online_lp_balance(cc, sponline_lplist.custid) "BalAmt"
-      from loyalty_txn l where l.ccode = cc and l.cust_id = sponline_lplist.custid;
+           b.points "BalPts", b.amount "BalAmt"
+      from lp_balance(cc, sponline_lplist.custid) b
+      left join loyalty_txn l on l.ccode = cc and l.cust_id = sponline_lplist.custid
+     group by b.points, b.amount;
   return next t0;
   open t1 for
     select l.lp_ref "LPCUSTREF", to_char(l.created_at, 'DD/MM/YYYY HH24:MI') "LPDATE",
@@ -644,8 +632,7 @@ returns table ("refNo" text, "sclRefNo" text, "studName" text, "stdard" text, "d
                "Period" text, "Fees" numeric, "Status" text)
 language sql stable as $$
   select t.ref_no::text, t.school_id::text, st.name, coalesce(st.standard, ''), coalesce(st.division, ''),
-         coalesce(l.name, ''), trim(to_char(make_date(2000, t.from_month, 1), 'Month'))
-           || case when t.to_month <> t.from_month then ' - ' || trim(to_char(make_date(2000, t.to_month, 1), 'Month')) else '' end,
+         coalesce(l.name, ''), school_fee_period(t.from_month, t.to_month),
          i.fee, case t.status when 1 then 'Paid' else 'Pending' end
     from school_fee_txn t
     join school_fee_item i on i.ref_no = t.ref_no

@@ -196,7 +196,8 @@ namespace IXBENEX.Tests
             Assert.Equal("1", V(t, "TempResponseStatus"));
             Assert.Equal("1000.00", V(t, "RM_LCAMT"));
             Assert.Equal("10.00", V(t, "RM_CHRG1"));
-            Assert.Equal("1010.00", V(t, "RM_NETAMOUNT"));
+            Assert.Equal("10.00", V(t, "RM_DISCOUNT"));
+            Assert.Equal("1000.00", V(t, "RM_NETAMOUNT"));
             Assert.Matches("^[1-9][0-9]{5}$", V(t, "OTP"));
             DataTable list = T(H.GetTransactions(Cmp, cust));
             Assert.Equal(V(t, "transactionId"), V(list, "txnRefNo"));
@@ -253,11 +254,11 @@ namespace IXBENEX.Tests
         {
             int cust = NewCustomer().Item1, bene = ActiveBene(cust);
             long txn = VerifiedTxn(cust, bene, "76500");
-            Assert.Equal(1, Dal.GetTransactionValidityAmt(Cmp, txn, 1010));
-            Assert.Equal(0, Dal.GetTransactionValidityAmt(Cmp, txn, 1000));
+            Assert.Equal(1, Dal.GetTransactionValidityAmt(Cmp, txn, 1000));
+            Assert.Equal(0, Dal.GetTransactionValidityAmt(Cmp, txn, 1010));
             DataTable r = T(H.UpdatePayment(Cmp, txn, "000", "Approved", 880011));
             Assert.Equal("Paid - In Process", V(r, "RM_STATUSNAME"));
-            Assert.Equal("1010.00", V(r, "RM_AMTRECEIVED"));
+            Assert.Equal("1000.00", V(r, "RM_AMTRECEIVED"));
             Assert.Equal("United Bank Limited", V(r, "BENBANK"));
             Assert.Equal("880011", V(Dal.GetTransactionDetails(Cmp, cust, txn.ToString()).Tables[0], "RM_PAYMENTID"));
             long other = VerifiedTxn(cust, bene, "7650");
