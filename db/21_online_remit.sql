@@ -395,7 +395,7 @@ $$;
 
 -- GetRemBeneDet: the customer and the active beneficiary a transfer goes from and to, the product's
 -- rate and limits, and the customer's loyalty balance (what can be redeemed).
-create or replace function sponline_getrembendetails(rm_remid int, rm_benid int, rm_prodid int default 0, rm_ccode int default 100)
+create or replace function sponline_getrembendetails(rm_remid int, rm_benid int, rm_ccode int, rm_prodid int default 0)
 returns table ("REM_NAME" text, "REM_MOBILE" text, "REM_EMAIL" text, "REM_IDNO" text, "BEN_NAME" text,
                "BEN_DDACCNO" text, "BANK" text, "COUNTRY" text, "CURRENCY" text, "PRODUCT" int, "RATE" numeric,
                "MINAMT" numeric, "MAXAMT" numeric, "LPBALAMT" numeric)
