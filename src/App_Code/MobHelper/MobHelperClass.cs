@@ -677,7 +677,7 @@ namespace IXBENEX.MobHelper
                     CustomerMailObj = ConvertDataTable<CustomerMail>(dtCustomer);
                     forgetPinOtpResponse.CustomerMail = CustomerMailObj;
                 }
-                if (IDExpFlag != "0" && !IDExpFlag.Contains("WrongInput"))
+                if (IDExpFlag != "0" && !IDExpFlag.Contains("WrongInput") && !IDExpFlag.Contains("NotActive"))
                 {
                     forgetPinOtpResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
                     forgetPinOtpResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "Forget PIN OTP Sent");
