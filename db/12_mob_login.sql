@@ -157,7 +157,7 @@ $$;
 -- SPMOB_INSERTMPIN (ActivateMPINAccount): the PIN of the verified device's customer; mob_status 2.
 create or replace function spmob_insertmpin(ccode int, musr_deviceuid text default null, musr_mobile text default null,
   mpin text default null, password text default null)
-returns table ("CustomerID" text) language sql as $$
+returns table ("customerId" text) language sql as $$
   update customer c set mpin = spmob_insertmpin.mpin, mob_password = spmob_insertmpin.password, mob_status = 2
    where c.ccode = spmob_insertmpin.ccode and c.mobile = btrim(spmob_insertmpin.musr_mobile)
      and c.device_id = spmob_insertmpin.musr_deviceuid and c.mob_status >= 1
