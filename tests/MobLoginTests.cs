@@ -32,7 +32,7 @@ namespace IXBENEX.Tests
             var c = new Cust { Mobile = Digits(8), IdNo = Digits(11), Device = "DEV" + Digits(10) };
             JObject d = Api.Call("AddNewCustomer", "addCustomerRequest", new
             {
-                signature = Api.Sign(Api.Today, "AddNewCustomer", c.Mobile, Co, c.Device, "PK", c.IdNo, "Sara"),
+                signature = Api.Sign(Api.Key, Api.Today, "AddNewCustomer", c.Mobile, Co, c.Device, "PK", c.IdNo, "Sara"),
                 serviceName = "AddNewCustomer", dateStamp = Api.Today, CompanyCode = Co, DeviceId = c.Device, SubmittedBy = "APP",
                 CustomerNationality = "PK", CustomerMobileNo = c.Mobile, CustomerIDType = "1", CustomerIDNo = c.IdNo,
                 CustomerFirstName = "Sara", CustomerLastName = "Login", CustomerLanguage = "1", CustomerEmail = c.Mobile + "@mail.test"
@@ -41,7 +41,7 @@ namespace IXBENEX.Tests
             string otp = (string)d["CustomerMail"][0]["OTP"];
             var req = new JObject
             {
-                ["custOTPData"] = JObject.FromObject(new { signature = Api.Sign(Api.Today, "VerifyNewCustOTP", Co, otp), serviceName = "VerifyNewCustOTP",
+                ["custOTPData"] = JObject.FromObject(new { signature = Api.Sign(Api.Key, Api.Today, "VerifyNewCustOTP", Co, otp), serviceName = "VerifyNewCustOTP",
                     dateStamp = Api.Today, CompanyCode = Co, OTP = otp, CustomerID = c.Id }),
                 ["ip"] = "127.0.0.1", ["userAgent"] = "xunit"
             };
@@ -292,7 +292,7 @@ namespace IXBENEX.Tests
             string other = c.Pin == "1357" ? "7531" : "1357";
             Func<string, string, JObject> change = (oldPin, newPin) => Api.Call("ChangePassword", "objUser", new
             {
-                signature = Api.Sign(Api.Today, Co, "ChangePassword", c.Id, c.Device), serviceName = "ChangePassword", dateStamp = Api.Today,
+                signature = Api.Sign(Api.Key, Api.Today, Co, "ChangePassword", c.Id, c.Device), serviceName = "ChangePassword", dateStamp = Api.Today,
                 companyCode = Co, customerID = c.Id, DeviceId = c.Device, Passwrd = newPin, OldPwd = oldPin
             });
             Assert.Equal(3, Code(change(other, "9999")));
@@ -306,7 +306,7 @@ namespace IXBENEX.Tests
 
         static JObject Profile(string method, string param, Cust c, long custid, object fields)
         {
-            JObject req = JObject.FromObject(new { signature = Api.Sign(Api.Today, method, custid.ToString(), Co, c.Device), serviceName = method,
+            JObject req = JObject.FromObject(new { signature = Api.Sign(Api.Key, Api.Today, method, custid.ToString(), Co, c.Device), serviceName = method,
                 dateStamp = Api.Today, companyCode = Co, deviceId = c.Device, custid = custid });
             req.Merge(JObject.FromObject(fields));
             return Api.Call(method, param, req);
