@@ -45,8 +45,8 @@ select 100, 'KYCFIELD', n, f, n from unnest(array['CustomerFirstName', 'Customer
   'PassportExpiry', 'OtherProfession', 'DualPassportNumber']) with ordinality as t(f, n)
 on conflict do nothing;
 
--- Address ranges the app may be used from, with their country (CheckKYCIpAddress; the same table
--- and function as group 3's login checks, so either file may load first).
+-- Address ranges the app may be used from, with their country (CheckKYCIpAddress and group 3's
+-- login checks).
 create table if not exists ip_range (
   ip_from inet primary key,
   ip_to inet not null,

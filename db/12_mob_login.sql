@@ -4,15 +4,6 @@
 -- 0 not activated / 1 device verified by OTP / 2 MPIN set.
 -- OTP purposes: ACTIVATE (account activation, ref = cust_id), MPIN (forgotten PIN, ref = cust_id).
 
--- Address ranges the app may be used from, with their country (CheckLoginIPAddressCountry).
-create table if not exists ip_range (
-  ip_from inet primary key,
-  ip_to inet not null,
-  cou_code char(2) not null references country
-);
-insert into ip_range (ip_from, ip_to, cou_code) values ('127.0.0.0', '127.255.255.255', 'QA')
-on conflict do nothing;
-
 -- Values (mobile numbers) whose user may use the app from any address (SPMOB_CHECKLOCAL*).
 create table if not exists ip_check_exempt (
   ccode int not null references company,
@@ -20,12 +11,7 @@ create table if not exists ip_check_exempt (
   primary key (ccode, mobile)
 );
 
--- SPMOB_CHECKIPADDRESS: a row when the address lies in a range the app may be used from.
-create or replace function spmob_checkipaddress(ipaddress text default null)
-returns table (cou_code text) language sql stable as $$
-  select r.cou_code::text from ip_range r
-   where btrim(spmob_checkipaddress.ipaddress)::inet between r.ip_from and r.ip_to
-$$;
+-- SPMOB_CHECKIPADDRESS and its table ip_range are in 11_mob_onboarding.sql.
 
 -- SPMOB_CHECKLOCALIPADDRESS: a row when the value (a mobile number) is exempt from the address check.
 create or replace function spmob_checklocalipaddress(ipdata text default null)
