@@ -847,7 +847,7 @@ namespace IXBENEX.MobHelper
             FetchOTPResponse verifyOTPResponse = new FetchOTPResponse();
             logic = new TORNENO_LOGIC();
             String CustomerID = "0";
-            if (VerifySignatureVerifyOTPMPIN(verifyOTP.signature, verifyOTP.dateStamp, verifyOTP.DeviceId, verifyOTP.serviceName, verifyOTP.Phone, verifyOTP.CompanyCode, verifyOTP.OTP))
+            if (VerifySignatureForKYCOTPVerification(verifyOTP.signature, verifyOTP.dateStamp, verifyOTP.DeviceId, verifyOTP.serviceName, verifyOTP.Phone, verifyOTP.CompanyCode, verifyOTP.OTP))
             {
                 DataTable dtCustomer = logic.fetchVerifyMPINOTP(verifyOTP);
                 if (dtCustomer != null && dtCustomer.Rows.Count > 0)

@@ -999,50 +999,6 @@ namespace IXBENEX.MobHelper
             return kSigning;
         }
 
-        private bool VerifySignatureVerifyOTP(string signatureReceived, string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode, string OTP)
-        {
-            if (Convert.ToBase64String(getVerifyOTPSignatureKey(dateStamp, deviceId, serviceName, phoneNumber, CompanyCode, OTP)).Trim().Equals(signatureReceived.Trim()))
-                return true;
-            else
-                return false;
-        }
-
-        private byte[] getVerifyOTPSignatureKey(string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode, string OTP)
-        {
-            string key = "YOUR_SECRET_KEY";
-            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
-            byte[] kOTP = HmacSHA256(OTP, kSecret);
-            byte[] datekOTP = HmacSHA256(dateStamp, kOTP);
-            byte[] kPhone = HmacSHA256(phoneNumber, datekOTP);
-            byte[] kdevice = HmacSHA256(deviceId, kPhone);
-            byte[] kService = HmacSHA256(serviceName, kdevice);
-            byte[] kCompany = HmacSHA256(CompanyCode, kService);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
-            return kSigning;
-        }
-
-        private bool VerifySignatureVerifyOTPMPIN(string signatureReceived, string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode, string OTP)
-        {
-            if (Convert.ToBase64String(getVerifyOTPSignatureKeyPIN(dateStamp, deviceId, serviceName, phoneNumber, CompanyCode, OTP)).Trim().Equals(signatureReceived.Trim()))
-                return true;
-            else
-                return false;
-        }
-
-        private byte[] getVerifyOTPSignatureKeyPIN(string dateStamp, string deviceId, string serviceName, string phoneNumber, string CompanyCode, string OTP)
-        {
-            string key = "YOUR_SECRET_KEY";
-            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
-            byte[] kOTP = HmacSHA256(OTP, kSecret);
-            byte[] datekOTP = HmacSHA256(dateStamp, kOTP);
-            byte[] kPhone = HmacSHA256(phoneNumber, datekOTP);
-            byte[] kdevice = HmacSHA256(deviceId, kPhone);
-            byte[] kService = HmacSHA256(serviceName, kdevice);
-            byte[] kCompany = HmacSHA256(CompanyCode, kService);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
-            return kSigning;
-        }
-
         private bool VerifySignatureVerifyOTPBENE(string signatureReceived, string dateStamp, string deviceId, string serviceName, string CompanyCode, string OTP, string BeneficiaryID, string CustomerID)
         {
             if (Convert.ToBase64String(getVerifyOTPSignatureKeyBENE(dateStamp, deviceId, serviceName, CompanyCode, OTP, BeneficiaryID, CustomerID)).Trim().Equals(signatureReceived.Trim()))
@@ -1389,7 +1345,7 @@ namespace IXBENEX.MobHelper
             FetchOTPResponse verifyOTPResponse = new FetchOTPResponse();
             logic = new TORNENO_LOGIC();
             string CustomerID = "0";
-            if (VerifySignatureVerifyOTP(verifyOTP.signature, verifyOTP.dateStamp, verifyOTP.DeviceId, verifyOTP.serviceName, verifyOTP.Phone, verifyOTP.CompanyCode, verifyOTP.OTP))
+            if (VerifySignatureForKYCOTPVerification(verifyOTP.signature, verifyOTP.dateStamp, verifyOTP.DeviceId, verifyOTP.serviceName, verifyOTP.Phone, verifyOTP.CompanyCode, verifyOTP.OTP))
             {
                 DataTable table = logic.fetchVerifyOTP(verifyOTP);
                 if (table != null && table.Rows.Count > 0)
