@@ -536,19 +536,22 @@ begin
   return next t1;
 end $$;
 
--- AddPromotion: the customer invites a friend's mobile; Newno = the referral's number, or 0 when
--- that mobile is a customer's already or the customer invited it already.
+-- AddPromotion: the customer invites a friend's mobile. Newno as the app's AddPromotion answers:
+-- 1 stored, 2 the mobile is invited already, 3 the mobile is a customer's already.
 create or replace function sponline_insertpromotion(ccode int, custid int, mobile text, deviceuid text default null,
   descr text default null)
 returns table (newno int) language plpgsql as $$
 declare cc int := sponline_insertpromotion.ccode; m text := btrim(sponline_insertpromotion.mobile);
 begin
-  if exists (select 1 from customer c where c.ccode = cc and c.mobile = m)
-     or exists (select 1 from referral r where r.ccode = cc and r.cust_id = sponline_insertpromotion.custid and r.mobile = m) then
-    return query select 0; return;
+  if exists (select 1 from customer c where c.ccode = cc and c.mobile = m) then
+    return query select 3;
+  elsif exists (select 1 from referral r where r.ccode = cc and r.mobile = m) then
+    return query select 2;
+  else
+    insert into referral (ccode, cust_id, mobile, description, device_id)
+    values (cc, sponline_insertpromotion.custid, m, descr, deviceuid);
+    return query select 1;
   end if;
-  return query insert into referral (ccode, cust_id, mobile, description, device_id)
-               values (cc, sponline_insertpromotion.custid, m, descr, deviceuid) returning ref_id;
 end $$;
 
 -- GetExistReferalList: the friends the customer invited and whether each has joined (ReferalStatus 1),
@@ -576,8 +579,8 @@ language sql stable as $$
    order by r.ref_id
 $$;
 
--- PromotionConfirmed: the customer CUSTID, whose mobile REFMOBILE was invited by REFCUSTID, confirms
--- that invitation; Newno = the referral's number, or 0 when there is no such open invitation.
+-- PromotionConfirmed: the customer CUSTID, whose mobile REFMOBILE REFCUSTID invited, confirms that
+-- invitation. Newno 1 confirmed, 0 no such open invitation.
 create or replace function sponline_confirmpromotion(ccode int, refcustid int, custid int, refmobile text,
   deviceid text default null)
 returns table (newno int) language sql as $$
@@ -587,7 +590,7 @@ returns table (newno int) language sql as $$
                 and exists (select 1 from customer c where c.cust_id = sponline_confirmpromotion.custid
                                and c.ccode = sponline_confirmpromotion.ccode)
              returning r.ref_id)
-  select coalesce((select min(u.ref_id) from u), 0)
+  select case when exists (select 1 from u) then 1 else 0 end
 $$;
 
 -- InsertPromoDetail: keeps the device a customer took part in a promotion from (one row written).

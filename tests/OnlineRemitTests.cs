@@ -274,9 +274,9 @@ namespace IXBENEX.Tests
         {
             int cust = NewCustomer().Item1;
             string friend = "974" + rnd.Next(10000000, 99999999);
-            Assert.True(int.Parse(H.AddPromotion(Cmp, cust, friend, "Join IXBE", "127.0.0.1")) > 0);
-            Assert.Equal("0", H.AddPromotion(Cmp, cust, friend, "again", "127.0.0.1"));
-            Assert.Equal("0", H.AddPromotion(Cmp, cust, NewCustomer().Item2, "a customer already", "127.0.0.1"));
+            Assert.Equal("1", H.AddPromotion(Cmp, cust, friend, "Join IXBE", "127.0.0.1"));
+            Assert.Equal("2", H.AddPromotion(Cmp, NewCustomer().Item1, friend, "again", "127.0.0.1"));
+            Assert.Equal("3", H.AddPromotion(Cmp, cust, NewCustomer().Item2, "a customer already", "127.0.0.1"));
             DataTable list = T(H.GetExistReferalList(cust, Cmp));
             Assert.Equal(1, list.Rows.Count);
             Assert.Equal(friend, V(list, "Mobile"));
@@ -293,7 +293,7 @@ namespace IXBENEX.Tests
             DataTable who = T(H.PromotionReferalFriendList(Cmp, friend.Item2));
             Assert.Equal(cust.ToString(), V(who, "CustomerID"));
             Assert.Equal("Hina Raza", V(who, "CustomerName"));
-            Assert.NotEqual("0", H.PromotionConfirmed(Cmp, cust, friend.Item1, friend.Item2, "WEB"));
+            Assert.Equal("1", H.PromotionConfirmed(Cmp, cust, friend.Item1, friend.Item2, "WEB"));
             Assert.Equal("0", H.PromotionConfirmed(Cmp, cust, friend.Item1, friend.Item2, "WEB"));
             Assert.Equal(0, T(H.PromotionReferalFriendList(Cmp, friend.Item2)).Rows.Count);
             DataTable mine = T(H.GetExistReferalList(cust, Cmp));
