@@ -141,7 +141,7 @@ namespace IXBENEX.MobHelper
         {
             LiveChatResponse liveChatRes = new LiveChatResponse();
             logic = new MobBLL.TORNENO_LOGIC();
-            if (VerifySignatureForLiveChat(LiveChat.signature, LiveChat.dateStamp, LiveChat.serviceName, Convert.ToString(LiveChat.companyCode), Convert.ToString(LiveChat.deviceUID), LiveChat.RemCode))
+            if (VerifySignatureForKYCVideoUpload(LiveChat.signature, LiveChat.dateStamp, LiveChat.serviceName, Convert.ToString(LiveChat.companyCode), Convert.ToString(LiveChat.deviceUID), LiveChat.RemCode))
             {
                 liveChatRes.ChatDetails = logic.LiveChatOpr(LiveChat);
                 liveChatRes.latestDataFetchTime = DateTime.UtcNow.Date.ToString();

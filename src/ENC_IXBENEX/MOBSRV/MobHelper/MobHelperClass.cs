@@ -87,34 +87,6 @@ namespace IXBENEX.MobHelper
             return result;
         }
 
-        private byte[] getProfileSignatureKey(string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID)
-        {
-            string keystring = "SIGNATURE_KEY_PLACEHOLDER";
-
-            byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
-            byte[] kDateStamp = HmacSHA256(dateStamp, signatureString);
-            byte[] kServiceName = HmacSHA256(serviceName, kDateStamp);
-            byte[] kCustomerID = HmacSHA256(CustomerID, kServiceName);
-            byte[] kCompanyCode = HmacSHA256(CompanyCode, kCustomerID);
-            byte[] kDeviceID = HmacSHA256(deviceID, kCompanyCode);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", kDeviceID);
-
-            return kSigning;
-        }
-
-        private bool VerifySignatureForProfileData(string signatureReceived, string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID)
-        {
-
-            bool result = false;
-            string signatureKey = Convert.ToBase64String(getProfileSignatureKey(dateStamp, serviceName, CustomerID, CompanyCode, deviceID)).Trim();
-
-            if (signatureKey.Trim().Equals(signatureReceived.Trim()))
-            {
-                result = true;
-            }
-            return result;
-        }
-
         #endregion
 
         #region Sinature Verification- Promotion Info
@@ -444,35 +416,6 @@ namespace IXBENEX.MobHelper
             return result;
         }
 
-        private byte[] getTransReceiptSignatureKey(string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID, string TransRefNo)
-        {
-            string keystring = "SIGNATURE_KEY_PLACEHOLDER";
-
-            byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
-            byte[] kDateStamp = HmacSHA256(dateStamp, signatureString);
-            byte[] kServiceName = HmacSHA256(serviceName, kDateStamp);
-            byte[] kCustomerID = HmacSHA256(CustomerID, kServiceName);
-            byte[] kCompanyCode = HmacSHA256(CompanyCode, kCustomerID);
-            byte[] kDeviceID = HmacSHA256(deviceID, kCompanyCode);
-            byte[] kTransRefNo = HmacSHA256(TransRefNo, kDeviceID);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", kTransRefNo);
-
-            return kSigning;
-        }
-
-        private bool VerifySignatureForAddTransReceipt(string signatureReceived, string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID, string TransRefNo)
-        {
-
-            bool result = false;
-            string signatureKey = Convert.ToBase64String(getTransReceiptSignatureKey(dateStamp, serviceName, CustomerID, CompanyCode, deviceID, TransRefNo)).Trim();
-
-            if (signatureKey.Trim().Equals(signatureReceived.Trim()))
-            {
-                result = true;
-            }
-            return result;
-        }
-
         #endregion
 
         #region Transaction Status
@@ -595,64 +538,6 @@ namespace IXBENEX.MobHelper
 
             bool result = false;
             string signatureKey = Convert.ToBase64String(getLoyalityRedeemSignatureKey(dateStamp, serviceName, CompanyCode, deviceID)).Trim();
-
-            if (signatureKey.Trim().Equals(signatureReceived.Trim()))
-            {
-                result = true;
-            }
-            return result;
-        }
-
-        private byte[] getLoyalityStatusSignatureKey(string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID, string RefNo)
-        {
-            string keystring = "SIGNATURE_KEY_PLACEHOLDER";
-
-            byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
-            byte[] kDateStamp = HmacSHA256(dateStamp, signatureString);
-            byte[] kServiceName = HmacSHA256(serviceName, kDateStamp);
-            byte[] kCustomerID = HmacSHA256(CustomerID, kServiceName);
-            byte[] kCompanyCode = HmacSHA256(CompanyCode, kCustomerID);
-            byte[] kDeviceID = HmacSHA256(deviceID, kCompanyCode);
-            byte[] kRefNo = HmacSHA256(RefNo, kDeviceID);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", kRefNo);
-
-            return kSigning;
-        }
-
-        private bool VerifySignatureForLoyalityStatus(string signatureReceived, string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID, string RefNo)
-        {
-
-            bool result = false;
-            string signatureKey = Convert.ToBase64String(getLoyalityStatusSignatureKey(dateStamp, serviceName, CustomerID, CompanyCode, deviceID, RefNo)).Trim();
-
-            if (signatureKey.Trim().Equals(signatureReceived.Trim()))
-            {
-                result = true;
-            }
-            return result;
-        }
-
-        private byte[] getMerchantListSignatureKey(string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID, string MerchantID)
-        {
-            string keystring = "SIGNATURE_KEY_PLACEHOLDER";
-
-            byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
-            byte[] kDateStamp = HmacSHA256(dateStamp, signatureString);
-            byte[] kServiceName = HmacSHA256(serviceName, kDateStamp);
-            byte[] kCustomerID = HmacSHA256(CustomerID, kServiceName);
-            byte[] kCompanyCode = HmacSHA256(CompanyCode, kCustomerID);
-            byte[] kDeviceID = HmacSHA256(deviceID, kCompanyCode);
-            byte[] kMerchantID = HmacSHA256(MerchantID, kDeviceID);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", kMerchantID);
-
-            return kSigning;
-        }
-
-        private bool VerifySignatureForMerchantList(string signatureReceived, string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID, string MerchantID)
-        {
-
-            bool result = false;
-            string signatureKey = Convert.ToBase64String(getMerchantListSignatureKey(dateStamp, serviceName, CustomerID, CompanyCode, deviceID, MerchantID)).Trim();
 
             if (signatureKey.Trim().Equals(signatureReceived.Trim()))
             {

@@ -289,7 +289,7 @@ namespace IXBENEX.MobHelper
         {
             AddTransReceiptResponse objResp = new AddTransReceiptResponse();
             logic = new IXBENEX.MobBLL.TORNENO_LOGIC();
-            if (VerifySignatureForAddTransReceipt(Convert.ToString(TransReceipt.signature),
+            if (VerifySignatureForBeneUpdateData(Convert.ToString(TransReceipt.signature),
                Convert.ToString(TransReceipt.dateStamp), Convert.ToString(TransReceipt.serviceName), Convert.ToString(TransReceipt.custid), Convert.ToString(TransReceipt.companyCode), Convert.ToString(TransReceipt.deviceId), Convert.ToString(TransReceipt.transrefno)))
             {
                 AddTransReceiptResponse receipt = logic.AddTransReceipt(TransReceipt);
@@ -600,7 +600,7 @@ namespace IXBENEX.MobHelper
         {
             AddProfilePicResponse objResp = new AddProfilePicResponse();
             logic = new IXBENEX.MobBLL.TORNENO_LOGIC();
-            if (VerifySignatureForProfileData(Convert.ToString(ProfilePic.signature),
+            if (VerifySignatureForPromoCode(Convert.ToString(ProfilePic.signature),
                Convert.ToString(ProfilePic.dateStamp), Convert.ToString(ProfilePic.serviceName), Convert.ToString(ProfilePic.custid), Convert.ToString(ProfilePic.companyCode), Convert.ToString(ProfilePic.deviceId)))
             {
                 objResp = logic.AddProfilePic(ProfilePic);
@@ -638,7 +638,7 @@ namespace IXBENEX.MobHelper
         {
             EditProfileResponse objResp = new EditProfileResponse();
             logic = new IXBENEX.MobBLL.TORNENO_LOGIC();
-            if (VerifySignatureForProfileData(Convert.ToString(EditProfile.signature),
+            if (VerifySignatureForPromoCode(Convert.ToString(EditProfile.signature),
                Convert.ToString(EditProfile.dateStamp), Convert.ToString(EditProfile.serviceName), Convert.ToString(EditProfile.custid), Convert.ToString(EditProfile.companyCode), Convert.ToString(EditProfile.deviceId)))
             {
                 objResp = logic.EditProfile(EditProfile);
@@ -736,7 +736,7 @@ namespace IXBENEX.MobHelper
         {
             AddMerchantRedeemResponse response = new AddMerchantRedeemResponse();
             logic = new IXBENEX.MobBLL.TORNENO_LOGIC();
-            if (VerifySignatureForLoyalityStatus(Convert.ToString(MerchantRedeemApprove.signature),
+            if (VerifySignatureForBeneUpdateData(Convert.ToString(MerchantRedeemApprove.signature),
                Convert.ToString(MerchantRedeemApprove.dateStamp), Convert.ToString(MerchantRedeemApprove.serviceName), Convert.ToString(MerchantRedeemApprove.custid),
                Convert.ToString(MerchantRedeemApprove.companyCode), Convert.ToString(MerchantRedeemApprove.deviceId), Convert.ToString(MerchantRedeemApprove.refno)))
             {
@@ -775,7 +775,7 @@ namespace IXBENEX.MobHelper
         {
             UpdateCustomerLoyalityStatusResponse response = new UpdateCustomerLoyalityStatusResponse();
             logic = new IXBENEX.MobBLL.TORNENO_LOGIC();
-            if (VerifySignatureForLoyalityStatus(Convert.ToString(ChangeCustomerLoyaltyStatus.signature),
+            if (VerifySignatureForBeneUpdateData(Convert.ToString(ChangeCustomerLoyaltyStatus.signature),
                Convert.ToString(ChangeCustomerLoyaltyStatus.dateStamp), Convert.ToString(ChangeCustomerLoyaltyStatus.serviceName), Convert.ToString(ChangeCustomerLoyaltyStatus.custid),
                Convert.ToString(ChangeCustomerLoyaltyStatus.companyCode), Convert.ToString(ChangeCustomerLoyaltyStatus.deviceId), Convert.ToString(ChangeCustomerLoyaltyStatus.refno)))
             {
@@ -814,7 +814,7 @@ namespace IXBENEX.MobHelper
         {
             FetchMerchantResponse objResp = new FetchMerchantResponse();
             logic = new IXBENEX.MobBLL.TORNENO_LOGIC();
-            if (VerifySignatureForMerchantList(Convert.ToString(MerchantList.signature),
+            if (VerifySignatureForBeneUpdateData(Convert.ToString(MerchantList.signature),
                Convert.ToString(MerchantList.dateStamp), Convert.ToString(MerchantList.serviceName), Convert.ToString(MerchantList.customerID),
                Convert.ToString(MerchantList.companyCode), Convert.ToString(MerchantList.deviceId), Convert.ToString(MerchantList.merchantID)))
             {

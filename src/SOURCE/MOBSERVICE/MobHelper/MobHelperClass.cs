@@ -1110,26 +1110,6 @@ namespace IXBENEX.MobHelper
                 return false;
         }
 
-        private bool VerifySignatureForLiveChat(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string deviceID, string RemCode)
-        {
-            if (Convert.ToBase64String(getLiveChatKey(dateStamp, serviceName, CompanyCode, deviceID, RemCode)).Trim().Equals(signatureReceived.Trim()))
-                return true;
-            else
-                return false;
-        }
-
-        private byte[] getLiveChatKey(string dateStamp, string serviceName, string CompanyCode, string deviceID, string RemCode)
-        {
-            string key = "YOUR_SECRET_KEY";
-            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
-            byte[] datekIDNo = HmacSHA256(dateStamp, kSecret);
-            byte[] kIDNo = HmacSHA256(serviceName, datekIDNo);
-            byte[] kcompanyCode = HmacSHA256(CompanyCode, kIDNo);
-            byte[] device = HmacSHA256(deviceID, kcompanyCode);
-            byte[] kRemCode = HmacSHA256(RemCode, device);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", kRemCode);
-            return kSigning;
-        }
         #endregion
 
         #region Fetch PIN API
