@@ -1,0 +1,228 @@
+using System;
+using System.Data;
+using System.Linq;
+using IXBENEX.Commonclasses;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace IXBENEX.Tests
+{
+    /// <summary>The back office's lookups (CommonUtilClass, group 13), called in-process as the back office calls them.</summary>
+    public class BackOfficeTests
+    {
+        const int Co = 100;
+        static readonly CommonUtilClass bo = new CommonUtilClass();
+        static readonly Random rnd = new Random();
+
+        // Column c of every row, joined with ","
+        static string Col(DataTable t, int c = 0)
+        {
+            return string.Join(",", t.Rows.Cast<DataRow>().Select(r => r[c].ToString()));
+        }
+
+        [Fact]
+        public void ListsAnswerTheRowsStoredForTheCompany()
+        {
+            // shared reference data (countries, currencies, products, payout banks)
+            Assert.Contains("Qatar", Col(bo.FillCountry(Co), 1).Split(','));
+            Assert.StartsWith("IN,PK,PH", Col(bo.FillCountryProd(Co)));
+            Assert.StartsWith("201,101,102,301,302", Col(bo.FillCountryProduct(Co), 2));
+            Assert.StartsWith("INR,PHP,PKR", Col(bo.FillProductCountry(Co)));
+            Assert.Contains("QAR", Col(bo.FillCurrency(Co)).Split(','));
+            Assert.Equal("IXBE Exchange W.L.L.", bo.FillCompanyDetails(Co).Rows[0]["NAME"]);
+            Assert.StartsWith("101,102,201,301,302", Col(bo.GetAllProduct(Co)));
+            Assert.Contains("1002", Col(bo.FillBenBank(Co)).Split(','));
+            Assert.Contains("United Bank Limited", Col(bo.FillCOMMISIONBANKDETAILS(Co), 2).Split(','));
+            // lookup lists (one kind each)
+            Assert.Equal("Family Support,Education,Medical Expenses,Savings", Col(bo.FillPOT(Co), 1));
+            Assert.Equal("Salary,Business Income,Savings", Col(bo.FillSOI(Co), 1));
+            Assert.Equal("Qatar ID,Passport,National ID Card", Col(bo.GetAllIdType(Co), 1));
+            Assert.Equal("Bank Transfer,Cash Pickup", Col(bo.FillDelType(Co), 1));
+            Assert.Equal("IFSC,SWIFT", Col(bo.FillRouteType(Co), 1));
+            Assert.Equal("Savings,Current", Col(bo.FillAccType(Co), 1));
+            Assert.Equal("Administrator,Teller,Compliance", Col(bo.FillUSERGROUP(Co), 1));
+            Assert.Equal("GCC,South Asia,South East Asia,North Africa", Col(bo.FillRegion(Co), 1));
+            Assert.Equal("Doha,Industrial Area,Northern Qatar", Col(bo.FillArea(Co), 1));
+            Assert.Equal("Head Office,Branch", Col(bo.FillEnType(Co), 1));
+            Assert.Equal("Doha Branches,Outstation Branches", Col(bo.FillBRANCHGROUP(Co), 1));
+            Assert.Equal("Salary Remittance,Family Maintenance,Business", Col(bo.GETACCTPURPOSETYPE(Co), 1));
+            Assert.Equal("1,2,3", Col(bo.GetMessage(Co)));
+            // the company's staff, entities, banks, accounts, agents and clients
+            Assert.Equal("admin,priya,bilal", Col(bo.FillUSER(Co), 1));
+            Assert.Equal("Head Office,Industrial Area Branch,Al Khor Branch", Col(bo.FillENTIY(Co), 1));
+            Assert.Equal("1", Col(bo.FILLENTITYONLINE(Co)));
+            Assert.Equal("1,3", Col(bo.FILLUSERONLINE(Co)));
+            Assert.Equal("2", Col(bo.GETCASHIER(Co, 1)));
+            Assert.Equal("CBQ,QNB", Col(bo.FillBank(Co)));
+            Assert.Equal(12, bo.FillACCOUNT(Co).Rows.Count);
+            Assert.Equal("1000,1100,1200,5000", Col(bo.FillMAINACCOUNT(Co)));
+            Assert.Equal("5001", Col(bo.GetBankChrgAcc(Co)));
+            Assert.Equal("3,1,2", Col(bo.FillCorrespodentBank(Co)));
+            Assert.Equal("5,4", Col(bo.GetAgentDet(Co)));
+            Assert.Equal("B,B,B,A,A,A,A,A", Col(bo.FillBranchDealAgent(Co)));
+            Assert.Equal("Al Noor Trading W.L.L.,Doha Construction Company", Col(bo.GetClientDet(Co), 1));
+            Assert.Equal("1,2,3", Col(bo.GetSRC(Co)));
+            Assert.Equal(17, bo.FillMenuItem(Co).Rows.Count);
+            // another company has none of them
+            foreach (DataTable t in new[] { bo.FillPOT(999), bo.FillUSER(999), bo.FillBank(999), bo.FillACCOUNT(999), bo.GetAllProduct(999),
+                                            bo.FillCountryProd(999), bo.GetAgentDet(999), bo.FillMenuItem(999), bo.FillENTIY(999) })
+                Assert.Equal(0, t.Rows.Count);
+        }
+
+        [Fact]
+        public void FilteredListsAnswerOnlyTheRowsOfTheirFilter()
+        {
+            Assert.Equal("Khyber Pakhtunkhwa,Punjab,Sindh", Col(bo.FillState(Co, "PK"), 1));
+            Assert.Equal("Lahore,Rawalpindi", Col(bo.FillDISTRICT(Co, "11"), 1));
+            Assert.Equal("Aluva,Kochi,Mumbai", Col(bo.FillCity(Co, "IN"), 1));
+            Assert.Equal("Aluva,Kochi", Col(bo.FillDistrictBYCity(Co, "211"), 1));
+            Assert.Equal("PH", Col(bo.FillCountryBYReg(Co, "3")));
+            Assert.Equal("PKR", Col(bo.FillCurrencyBasedCountry(Co, "PK")));
+            Assert.Equal("PHP", Col(bo.GetCurrencyByCntry(Co, "PH")));
+            Assert.Equal("", Col(bo.GetCurrencyByCntry(Co, "BD")));
+            Assert.Equal("INR", Col(bo.GetSettelmentCurrency(Co, "IN")));
+            Assert.Equal("5,2", Col(bo.GetSettelmentAgent(Co, "INR")));
+            Assert.Equal("1,2", Col(bo.FillDeliveryType(Co, "PH", "PHP")));
+            Assert.Equal("1", Col(bo.FillDeliveryType(Co, "IN", "INR")));
+            Assert.Equal("3001,3002", Col(bo.FillCurrencyByBank(Co, "PHP")));
+            Assert.Equal("INR", Col(bo.GetCurrencyByBank(Co, 2002)));
+            Assert.Equal("101,102", Col(bo.FILLPRODUCTBYBANK(Co, 1002)));
+            Assert.Equal("1,2", Col(bo.FillAccountType(Co, "IN")));
+            Assert.Equal("", Col(bo.FillAccountType(Co, "QA")));
+            // accounts and cheques
+            Assert.Equal("1101,1102", Col(bo.FillSUBACCOUNT(Co, "1100")));
+            Assert.Equal("1202", Col(bo.PDTFILLACCOUNT(Co, "INR")));
+            Assert.Equal("INR", Col(bo.FillCurrencyAccount(Co, "1202")));
+            Assert.Equal(1, bo.FillCACC(Co, 1201));
+            Assert.Equal(0, bo.FillCACC(Co, 4242));
+            Assert.Equal("100002,100003", Col(bo.getChequeNo(Co, "QNB")));
+            // employees by number or name; for a new user only those without one
+            Assert.Equal("502", Col(bo.FillEMPLOYEE(Co, 0, "Nair")));
+            Assert.Equal("503", Col(bo.FillEMPLOYEE(Co, 503, null)));
+            Assert.Equal("504", Col(bo.FillEMPLOYEEUM(Co, 0, "")));
+            Assert.Equal("", Col(bo.FillEMPLOYEEUM(Co, 502, "")));
+            // sources by type and status, the next reference of a source at a branch, parameters
+            Assert.Equal("1,2", Col(bo.GetSource(Co, "DIGITAL", 1)));
+            Assert.Equal("", Col(bo.GetSource(Co, "DIGITAL", 0)));
+            Assert.Equal("5001", Col(bo.GetRefNo(Co, 1, 3)));
+            Assert.Equal("1", Col(bo.GetRefNo(Co, 3, 3)));
+            Assert.Equal("10000", Col(bo.GetParameterValue(Co, 1, 1), 2));
+            Assert.Equal("", Col(bo.GetParameterValue(Co, 2, 1), 2));
+        }
+
+        [Fact]
+        public void MenuOfAUserGroupAndOfAUserAtHisBranch()
+        {
+            DataSet teller = bo.FillMenu(Co, 2);
+            Assert.Equal("Remittance,Dashboard", Col(teller.Tables[0], 1));
+            Assert.Equal("21,22,91,94", Col(teller.Tables[1]));
+            DataSet compliance = bo.RetreiveMenu(Co, 3, 1);
+            Assert.Equal("2,3,9", Col(compliance.Tables[0]));
+            Assert.Equal("23,31,32,91,92,93", Col(compliance.Tables[1]));
+            // not his branch, or no such group: no menu
+            Assert.Equal(0, bo.RetreiveMenu(Co, 3, 2).Tables[1].Rows.Count);
+            Assert.Equal(0, bo.FillMenu(Co, 7).Tables[1].Rows.Count);
+        }
+
+        [Fact]
+        public void PrivilegeIsGrantedThroughTheUsersGroupAtHisEntityAndRefusedOtherwise()
+        {
+            Assert.Equal(1, bo.GetPrivilege(2, 21, 2, Co, 2));   // teller: add on New Remittance at his branch
+            Assert.Equal(0, bo.GetPrivilege(2, 21, 3, Co, 2));   // no edit right
+            Assert.Equal(0, bo.GetPrivilege(2, 31, 1, Co, 2));   // no right on AML Review
+            Assert.Equal(0, bo.GetPrivilege(2, 21, 2, Co, 1));   // not his entity
+            Assert.Equal(1, bo.GetPrivilege(1, 14, 4, Co, 1));   // administrator
+            Assert.Equal(0, bo.GetPrivilege(9, 21, 1, Co, 1));   // no such user
+            // failed logins since the last successful one
+            DataSet failed = bo.GETFAILEDLOGIN(Co, 2);
+            Assert.Equal("2", Col(failed.Tables[0]));
+            Assert.Equal("10.0.2.99,10.0.2.15", Col(failed.Tables[1], 1));
+            Assert.Equal("0", Col(bo.GETFAILEDLOGIN(Co, 1).Tables[0]));
+        }
+
+        [Fact]
+        public void MarketRateIsStoredAndReadBack_RatesAnswerForTheCurrency()
+        {
+            decimal rate = 15 + rnd.Next(1, 99) / 100m;
+            Assert.Equal(rate, (decimal)bo.MARKETRATEPROCESS(Co, 302, rate, "UPDATE").Rows[0]["PDT_MARKETRATE"]);
+            DataRow read = bo.MARKETRATEPROCESS(Co, 302, 0, "SELECT").Rows[0];
+            Assert.Equal(rate, (decimal)read["PDT_MARKETRATE"]);
+            Assert.Equal("PHP", read["CUR_CODE"]);
+            Assert.Equal(0, bo.MARKETRATEPROCESS(Co, 999, rate, "UPDATE").Rows.Count);
+
+            DataRow pkr = bo.GetCurrencyRate(Co, "PKR").Rows[0];
+            Assert.Equal(76.5m, (decimal)pkr["RATE"]);
+            Assert.Equal(76.9m, (decimal)pkr["COST_RATE"]);
+            Assert.Equal("*", Col(bo.GetCurrOperator(Co, "QAR", "INR", "TT", "NORMAL"), 1));
+            Assert.Equal(0, bo.GetCurrOperator(Co, "PKR", "INR", "TT", "NORMAL").Rows.Count);
+
+            DataSet value = bo.GetRateValue(Co, "TT", "NORMAL", "PKR", 1002, 101, 0, 2, 500m);
+            Assert.Equal(38250m, (decimal)value.Tables[0].Rows[0]["FC_AMOUNT"]);
+            Assert.Equal("10.00", Col(value.Tables[1]));
+            Assert.Equal("15.00", Col(bo.GetRateValue(Co, "TT", "NORMAL", "PKR", 1002, 101, 0, 2, 1500m).Tables[1]));
+        }
+
+        [Fact]
+        public void DashboardWidgetsFollowTheUsersGroup_TransactionListsAnswer()
+        {
+            Assert.Equal("Today's Transactions,Failed Transactions,AML Hits", Col(bo.GETDASHBOARDWIDGET(Co, 3), 1));
+            Assert.Equal("91,94", Col(bo.GETDASHBOARDWIDGET(Co, 2)));
+            Assert.Equal(0, bo.GETDASHBOARDWIDGET(Co, 9).Rows.Count);
+            foreach (DataTable t in new[] { bo.GETTransForDashboard(Co, 1), bo.GETFailedTransForDashboard(Co, 1), bo.GETAmlHitTrans(Co, 1),
+                                            bo.GETKOCCUSTOMER(Co, 1), bo.CRMRESPONSE(Co), bo.GETCALLBACKCUST(Co, 1).Tables[0] })
+                Assert.NotNull(t);
+        }
+
+        // A customer registered on the app (AddNewCustomer), with its ID documents in (DocUpload), then verified
+        static string NewCustomer(string email)
+        {
+            string mobile = "974" + rnd.Next(10000000, 99999999), idNo = "2" + rnd.Next(10000000, 99999999), dev = "DEV-BO";
+            JObject add = Api.Call("AddNewCustomer", "addCustomerRequest", new
+            {
+                signature = Api.Sign(Api.Key, Api.Today, "AddNewCustomer", mobile, "100", dev, "PH", idNo, "Joy"),
+                serviceName = "AddNewCustomer", dateStamp = Api.Today, CompanyCode = "100", DeviceId = dev, SubmittedBy = "1",
+                CustomerNationality = "PH", CustomerMobileNo = mobile, CustomerIDType = "1", CustomerIDNo = idNo,
+                CustomerFirstName = "Joy", CustomerLastName = "Reyes", CustomerLanguage = "1", CustomerEmail = email
+            });
+            string id = (string)add["SucessFlag"], otp = (string)add["CustomerMail"][0]["OTP"];
+            Api.Call("DocUpload", "DocUploadData", new
+            {
+                signature = Api.Sign(Api.SourceKey, Api.Today, "DocUpload", "100", dev, id),
+                serviceName = "DocUpload", dateStamp = Api.Today, CompanyCode = "100", DeviceId = dev, customerPreRegID = id,
+                idFrontBase64 = "RlJPTlQ=", idBackBase64 = "QkFDSw==", idSelfieBase64 = "U0VMRg=="
+            });
+            Api.Call("VerifyNewCustOTP", "custOTPData", new
+            {
+                signature = Api.Sign(Api.Key, Api.Today, "VerifyNewCustOTP", "100", otp),
+                serviceName = "VerifyNewCustOTP", dateStamp = Api.Today, CompanyCode = "100", OTP = otp, CustomerID = id
+            });
+            return id;
+        }
+
+        [Fact]
+        public void CrmListsFollowTheRepresentative_MailReachesTheCustomer()
+        {
+            string email = "joy" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@mail.example";
+            int id = int.Parse(NewCustomer(email));
+            Assert.Contains(id.ToString(), Col(bo.GetCustomer(Co)).Split(','));
+            // documents in: on every user's list until someone represents the customer
+            Assert.Contains(id.ToString(), Col(bo.GETCUST_COPYID_CONFIRM(Co, 1)).Split(','));
+            Assert.Equal(0, bo.FILLRELATEDSTAFF(Co, id).Rows.Count);
+            Assert.Contains("Bilal Khan", (string)bo.NOTIFYREPRESENTATIVE(Co, 3, id).Rows[0]["MESSAGE"]);
+            Assert.Equal("3", Col(bo.FILLRELATEDSTAFF(Co, id)));
+            Assert.Contains(id.ToString(), Col(bo.GETCUST_COPYID_CONFIRM(Co, 3)).Split(','));
+            Assert.DoesNotContain(id.ToString(), Col(bo.GETCUST_COPYID_CONFIRM(Co, 1)).Split(','));
+            Assert.Equal(0, bo.NOTIFYREPRESENTATIVE(Co, 9, id).Rows.Count);
+            Assert.Equal(0, bo.Fill_CustAgent(Co, id).Rows.Count);
+
+            // mail: the customer's address, the bulk-mail list, and a mail sent through the mail server
+            Assert.Equal(email, bo.GetRemMailDet(Co, id).Rows[0]["EMAIL"]);
+            Assert.Contains(email, Col(bo.GETMAILDETAILS(), 3).Split(','));
+            Assert.Equal("Mail Sent Successfully", bo.GetMailStatus(email, "Your representative", "<p>Dear Joy Reyes, meet Bilal Khan.</p>"));
+            string mail = Api.WaitFor("mail/new", email);
+            Assert.Contains("Subject: Your representative", mail);
+            Assert.Contains("Dear Joy Reyes, meet Bilal Khan.", mail);
+            Assert.Equal("Mail Failure,Please check Account", bo.GetMailStatus("not an address", "x", "x"));
+        }
+    }
+}
