@@ -162,33 +162,26 @@ namespace IXBENEX.Tests
             Assert.Equal("15.00", Col(bo.GetRateValue(Co, "TT", "NORMAL", "PKR", 1002, 101, 0, 2, 1500m).Tables[1]));
         }
 
-        [Fact]
-        public void DashboardWidgetsFollowTheUsersGroup_TransactionListsAnswer()
-        {
-            Assert.Equal("Today's Transactions,Failed Transactions,AML Hits", Col(bo.GETDASHBOARDWIDGET(Co, 3), 1));
-            Assert.Equal("91,94", Col(bo.GETDASHBOARDWIDGET(Co, 2)));
-            Assert.Equal(0, bo.GETDASHBOARDWIDGET(Co, 9).Rows.Count);
-            foreach (DataTable t in new[] { bo.GETTransForDashboard(Co, 1), bo.GETFailedTransForDashboard(Co, 1), bo.GETAmlHitTrans(Co, 1),
-                                            bo.GETKOCCUSTOMER(Co, 1), bo.CRMRESPONSE(Co), bo.GETCALLBACKCUST(Co, 1).Tables[0] })
-                Assert.NotNull(t);
-        }
+        class Cust { public int Id; public string Mobile, Device, Email; }
 
-        // A customer registered on the app (AddNewCustomer), with its ID documents in (DocUpload), then verified
-        static string NewCustomer(string email)
+        // A customer registered on the app (AddNewCustomer) with its ID documents in (DocUpload), then verified
+        static Cust NewCustomer()
         {
-            string mobile = "974" + rnd.Next(10000000, 99999999), idNo = "2" + rnd.Next(10000000, 99999999), dev = "DEV-BO";
+            var c = new Cust { Mobile = "974" + rnd.Next(10000000, 99999999), Device = "DEV-BO-" + rnd.Next(100000, 999999) };
+            c.Email = "joy" + c.Mobile + "@mail.example";
+            string idNo = "2" + rnd.Next(10000000, 99999999);
             JObject add = Api.Call("AddNewCustomer", "addCustomerRequest", new
             {
-                signature = Api.Sign(Api.Key, Api.Today, "AddNewCustomer", mobile, "100", dev, "PH", idNo, "Joy"),
-                serviceName = "AddNewCustomer", dateStamp = Api.Today, CompanyCode = "100", DeviceId = dev, SubmittedBy = "1",
-                CustomerNationality = "PH", CustomerMobileNo = mobile, CustomerIDType = "1", CustomerIDNo = idNo,
-                CustomerFirstName = "Joy", CustomerLastName = "Reyes", CustomerLanguage = "1", CustomerEmail = email
+                signature = Api.Sign(Api.Key, Api.Today, "AddNewCustomer", c.Mobile, "100", c.Device, "PH", idNo, "Joy"),
+                serviceName = "AddNewCustomer", dateStamp = Api.Today, CompanyCode = "100", DeviceId = c.Device, SubmittedBy = "1",
+                CustomerNationality = "PH", CustomerMobileNo = c.Mobile, CustomerIDType = "1", CustomerIDNo = idNo,
+                CustomerFirstName = "Joy", CustomerLastName = "Reyes", CustomerLanguage = "1", CustomerEmail = c.Email
             });
             string id = (string)add["SucessFlag"], otp = (string)add["CustomerMail"][0]["OTP"];
             Api.Call("DocUpload", "DocUploadData", new
             {
-                signature = Api.Sign(Api.SourceKey, Api.Today, "DocUpload", "100", dev, id),
-                serviceName = "DocUpload", dateStamp = Api.Today, CompanyCode = "100", DeviceId = dev, customerPreRegID = id,
+                signature = Api.Sign(Api.SourceKey, Api.Today, "DocUpload", "100", c.Device, id),
+                serviceName = "DocUpload", dateStamp = Api.Today, CompanyCode = "100", DeviceId = c.Device, customerPreRegID = id,
                 idFrontBase64 = "RlJPTlQ=", idBackBase64 = "QkFDSw==", idSelfieBase64 = "U0VMRg=="
             });
             Api.Call("VerifyNewCustOTP", "custOTPData", new
@@ -196,32 +189,92 @@ namespace IXBENEX.Tests
                 signature = Api.Sign(Api.Key, Api.Today, "VerifyNewCustOTP", "100", otp),
                 serviceName = "VerifyNewCustOTP", dateStamp = Api.Today, CompanyCode = "100", OTP = otp, CustomerID = id
             });
+            c.Id = int.Parse(id);
+            return c;
+        }
+
+        // An active Philippines bank-transfer beneficiary (product 301) of the customer, and a remittance to it (awaiting its OTP)
+        static string Bene(Cust c)
+        {
+            JObject bene = Api.Call("AddBeneficiary", "addBeneficiaryRequest", new
+            {
+                signature = Api.Sign(Api.Key, Api.Today, "AddBeneficiary", c.Id.ToString(), "100", c.Device),
+                serviceName = "AddBeneficiary", dateStamp = Api.Today, CompanyCode = "100", CustomerID = c.Id.ToString(), DeviceId = c.Device,
+                destinationCountry = "PH", product = "301", BeneCurrency = "PHP", BeneDeliveryType = "1", BeneMobileNo = "639171234567",
+                BeneBeneficiaryBank = "3001", BeneBeneficiaryBranch = "300101", BeneAcIBANNo = "001234567890", BeneFirstName = "Ana",
+                BeneLastName = "Reyes", BeneAcctype = "1", BeneCustRelCode = "5", BeneCustRel = "Sister", BeneNationality = "PH"
+            });
+            string id = (string)bene["BenID"], otp = (string)bene["OTP"];
+            Api.Call("VerifyOTPWithBene", "verifyOTP", new
+            {
+                signature = Api.Sign(Api.SourceKey, otp, Api.Today, c.Device, "VerifyOTPWithBene", "100", id, c.Id.ToString()),
+                serviceName = "VerifyOTPWithBene", dateStamp = Api.Today, DeviceId = c.Device, CompanyCode = "100", OTP = otp,
+                BeneficiaryID = id, CustomerID = c.Id.ToString()
+            });
             return id;
+        }
+
+        static string Remit(Cust c, string bene, string lc)
+        {
+            return (string)Api.Call("Remittance", "RemittanceRequest", new
+            {
+                signature = "unchecked", serviceName = "Remittance", dateStamp = Api.Today, CompanyCode = "100", CustomerID = c.Id.ToString(),
+                DeviceId = c.Device, REMITTERID = bene, RMLCAmt = lc, RMFCAmount = "0", RMRate = "15", REMSRCINCOME = "1", REMPOT = "2", txnStatus = "0"
+            })["TxnDetail"][0]["transactionId"];
+        }
+
+        [Fact]
+        public void DashboardListsTodaysTransactionsAndTheWidgetsOfTheUsersGroup()
+        {
+            Cust c = NewCustomer();
+            string bene = Bene(c), big = Remit(c, bene, "10000"), small = Remit(c, bene, "100");
+            DataTable today = bo.GETTransForDashboard(Co, 1);
+            Assert.Equal(c.Id, today.Select("TXNREFNO = " + big)[0]["REM_CODE"]);
+            Assert.Equal("Ana Reyes", today.Select("TXNREFNO = " + small)[0]["BENE_NAME"]);
+            Assert.Equal("Awaiting OTP", today.Select("TXNREFNO = " + small)[0]["STATUS_NAME"]);
+            string aml = Col(bo.GETAmlHitTrans(Co, 1));
+            Assert.Contains(big, aml.Split(','));
+            Assert.DoesNotContain(small, aml.Split(','));
+            Assert.DoesNotContain(big, Col(bo.GETFailedTransForDashboard(Co, 1)).Split(','));
+            Assert.Equal("BDO Unibank", Col(bo.Fill_CustAgent(Co, c.Id), 1));
+
+            Assert.Equal("Today's Transactions,Failed Transactions,AML Hits", Col(bo.GETDASHBOARDWIDGET(Co, 3), 1));
+            Assert.Equal("91,94", Col(bo.GETDASHBOARDWIDGET(Co, 2)));
+            Assert.Equal(0, bo.GETDASHBOARDWIDGET(Co, 9).Rows.Count);
         }
 
         [Fact]
         public void CrmListsFollowTheRepresentative_MailReachesTheCustomer()
         {
-            string email = "joy" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@mail.example";
-            int id = int.Parse(NewCustomer(email));
-            Assert.Contains(id.ToString(), Col(bo.GetCustomer(Co)).Split(','));
-            // documents in: on every user's list until someone represents the customer
-            Assert.Contains(id.ToString(), Col(bo.GETCUST_COPYID_CONFIRM(Co, 1)).Split(','));
-            Assert.Equal(0, bo.FILLRELATEDSTAFF(Co, id).Rows.Count);
-            Assert.Contains("Bilal Khan", (string)bo.NOTIFYREPRESENTATIVE(Co, 3, id).Rows[0]["MESSAGE"]);
-            Assert.Equal("3", Col(bo.FILLRELATEDSTAFF(Co, id)));
-            Assert.Contains(id.ToString(), Col(bo.GETCUST_COPYID_CONFIRM(Co, 3)).Split(','));
-            Assert.DoesNotContain(id.ToString(), Col(bo.GETCUST_COPYID_CONFIRM(Co, 1)).Split(','));
-            Assert.Equal(0, bo.NOTIFYREPRESENTATIVE(Co, 9, id).Rows.Count);
-            Assert.Equal(0, bo.Fill_CustAgent(Co, id).Rows.Count);
+            Cust c = NewCustomer();
+            string id = c.Id.ToString();
+            Api.Call("AddContactUs", "contactUsReq", new
+            {
+                serviceName = "AddContactUs", dateStamp = Api.Today, companyCode = "100", deviceId = c.Device, name = "Joy", mobile = c.Mobile,
+                reasonType = "3", description = "Please call me back", signature = Api.Sign(Api.Key, Api.Today, "AddContactUs", c.Mobile, "100", c.Device)
+            });
+            Assert.Contains(id, Col(bo.GetCustomer(Co)).Split(','));
+            Assert.Equal("Please call me back", bo.CRMRESPONSE(Co).Select("REM_CODE = " + id)[0]["DESCRIPTION"]);
+            // documents in, call-back asked: on every user's lists until someone represents the customer
+            Assert.Contains(id, Col(bo.GETCUST_COPYID_CONFIRM(Co, 1)).Split(','));
+            Assert.Contains(id, Col(bo.GETCALLBACKCUST(Co, 1).Tables[0], 1).Split(','));
+            Assert.Equal(0, bo.FILLRELATEDSTAFF(Co, c.Id).Rows.Count);
+            Assert.Contains("Bilal Khan", (string)bo.NOTIFYREPRESENTATIVE(Co, 3, c.Id).Rows[0]["MESSAGE"]);
+            Assert.Equal("3", Col(bo.FILLRELATEDSTAFF(Co, c.Id)));
+            Assert.Contains(id, Col(bo.GETCUST_COPYID_CONFIRM(Co, 3)).Split(','));
+            Assert.Contains(id, Col(bo.GETCALLBACKCUST(Co, 3).Tables[0], 1).Split(','));
+            Assert.DoesNotContain(id, Col(bo.GETCUST_COPYID_CONFIRM(Co, 1)).Split(','));
+            Assert.DoesNotContain(id, Col(bo.GETCALLBACKCUST(Co, 1).Tables[0], 1).Split(','));
+            Assert.DoesNotContain(id, Col(bo.GETKOCCUSTOMER(Co, 3)).Split(','));   // his ID has no expiry date
+            Assert.Equal(0, bo.NOTIFYREPRESENTATIVE(Co, 9, c.Id).Rows.Count);
 
             // mail: the customer's address, the bulk-mail list, and a mail sent through the mail server
-            Assert.Equal(email, bo.GetRemMailDet(Co, id).Rows[0]["EMAIL"]);
-            Assert.Contains(email, Col(bo.GETMAILDETAILS(), 3).Split(','));
-            Assert.Equal("Mail Sent Successfully", bo.GetMailStatus(email, "Your representative", "<p>Dear Joy Reyes, meet Bilal Khan.</p>"));
-            string mail = Api.WaitFor("mail/new", email);
+            Assert.Equal(c.Email, bo.GetRemMailDet(Co, c.Id).Rows[0]["EMAIL"]);
+            Assert.Contains(c.Email, Col(bo.GETMAILDETAILS(), 3).Split(','));
+            Assert.Equal("Mail Sent Successfully", bo.GetMailStatus(c.Email, "Your representative", "<p>Dear Joy Reyes (" + id + "), meet Bilal Khan.</p>"));
+            string mail = Api.WaitFor("mail/new", "(" + id + "), meet");
             Assert.Contains("Subject: Your representative", mail);
-            Assert.Contains("Dear Joy Reyes, meet Bilal Khan.", mail);
+            Assert.Contains("To: " + c.Email, mail);
             Assert.Equal("Mail Failure,Please check Account", bo.GetMailStatus("not an address", "x", "x"));
         }
     }
