@@ -680,7 +680,7 @@ language sql stable as $$
 $$;
 
 -- Employee search by number (0: any) and part of the name; _UM: only those without a user yet
-create or replace function sp_searchemployee(ccode int, empno int default 0, empname text default null)
+create or replace function sp_searchemployee(ccode int, empno int, empname text default null)
 returns table ("EMPNO" int, "EMPNAME" text, "DESIGNATION" text, "BRCODE" int, "EMAIL" text)
 language sql stable as $$
   select e.emp_no, e.name, e.designation, e.br_code, e.email from employee e
@@ -690,7 +690,7 @@ language sql stable as $$
    order by e.emp_no
 $$;
 
-create or replace function sp_searchemployee_um(ccode int, empno int default 0, empname text default null)
+create or replace function sp_searchemployee_um(ccode int, empno int, empname text default null)
 returns table ("EMPNO" int, "EMPNAME" text, "DESIGNATION" text, "BRCODE" int, "EMAIL" text)
 language sql stable as $$
   select s.* from sp_searchemployee(ccode, empno, empname) s
@@ -704,7 +704,7 @@ language sql stable as $$
   select s.source_no, s.name from txn_source s where s.ccode = sp_fillsource.ccode and s.status = 1 order by s.source_no
 $$;
 
-create or replace function sp_getsource(ccode int, type text default null, status int default 1)
+create or replace function sp_getsource(ccode int, status int, type text default null)
 returns table ("SOURCE_NO" int, "SOURCE_NAME" text)
 language sql stable as $$
   select s.source_no, s.name from txn_source s
@@ -810,7 +810,7 @@ $$;
 -- Rates
 -- MARKETRATEPROCESS: OPERATION INSERT/UPDATE stores the product's market rate; then (and for SELECT)
 -- answers the product with its market rate
-create or replace function spbackoff_pdtmarketrate(ccode int, pdt_code int, pdt_marketrate numeric default null, operation text default null)
+create or replace function spbackoff_pdtmarketrate(ccode int, pdt_code int, pdt_marketrate numeric, operation text default null)
 returns table ("PDT_CODE" int, "PDT_NAME" text, "CUR_CODE" text, "PDT_MARKETRATE" numeric)
 language plpgsql as $$
 begin
@@ -833,7 +833,7 @@ language sql stable as $$
 $$;
 
 -- GetCurrOperator: the operator (and rate) from the base currency CUR (the company's own) to CUR_CODE
--- in rate group CUR_GROUP
+-- in rate group CUR_GROUP (CUR_TYPE: one rate per currency here)
 create or replace function sp_pbc147rm_tts_getcurrates(ccode int, cur text default null, cur_code text default null,
   cur_group text default null, cur_type text default null)
 returns table ("CUR_CODE" text, "OPERATOR" text, "RATE" numeric)
@@ -845,10 +845,9 @@ language sql stable as $$
 $$;
 
 -- GetRateValue: [0] the rate of the currency in the rate group and the foreign amount of Amount (LC),
--- [1] the customer's charge for Amount on the product
-create or replace function spbackoff_getratevalue(ccode int, "group" text default null, type text default null,
-  currency text default null, bank int default 0, branch int default 0, product int default 0, staff int default 0,
-  amount numeric default 0)
+-- [1] the customer's charge for Amount on the product (Type, Bank, Branch, Staff: one rate per currency here)
+create or replace function spbackoff_getratevalue(ccode int, bank int, branch int, product int, staff int, amount numeric,
+  "group" text default null, type text default null, currency text default null)
 returns setof refcursor
 language plpgsql as $$
 declare t0 refcursor; t1 refcursor;
@@ -900,11 +899,11 @@ language sql stable as $$
                               and p.type = 1 and p.code = 1)
 $$;
 
--- CRM: a user's customers are those he represents and those nobody does yet
+-- CRM: a user's customers (registered or active) are those he represents and those nobody does yet
 create or replace function bo_customers(p_ccode int, p_user int)
 returns setof customer
 language sql stable as $$
-  select c.* from customer c where c.ccode = p_ccode and c.status = 1 and (c.rep_user_id is null or c.rep_user_id = p_user)
+  select c.* from customer c where c.ccode = p_ccode and c.status in (0, 1) and (c.rep_user_id is null or c.rep_user_id = p_user)
 $$;
 
 -- KOC (know our customer): the user's customers whose ID has expired
