@@ -35,7 +35,7 @@ namespace IXBENEX.Tests
         {
             JObject req = JObject.FromObject(fields);
             req["serviceName"] = method; req["dateStamp"] = Date; req["cmpyCode"] = "100"; req["customerID"] = Cust; req["DeviceId"] = Dev;
-            req["signatureReceived"] = Api.Sign(Date, "100", method, Cust, Dev);
+            req["signatureReceived"] = Api.Sign(Api.Key, Date, "100", method, Cust, Dev);
             return Api.Call(method, param, req);
         }
 
@@ -105,7 +105,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void FetchRegistrationRequest_AnswersTheRegistrationLists()
         {
-            JObject d = Api.Call("FetchRegistrationRequest", "fetchRegistrationRequest", new { signature = Api.Sign(Date, "100",
+            JObject d = Api.Call("FetchRegistrationRequest", "fetchRegistrationRequest", new { signature = Api.Sign(Api.Key, Date, "100",
                 "FetchRegistrationRequest", Dev), serviceName = "FetchRegistrationRequest", dateStamp = Date, CompanyCode = "100", DeviceID = Dev });
             Assert.Equal(1, Code(d));
             Assert.Contains("Pakistani", Col(d, "Nationality", "COUNME"));
@@ -121,7 +121,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void FetchMobileBranch_AnswersTheCompanysBranches()
         {
-            JObject d = Api.Call("FetchMobileBranch", "fetchMobBr", new { signature = Api.Sign(Date, "100", "FetchMobileBranch", Dev),
+            JObject d = Api.Call("FetchMobileBranch", "fetchMobBr", new { signature = Api.Sign(Api.Key, Date, "100", "FetchMobileBranch", Dev),
                 serviceName = "FetchMobileBranch", dateStamp = Date, CompanyCode = "100", DeviceID = Dev });
             Assert.Equal(new[] { "Head Office", "Industrial Area Branch", "Al Khor Branch" }, Col(d, "MobBranch", "BRNAME"));
         }
@@ -152,7 +152,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void FetchProductList_AnswersTheProductsForCountryCurrencyAndDelivery()
         {
-            JObject d = Api.Call("FetchProductList", "fetchProductRequest", new { signatureReceived = Api.Sign(Date, "100", "FetchProductList",
+            JObject d = Api.Call("FetchProductList", "fetchProductRequest", new { signatureReceived = Api.Sign(Api.Key, Date, "100", "FetchProductList",
                 "PKR", "2", "PK"), serviceName = "FetchProductList", dateStamp = Date, cmpyCode = "100", currency = "PKR", DeliveryType = "2", DestCountry = "PK" });
             Assert.Equal(new[] { "102" }, Col(d, "product", "prodCode"));
             Assert.Equal("5000.00", (string)d["product"][0]["MaxMobLimit"]);
