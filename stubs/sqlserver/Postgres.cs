@@ -58,11 +58,11 @@ static class Postgres
         string invoke = $"\"{function}\"({string.Join(", ", list)})";
         if (returns == "void")
         {
-            call.CommandText = "select " + invoke;
+            call.CommandText = $"select {invoke}";
             call.ExecuteNonQuery();
             return ([], 0);
         }
-        call.CommandText = "select * from " + invoke;
+        call.CommandText = $"select * from {invoke}";
         if (returns != "refcursor")
         {
             var table = Read(call);
