@@ -45,7 +45,7 @@ begin
   select * into c from customer k
    where k.cust_id::text = btrim(custid) and k.ccode = sponline_resetpwd.ccode and k.status = 1;
   if not found or coalesce(pwd, '') = ''
-     or (c.onl_password is distinct from oldpwd
+     or (not coalesce(c.onl_password = oldpwd, false)
          and not otp_use(c.ccode, 'FORGETPWD', c.cust_id::text, coalesce(oldpwd, ''))) then
     return query select '0'::text, ''::text, ''::text;
     return;
