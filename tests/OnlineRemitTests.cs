@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using IXBENEX.OnlineDAL;
 using IXBENEX.OnlineHelper;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace IXBENEX.Tests
@@ -17,26 +16,16 @@ namespace IXBENEX.Tests
         static readonly ONLINETORNENO_HELPER H = new ONLINETORNENO_HELPER();
         static readonly ONLINETORNENO_DAL Dal = new ONLINETORNENO_DAL();
 
-        // A verified customer made by the mobile onboarding jobs: (id, mobile).
+        // A verified customer registered through the portal (OnlineUserInsert, verifyCustOTP): (id, mobile).
         static Tuple<int, string> NewCustomer(string mobile = null)
         {
             mobile = mobile ?? "974" + rnd.Next(10000000, 99999999);
-            string idNo = "2" + rnd.Next(10000000, 99999999);
-            JObject add = Api.Call("AddNewCustomer", "addCustomerRequest", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, "AddNewCustomer", mobile, "100", "WEB", "PK", idNo, "Hina"),
-                serviceName = "AddNewCustomer", dateStamp = Api.Today, CompanyCode = "100", DeviceId = "WEB",
-                SubmittedBy = "2", CustomerNationality = "PK", CustomerMobileNo = mobile, CustomerIDType = "1",
-                CustomerIDNo = idNo, CustomerFirstName = "Hina", CustomerLastName = "Raza", CustomerLanguage = "1",
-                CustomerEmail = "hina" + mobile + "@mail.example"
-            });
-            string id = (string)add["SucessFlag"], otp = (string)add["CustomerMail"][0]["OTP"];
-            Api.Call("VerifyNewCustOTP", "custOTPData", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, "VerifyNewCustOTP", "100", otp),
-                serviceName = "VerifyNewCustOTP", dateStamp = Api.Today, CompanyCode = "100", OTP = otp, CustomerID = id
-            });
-            return Tuple.Create(int.Parse(id), mobile);
+            DataTable r = T(H.OnlineUserInsert(new OnlineUser { cCode = Cmp, fName = "Hina", lName = "Raza", lang = 1,
+                nationality = "PK", idType = 1, idNo = "2" + rnd.Next(10000000, 99999999), mobile = mobile, source = 2,
+                subBy = 1, operation = "insert", useOnlineApp = "Y", useMobileApp = "N" }));
+            int id = int.Parse(V(r, "custID"));
+            Assert.Equal("1", V(T(H.verifyCustOTP(id, Cmp, int.Parse(V(r, "OTP")))), "Status"));
+            return Tuple.Create(id, mobile);
         }
 
         static DataTable T(string xml, int table = 0)
