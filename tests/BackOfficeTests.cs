@@ -1,9 +1,8 @@
-using System;
 using System.Data;
 using System.Linq;
 using IXBENEX.Commonclasses;
-using Newtonsoft.Json.Linq;
 using Xunit;
+using static IXBENEX.Tests.Api;
 
 namespace IXBENEX.Tests
 {
@@ -12,7 +11,6 @@ namespace IXBENEX.Tests
     {
         const int Co = 100;
         static readonly CommonUtilClass bo = new CommonUtilClass();
-        static readonly Random rnd = new Random();
 
         // Column c of every row, joined with ","
         static string Col(DataTable t, int c = 0)
@@ -143,7 +141,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void MarketRateIsStoredAndReadBack_RatesAnswerForTheCurrency()
         {
-            decimal rate = 15 + rnd.Next(1, 99) / 100m;
+            decimal rate = 15 + Rnd(1, 99) / 100m;
             Assert.Equal(rate, (decimal)bo.MARKETRATEPROCESS(Co, 302, rate, "UPDATE").Rows[0]["PDT_MARKETRATE"]);
             DataRow read = bo.MARKETRATEPROCESS(Co, 302, 0, "SELECT").Rows[0];
             Assert.Equal(rate, (decimal)read["PDT_MARKETRATE"]);
@@ -162,81 +160,42 @@ namespace IXBENEX.Tests
             Assert.Equal("15.00", Col(bo.GetRateValue(Co, "TT", "NORMAL", "PKR", 1002, 101, 0, 2, 1500m).Tables[1]));
         }
 
-        class Cust { public int Id; public string Mobile, Device, Email; }
-
         // A customer registered on the app (AddNewCustomer) with its ID documents in (DocUpload), then verified
         static Cust NewCustomer()
         {
-            var c = new Cust { Mobile = "974" + rnd.Next(10000000, 99999999), Device = "DEV-BO-" + rnd.Next(100000, 999999) };
-            c.Email = "joy" + c.Mobile + "@mail.example";
-            string idNo = "2" + rnd.Next(10000000, 99999999);
-            JObject add = Api.Call("AddNewCustomer", "addCustomerRequest", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, "AddNewCustomer", c.Mobile, "100", c.Device, "PH", idNo, "Joy"),
-                serviceName = "AddNewCustomer", dateStamp = Api.Today, CompanyCode = "100", DeviceId = c.Device, SubmittedBy = "1",
-                CustomerNationality = "PH", CustomerMobileNo = c.Mobile, CustomerIDType = "1", CustomerIDNo = idNo,
-                CustomerFirstName = "Joy", CustomerLastName = "Reyes", CustomerLanguage = "1", CustomerEmail = c.Email
-            });
-            string id = (string)add["SucessFlag"], otp = (string)add["CustomerMail"][0]["OTP"];
+            Cust c = Api.NewCustomer("Joy", "Reyes", verify: false);
             Api.Call("DocUpload", "DocUploadData", new
             {
-                signature = Api.Sign(Api.SourceKey, Api.Today, "DocUpload", "100", c.Device, id),
-                serviceName = "DocUpload", dateStamp = Api.Today, CompanyCode = "100", DeviceId = c.Device, customerPreRegID = id,
+                signature = Api.Sign(Api.SourceKey, Api.Today, "DocUpload", "100", c.Device, c.Id),
+                serviceName = "DocUpload", dateStamp = Api.Today, CompanyCode = "100", DeviceId = c.Device, customerPreRegID = c.Id,
                 idFrontBase64 = "RlJPTlQ=", idBackBase64 = "QkFDSw==", idSelfieBase64 = "U0VMRg=="
             });
-            Api.Call("VerifyNewCustOTP", "custOTPData", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, "VerifyNewCustOTP", "100", otp),
-                serviceName = "VerifyNewCustOTP", dateStamp = Api.Today, CompanyCode = "100", OTP = otp, CustomerID = id
-            });
-            c.Id = int.Parse(id);
+            VerifyNewCust(c);
             return c;
         }
 
-        // An active Philippines bank-transfer beneficiary (product 301) of the customer, and a remittance to it (awaiting its OTP)
+        // An active Philippines bank-transfer beneficiary (product 301) of the customer
         static string Bene(Cust c)
         {
-            JObject bene = Api.Call("AddBeneficiary", "addBeneficiaryRequest", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, "AddBeneficiary", c.Id.ToString(), "100", c.Device),
-                serviceName = "AddBeneficiary", dateStamp = Api.Today, CompanyCode = "100", CustomerID = c.Id.ToString(), DeviceId = c.Device,
-                destinationCountry = "PH", product = "301", BeneCurrency = "PHP", BeneDeliveryType = "1", BeneMobileNo = "639171234567",
-                BeneBeneficiaryBank = "3001", BeneBeneficiaryBranch = "300101", BeneAcIBANNo = "001234567890", BeneFirstName = "Ana",
-                BeneLastName = "Reyes", BeneAcctype = "1", BeneCustRelCode = "5", BeneCustRel = "Sister", BeneNationality = "PH"
-            });
-            string id = (string)bene["BenID"], otp = (string)bene["OTP"];
-            Api.Call("VerifyOTPWithBene", "verifyOTP", new
-            {
-                signature = Api.Sign(Api.SourceKey, otp, Api.Today, c.Device, "VerifyOTPWithBene", "100", id, c.Id.ToString()),
-                serviceName = "VerifyOTPWithBene", dateStamp = Api.Today, DeviceId = c.Device, CompanyCode = "100", OTP = otp,
-                BeneficiaryID = id, CustomerID = c.Id.ToString()
-            });
-            return id;
-        }
-
-        static string Remit(Cust c, string bene, string lc)
-        {
-            return (string)Api.Call("Remittance", "RemittanceRequest", new
-            {
-                signature = "unchecked", serviceName = "Remittance", dateStamp = Api.Today, CompanyCode = "100", CustomerID = c.Id.ToString(),
-                DeviceId = c.Device, REMITTERID = bene, RMLCAmt = lc, RMFCAmount = "0", RMRate = "15", REMSRCINCOME = "1", REMPOT = "2", txnStatus = "0"
-            })["TxnDetail"][0]["transactionId"];
+            return NewBene(c, new { destinationCountry = "PH", product = "301", BeneCurrency = "PHP", BeneMobileNo = "639171234567", BeneBeneficiaryBank = "3001",
+                BeneBeneficiaryBranch = "300101", BeneAcIBANNo = "001234567890", BeneFirstName = "Ana", BeneLastName = "Reyes", BeneNationality = "PH" });
         }
 
         [Fact]
         public void DashboardListsTodaysTransactionsAndTheWidgetsOfTheUsersGroup()
         {
             Cust c = NewCustomer();
-            string bene = Bene(c), big = Remit(c, bene, "10000"), small = Remit(c, bene, "100");
+            c.Bene = Bene(c);
+            string big = Txn(Remit(c, "10000")), small = Txn(Remit(c, "100"));
             DataTable today = bo.GETTransForDashboard(Co, 1);
-            Assert.Equal(c.Id, today.Select("TXNREFNO = " + big)[0]["REM_CODE"]);
+            Assert.Equal(int.Parse(c.Id), today.Select("TXNREFNO = " + big)[0]["REM_CODE"]);
             Assert.Equal("Ana Reyes", today.Select("TXNREFNO = " + small)[0]["BENE_NAME"]);
             Assert.Equal("Awaiting OTP", today.Select("TXNREFNO = " + small)[0]["STATUS_NAME"]);
             string aml = Col(bo.GETAmlHitTrans(Co, 1));
             Assert.Contains(big, aml.Split(','));
             Assert.DoesNotContain(small, aml.Split(','));
             Assert.DoesNotContain(big, Col(bo.GETFailedTransForDashboard(Co, 1)).Split(','));
-            Assert.Equal("BDO Unibank", Col(bo.Fill_CustAgent(Co, c.Id), 1));
+            Assert.Equal("BDO Unibank", Col(bo.Fill_CustAgent(Co, int.Parse(c.Id)), 1));
 
             Assert.Equal("Today's Transactions,Failed Transactions,AML Hits", Col(bo.GETDASHBOARDWIDGET(Co, 3), 1));
             Assert.Equal("91,94", Col(bo.GETDASHBOARDWIDGET(Co, 2)));
@@ -247,7 +206,7 @@ namespace IXBENEX.Tests
         public void CrmListsFollowTheRepresentative_MailReachesTheCustomer()
         {
             Cust c = NewCustomer();
-            string id = c.Id.ToString();
+            string id = c.Id;
             Api.Call("AddContactUs", "contactUsReq", new
             {
                 serviceName = "AddContactUs", dateStamp = Api.Today, companyCode = "100", deviceId = c.Device, name = "Joy", mobile = c.Mobile,
@@ -258,18 +217,18 @@ namespace IXBENEX.Tests
             // documents in, call-back asked: on every user's lists until someone represents the customer
             Assert.Contains(id, Col(bo.GETCUST_COPYID_CONFIRM(Co, 1)).Split(','));
             Assert.Contains(id, Col(bo.GETCALLBACKCUST(Co, 1).Tables[0], 1).Split(','));
-            Assert.Equal(0, bo.FILLRELATEDSTAFF(Co, c.Id).Rows.Count);
-            Assert.Contains("Bilal Khan", (string)bo.NOTIFYREPRESENTATIVE(Co, 3, c.Id).Rows[0]["MESSAGE"]);
-            Assert.Equal("3", Col(bo.FILLRELATEDSTAFF(Co, c.Id)));
+            Assert.Equal(0, bo.FILLRELATEDSTAFF(Co, int.Parse(id)).Rows.Count);
+            Assert.Contains("Bilal Khan", (string)bo.NOTIFYREPRESENTATIVE(Co, 3, int.Parse(id)).Rows[0]["MESSAGE"]);
+            Assert.Equal("3", Col(bo.FILLRELATEDSTAFF(Co, int.Parse(id))));
             Assert.Contains(id, Col(bo.GETCUST_COPYID_CONFIRM(Co, 3)).Split(','));
             Assert.Contains(id, Col(bo.GETCALLBACKCUST(Co, 3).Tables[0], 1).Split(','));
             Assert.DoesNotContain(id, Col(bo.GETCUST_COPYID_CONFIRM(Co, 1)).Split(','));
             Assert.DoesNotContain(id, Col(bo.GETCALLBACKCUST(Co, 1).Tables[0], 1).Split(','));
             Assert.DoesNotContain(id, Col(bo.GETKOCCUSTOMER(Co, 3)).Split(','));   // his ID has no expiry date
-            Assert.Equal(0, bo.NOTIFYREPRESENTATIVE(Co, 9, c.Id).Rows.Count);
+            Assert.Equal(0, bo.NOTIFYREPRESENTATIVE(Co, 9, int.Parse(id)).Rows.Count);
 
             // mail: the customer's address, the bulk-mail list, and a mail sent through the mail server
-            Assert.Equal(c.Email, bo.GetRemMailDet(Co, c.Id).Rows[0]["EMAIL"]);
+            Assert.Equal(c.Email, bo.GetRemMailDet(Co, int.Parse(id)).Rows[0]["EMAIL"]);
             Assert.Contains(c.Email, Col(bo.GETMAILDETAILS(), 3).Split(','));
             Assert.Equal("Mail Sent Successfully", bo.GetMailStatus(c.Email, "Your representative", "<p>Dear Joy Reyes (" + id + "), meet Bilal Khan.</p>"));
             string mail = Api.WaitFor("mail/new", "(" + id + "), meet");

@@ -1,13 +1,11 @@
-using System;
 using System.Data;
-using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static IXBENEX.Tests.Api;
 
 namespace IXBENEX.Tests
 {
@@ -17,10 +15,6 @@ namespace IXBENEX.Tests
         const string Dev = "g1-device";
         const string Cust = "10001";
         static readonly string Date = Api.Today;
-        static readonly HttpClient client = new HttpClient();
-
-        static string Details(JObject d) { return (string)d["ApiResponse"]["Details"]; }
-        static int Code(JObject d) { return (int)d["ApiResponse"]["StatusCode"]; }
         static string[] Col(JObject d, string list, string col) { return d[list].Select(r => (string)r[col]).ToArray(); }
 
         static JObject BuildVer(string build, string signature = null, string deviceId = Dev)
@@ -38,18 +32,6 @@ namespace IXBENEX.Tests
             req["signatureReceived"] = Api.Sign(Api.Key, Date, "100", method, Cust, Dev);
             return Api.Call(method, param, req);
         }
-
-        static string Post(string url, string body, string type, string soapAction = null)
-        {
-            var msg = new HttpRequestMessage(HttpMethod.Post, url) { Content = new StringContent(body, Encoding.UTF8, type) };
-            if (soapAction != null) msg.Headers.Add("SOAPAction", soapAction);
-            HttpResponseMessage res = client.SendAsync(msg).Result;
-            string text = res.Content.ReadAsStringAsync().Result;
-            Assert.True(res.IsSuccessStatusCode, text);
-            return text;
-        }
-
-        static string PostJson(string method, JObject body) { return Post(Api.Url + method, body.ToString(), "application/json"); }
 
         [Theory]
         [InlineData("1.2.0", 1, "Allow")]
@@ -204,10 +186,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void GetEzeRemitBankData_ListsTheBanksForTheScheduler()
         {
-            string xml = (string)JObject.Parse(PostJson("GetEzeRemitBankData", new JObject()))["d"];
-            var ds = new DataSet();
-            ds.ReadXml(new StringReader(xml));
-            DataRow bpi = ds.Tables[0].Select("BankCode = 3002").Single();
+            DataRow bpi = T((string)Post("GetEzeRemitBankData", new JObject())).Select("BankCode = 3002").Single();
             Assert.Equal("BPI", bpi["BankAssignCode"]);
             Assert.Equal("PHP", bpi["Currency"]);
         }
@@ -230,20 +209,18 @@ namespace IXBENEX.Tests
                 ((IXmlSerializable)dt).WriteXml(w);
                 w.WriteEndDocument();
             }
-            Post(Api.Url.TrimEnd('/'), sb.ToString(), "text/xml", "http://tempuri.org/UpdateEzrTransferModes");
+            Send(Api.Url.TrimEnd('/'), sb.ToString(), "text/xml", "http://tempuri.org/UpdateEzrTransferModes");
 
-            string xml = (string)JObject.Parse(PostJson("GetEzeRemitBankTransferModeData", new JObject()))["d"];
-            var ds = new DataSet();
-            ds.ReadXml(new StringReader(xml));
-            Assert.Equal(new[] { "INSTAPAY", "PESONET", "QRPH" }, ds.Tables[0].Select("BankCode = 3002").Select(r => (string)r["TransferMode"]).OrderBy(m => m));
+            string xml = (string)Post("GetEzeRemitBankTransferModeData", new JObject());
+            Assert.Equal(new[] { "INSTAPAY", "PESONET", "QRPH" }, T(xml).Select("BankCode = 3002").Select(r => (string)r["TransferMode"]).OrderBy(m => m));
         }
 
         [Fact]
         public void UpdateEzrBranches_StoresTheBranches_ThatFetchEZRBranchListByBankAnswers()
         {
-            string code = "T" + new Random().Next(100000, 999999);
+            string code = "T" + Rnd(100000, 999999);
             var branches = new JArray(new JObject { ["BRCODE"] = code, ["BRNAME"] = "Iloilo Branch", ["BRSTATE"] = "Western Visayas", ["BRDISTRICT"] = "Iloilo" });
-            PostJson("UpdateEzrBranches", new JObject { ["country"] = "PH", ["currency"] = "PHP", ["BankCode"] = 3002, ["BankAssignCode"] = "BPI",
+            Post("UpdateEzrBranches", new JObject { ["country"] = "PH", ["currency"] = "PHP", ["BankCode"] = 3002, ["BankAssignCode"] = "BPI",
                 ["TransferMode"] = "QRPH", ["DtBranches"] = branches.ToString() });
 
             JObject d = Api.Call("FetchEZRBranchListByBank", "objEZRBranch", new { signatureReceived = "-", serviceName = "FetchEZRBranchListByBank",

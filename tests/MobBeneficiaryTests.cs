@@ -1,7 +1,7 @@
-using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static IXBENEX.Tests.Api;
 
 namespace IXBENEX.Tests
 {
@@ -9,29 +9,6 @@ namespace IXBENEX.Tests
     public class MobBeneficiaryTests
     {
         const string Cmp = "100", Device = "DEV-BENE-1";
-        static readonly Random rnd = new Random();
-
-        static string NewCustomer()
-        {
-            string mobile = "974" + rnd.Next(10000000, 99999999), idNo = "2" + rnd.Next(10000000, 99999999);
-            JObject add = Api.Call("AddNewCustomer", "addCustomerRequest", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, "AddNewCustomer", mobile, Cmp, Device, "PK", idNo, "Bilal"),
-                serviceName = "AddNewCustomer", dateStamp = Api.Today, CompanyCode = Cmp, DeviceId = Device,
-                SubmittedBy = "1", CustomerNationality = "PK", CustomerMobileNo = mobile, CustomerIDType = "1",
-                CustomerIDNo = idNo, CustomerFirstName = "Bilal", CustomerLastName = "Ahmed", CustomerLanguage = "1",
-                CustomerEmail = "bilal" + mobile + "@mail.example"
-            });
-            string custId = (string)add["SucessFlag"], otp = (string)add["CustomerMail"][0]["OTP"];
-            JObject verify = Api.Call("VerifyNewCustOTP", "custOTPData", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, "VerifyNewCustOTP", Cmp, otp),
-                serviceName = "VerifyNewCustOTP", dateStamp = Api.Today, CompanyCode = Cmp, OTP = otp, CustomerID = custId
-            });
-            Assert.Equal("SUCCESS", Status(verify));
-            return custId;
-        }
-
         static object Bene(string custId, string method, string beneId, string first, string account)
         {
             return new
@@ -105,7 +82,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void AddBeneficiary_StoresItForTheCustomerWithAnOtp()
         {
-            string cust = NewCustomer();
+            string cust = NewCustomer().Id;
             JObject res = Add(cust, "Sara", "100200300400");
             Assert.Equal("SUCCESS", Status(res));
             Assert.Equal("1", (string)res["SucessFlag"]);
@@ -120,7 +97,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void FetchBeneficiaryList_ShowsTheCustomersBeneficiariesAndTheLists()
         {
-            string cust = NewCustomer();
+            string cust = NewCustomer().Id;
             string beneId = (string)Add(cust, "Ayesha", "555566667777")["BenID"];
             JObject res = List(cust);
             Assert.Equal("SUCCESS", Status(res));
@@ -139,7 +116,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void UpdateBeneficiary_ChangesTheStoredBeneficiary()
         {
-            string cust = NewCustomer();
+            string cust = NewCustomer().Id;
             string beneId = (string)Add(cust, "Hina", "111122223333")["BenID"];
             JObject res = Api.Call("UpdateBeneficiary", "updateBeneRequest", Bene(cust, "UpdateBeneficiary", beneId, "Hina", "999988887777"));
             Assert.Equal("SUCCESS", Status(res));
@@ -149,7 +126,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void DeleteBeneficiary_TakesItOffTheList_Once()
         {
-            string cust = NewCustomer();
+            string cust = NewCustomer().Id;
             string beneId = (string)Add(cust, "Zara", "444455556666")["BenID"];
             JObject res = Delete(cust, beneId);
             Assert.Equal("SUCCESS", Status(res));
@@ -161,7 +138,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void VerifyOTPWithBene_ActivatesTheBeneficiary_AndTheOtpIsSpent()
         {
-            string cust = NewCustomer();
+            string cust = NewCustomer().Id;
             JObject added = Add(cust, "Maryam", "777788889999");
             string beneId = (string)added["BenID"], otp = (string)added["OTP"];
             string wrong = otp == "123456" ? "654321" : "123456";
@@ -176,7 +153,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void ResendOTPWithBene_GivesANewOtpThatReplacesTheOldOne()
         {
-            string cust = NewCustomer();
+            string cust = NewCustomer().Id;
             JObject added = Add(cust, "Nadia", "123123123123");
             string beneId = (string)added["BenID"], first = (string)added["OTP"];
             JObject res = Resend(cust, beneId);
@@ -193,7 +170,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void Beneficiary_DuplicatesForeignRecordsAndBadSignaturesAreRefused()
         {
-            string cust = NewCustomer(), other = NewCustomer();
+            string cust = NewCustomer().Id, other = NewCustomer().Id;
             string beneId = (string)Add(cust, "Fatima", "246824682468")["BenID"];
             JObject dup = Add(cust, "Fatima", "246824682468");
             Assert.Equal("Beneficiary already exist.", (string)dup["ApiResponse"]["Details"]);

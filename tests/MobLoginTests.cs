@@ -1,8 +1,7 @@
 using System;
-using System.Net.Http;
-using System.Text;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static IXBENEX.Tests.Api;
 
 namespace IXBENEX.Tests
 {
@@ -10,45 +9,8 @@ namespace IXBENEX.Tests
     public class MobLoginTests
     {
         const string Co = "100";
-        static readonly Random rnd = new Random();
-        static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromMinutes(2) };
-
-        class Cust { public string Mobile, IdNo, Id, Device, Pin; }
-
-        static string Digits(int n)
-        {
-            var sb = new StringBuilder().Append(rnd.Next(3, 8));
-            while (sb.Length < n) sb.Append(rnd.Next(10));
-            return sb.ToString();
-        }
-
-        static int Code(JObject d) { return (int)d["ApiResponse"]["StatusCode"]; }
-        static string Details(JObject d) { return (string)d["ApiResponse"]["Details"]; }
-        static string Otp(JObject d) { return (string)d["CustomerMail"][0]["OTP"]; }
-
-        // A customer registered through the onboarding jobs (AddNewCustomer, then VerifyNewCustOTP with the OTP it answers)
-        static Cust Registered()
-        {
-            var c = new Cust { Mobile = Digits(8), IdNo = Digits(11), Device = "DEV" + Digits(10) };
-            JObject d = Api.Call("AddNewCustomer", "addCustomerRequest", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, "AddNewCustomer", c.Mobile, Co, c.Device, "PK", c.IdNo, "Sara"),
-                serviceName = "AddNewCustomer", dateStamp = Api.Today, CompanyCode = Co, DeviceId = c.Device, SubmittedBy = "APP",
-                CustomerNationality = "PK", CustomerMobileNo = c.Mobile, CustomerIDType = "1", CustomerIDNo = c.IdNo,
-                CustomerFirstName = "Sara", CustomerLastName = "Login", CustomerLanguage = "1", CustomerEmail = c.Mobile + "@mail.test"
-            });
-            c.Id = (string)d["SucessFlag"];
-            string otp = (string)d["CustomerMail"][0]["OTP"];
-            var req = new JObject
-            {
-                ["custOTPData"] = JObject.FromObject(new { signature = Api.Sign(Api.Key, Api.Today, "VerifyNewCustOTP", Co, otp), serviceName = "VerifyNewCustOTP",
-                    dateStamp = Api.Today, CompanyCode = Co, OTP = otp, CustomerID = c.Id }),
-                ["ip"] = "127.0.0.1", ["userAgent"] = "xunit"
-            };
-            string text = http.PostAsync(Api.Url + "VerifyNewCustOTP", new StringContent(req.ToString(), Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
-            Assert.Equal(1, Code((JObject)JObject.Parse(text)["d"]));
-            return c;
-        }
+        // A customer registered through the onboarding jobs
+        static Cust Registered() { return NewCustomer("Sara", "Login"); }
 
         static JObject Account(string method, Cust c, string idNo = null, string ip = "127.0.0.1")
         {
@@ -84,7 +46,7 @@ namespace IXBENEX.Tests
         {
             Cust c = Registered();
             Assert.Equal(1, Code(Verify("VerifyOTP", c, Otp(Account("ActivateUserAccount", c)))));
-            c.Pin = rnd.Next(1000, 10000).ToString();
+            c.Pin = Rnd(1000, 10000).ToString();
             Assert.Equal(1, Code(SetPin(c, c.Pin)));
             return c;
         }

@@ -1,7 +1,7 @@
-using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static IXBENEX.Tests.Api;
 
 namespace IXBENEX.Tests
 {
@@ -9,77 +9,14 @@ namespace IXBENEX.Tests
     public class MobLoyaltyTests
     {
         const string Cmp = "100";
-        static readonly Random rnd = new Random();
-
-        class Cust { public string Id, Device, Mobile; }
-
-        static Cust NewCustomer(string mobile = null)
-        {
-            var c = new Cust { Device = "DEV-LP-" + rnd.Next(100000, 999999), Mobile = mobile ?? "974" + rnd.Next(10000000, 99999999) };
-            string idNo = "2" + rnd.Next(10000000, 99999999);
-            JObject add = Api.Call("AddNewCustomer", "addCustomerRequest", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, "AddNewCustomer", c.Mobile, Cmp, c.Device, "PK", idNo, "Amina"),
-                serviceName = "AddNewCustomer", dateStamp = Api.Today, CompanyCode = Cmp, DeviceId = c.Device, SubmittedBy = "1",
-                CustomerNationality = "PK", CustomerMobileNo = c.Mobile, CustomerIDType = "1", CustomerIDNo = idNo,
-                CustomerFirstName = "Amina", CustomerLastName = "Rauf", CustomerLanguage = "1", CustomerEmail = "a" + c.Mobile + "@mail.example"
-            });
-            c.Id = (string)add["SucessFlag"];
-            string otp = (string)add["CustomerMail"][0]["OTP"];
-            Assert.Equal(1, Code(Api.Call("VerifyNewCustOTP", "custOTPData", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, "VerifyNewCustOTP", Cmp, otp), serviceName = "VerifyNewCustOTP",
-                dateStamp = Api.Today, CompanyCode = Cmp, OTP = otp, CustomerID = c.Id
-            })));
-            return c;
-        }
-
         // A customer with `points` points: a completed remittance of that many QAR
         static Cust WithPoints(int points)
         {
             Cust c = NewCustomer();
-            JObject bene = Api.Call("AddBeneficiary", "addBeneficiaryRequest", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, "AddBeneficiary", c.Id, Cmp, c.Device), serviceName = "AddBeneficiary",
-                dateStamp = Api.Today, CompanyCode = Cmp, CustomerID = c.Id, DeviceId = c.Device, destinationCountry = "PK",
-                product = "101", BeneCurrency = "PKR", BeneDeliveryType = "1", BeneMobileNo = "923001234567", BeneBeneficiaryBank = "1002",
-                BeneBeneficiaryBranch = "100201", BeneAcIBANNo = "100200300400", BeneFirstName = "Sara", BeneLastName = "Khan",
-                BeneAcctype = "1", BeneCustRelCode = "5", BeneCustRel = "Sister", BeneNationality = "PK"
-            });
-            string b = (string)bene["BenID"], otp = (string)bene["OTP"];
-            Assert.Equal(1, Code(Api.Call("VerifyOTPWithBene", "verifyOTP", new
-            {
-                signature = Api.Sign(Api.SourceKey, otp, Api.Today, c.Device, "VerifyOTPWithBene", Cmp, b, c.Id),
-                serviceName = "VerifyOTPWithBene", dateStamp = Api.Today, DeviceId = c.Device, CompanyCode = Cmp, OTP = otp,
-                BeneficiaryID = b, CustomerID = c.Id
-            })));
-            string txn = (string)Api.Call("Remittance", "RemittanceRequest", new
-            {
-                signature = "unchecked", serviceName = "Remittance", dateStamp = Api.Today, CompanyCode = Cmp, CustomerID = c.Id,
-                DeviceId = c.Device, REMITTERID = b, RMLCAmt = points.ToString(), RMFCAmount = "0", RMRate = "80", REMSRCINCOME = "1",
-                REMPOT = "2", txnStatus = "0"
-            })["TxnDetail"][0]["transactionId"];
-            otp = (string)Api.Call("ResendOTPWithTXN", "resendOTP", new
-            {
-                signature = Api.Sign(Api.SourceKey, Api.Today, c.Device, "ResendOTPWithTXN", Cmp, txn),
-                serviceName = "ResendOTPWithTXN", dateStamp = Api.Today, CompanyCode = Cmp, DeviceId = c.Device, txnRefNo = txn
-            })["CustomerMail"][0]["OTP"];
-            Assert.Equal(1, Code(Api.Call("VerifyOTPWithTXN", "verifyOTP", new
-            {
-                signature = Api.Sign(Api.SourceKey, otp, Api.Today, c.Device, "VerifyOTPWithTXN", Cmp, txn, c.Id),
-                serviceName = "VerifyOTPWithTXN", dateStamp = Api.Today, CompanyCode = Cmp, DeviceId = c.Device, OTP = otp,
-                TXNRefNO = txn, CustomerID = c.Id
-            })));
-            Assert.Equal(1, Code(Api.Call("RemittanceUpdateStatus", "reqconfirmRemittance", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, Cmp, "RemittanceUpdateStatus", c.Id, c.Device, b, "3", txn),
-                serviceName = "RemittanceUpdateStatus", dateStamp = Api.Today, CompanyCode = Cmp, CustomerID = c.Id,
-                DeviceId = c.Device, REMITTERID = b, Status = "3", txnRefNo = txn
-            })));
+            c.Bene = NewBene(c);
+            Assert.Equal(1, Code(UpdateTxn(c, Confirmed(c, points.ToString()), "3")));
             return c;
         }
-
-        static int Code(JObject d) { return (int)d["ApiResponse"]["StatusCode"]; }
 
         // getPromotionCheckSignatureKey
         static JObject Check(string method, string param, Cust c, string signature = null)
@@ -230,7 +167,7 @@ namespace IXBENEX.Tests
         public void AddPromotion_StoresAReferralOfAMobileThatIsNoCustomerOnce()
         {
             Cust a = NewCustomer(), b = NewCustomer();
-            string friend = "974" + rnd.Next(10000000, 99999999);
+            string friend = "974" + Rnd(10000000, 99999999);
             Assert.Equal("1", (string)AddPromotion(a, friend)["flag"]);
             Assert.Equal("2", (string)AddPromotion(b, friend)["flag"]);
             Assert.Equal("3", (string)AddPromotion(a, b.Mobile)["flag"]);
@@ -240,11 +177,11 @@ namespace IXBENEX.Tests
         public void PromotionConfirm_TheFriendConfirmsWhoReferredThem()
         {
             Cust a = NewCustomer(), b = NewCustomer();
-            string mobile = "974" + rnd.Next(10000000, 99999999);
+            string mobile = "974" + Rnd(10000000, 99999999);
             AddPromotion(a, mobile);
             JObject row = (JObject)Check("ExistReferalFriendList", "reqRefredList", a)["ReferalPromoCustList"].Single();
             Assert.Equal(new[] { mobile, "0", "" }, new[] { "Mobile", "ReferalStatus", "CustomerID" }.Select(k => (string)row[k]));
-            Cust friend = NewCustomer(mobile);
+            Cust friend = NewCustomer(mobile: mobile);
             row = (JObject)Check("PromotionReferalFriendList", "reqCheckPromotion", friend)["ReferalPromoCustList"].Single();
             Assert.Equal(new[] { a.Id, a.Mobile, "0" }, new[] { "CustomerID", "Mobile", "ReferalStatus" }.Select(k => (string)row[k]));
             Assert.Equal("0", Confirm(friend, b.Id));

@@ -1,9 +1,8 @@
 using System;
 using System.Linq;
-using System.Net.Http;
-using System.Text;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static IXBENEX.Tests.Api;
 
 namespace IXBENEX.Tests
 {
@@ -11,20 +10,8 @@ namespace IXBENEX.Tests
     public class MobOnboardingTests
     {
         const string Co = "100", Dev = "DEV-ONB";
-        static readonly Random rnd = new Random();
-        static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromMinutes(2) };
 
         class App { public string Id, Mobile, IdNo, Otp; }
-
-        static string Digits(int n)
-        {
-            var sb = new StringBuilder().Append(rnd.Next(3, 8));
-            while (sb.Length < n) sb.Append(rnd.Next(10));
-            return sb.ToString();
-        }
-
-        static int Code(JObject d) { return (int)d["ApiResponse"]["StatusCode"]; }
-        static string Details(JObject d) { return (string)d["ApiResponse"]["Details"]; }
 
         // Calls METHOD with {param: r} after adding serviceName, dateStamp and the signature over the
         // chain (field names of r; "=x" is the literal x); key null = the method checks no signature
@@ -34,12 +21,6 @@ namespace IXBENEX.Tests
             r["dateStamp"] = Api.Today;
             r["signature"] = key == null ? "none" : Api.Sign(key, chain.Select(f => f.StartsWith("=") ? f.Substring(1) : (string)r[f] ?? "").ToArray());
             return Api.Call(method, param, r);
-        }
-
-        static JToken Post(string method, JObject body)
-        {
-            string text = http.PostAsync(Api.Url + method, new StringContent(body.ToString(), Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
-            return JObject.Parse(text)["d"];
         }
 
         // AddNewCustomer: a new customer and its registration OTP

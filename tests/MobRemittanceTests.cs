@@ -1,12 +1,11 @@
 using System;
 using System.Data;
 using System.Linq;
-using System.Net.Http;
-using System.Text;
 using IXBENEX.MobDAL;
 using IXBENEX.MobHelper;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static IXBENEX.Tests.Api;
 
 namespace IXBENEX.Tests
 {
@@ -16,116 +15,13 @@ namespace IXBENEX.Tests
     public class MobRemittanceTests
     {
         const string Cmp = "100";
-        static readonly Random rnd = new Random();
-        static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromMinutes(2) };
 
-        class Cust { public string Id, Device, Bene; }
-
+        // A customer and its beneficiary c.Bene (the helper checks no signature for Remittance, FetchBeneficiaryRate, APIRate)
         static Cust NewCustomer(bool verifyBene = true)
         {
-            var c = new Cust { Device = "DEV-RM-" + rnd.Next(100000, 999999) };
-            string mobile = "974" + rnd.Next(10000000, 99999999), idNo = "2" + rnd.Next(10000000, 99999999);
-            JObject add = Api.Call("AddNewCustomer", "addCustomerRequest", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, "AddNewCustomer", mobile, Cmp, c.Device, "PK", idNo, "Bilal"),
-                serviceName = "AddNewCustomer", dateStamp = Api.Today, CompanyCode = Cmp, DeviceId = c.Device, SubmittedBy = "1",
-                CustomerNationality = "PK", CustomerMobileNo = mobile, CustomerIDType = "1", CustomerIDNo = idNo,
-                CustomerFirstName = "Bilal", CustomerLastName = "Ahmed", CustomerLanguage = "1", CustomerEmail = "b" + mobile + "@mail.example"
-            });
-            c.Id = (string)add["SucessFlag"];
-            string otp = (string)add["CustomerMail"][0]["OTP"];
-            Assert.Equal(1, Code(Api.Call("VerifyNewCustOTP", "custOTPData", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, "VerifyNewCustOTP", Cmp, otp),
-                serviceName = "VerifyNewCustOTP", dateStamp = Api.Today, CompanyCode = Cmp, OTP = otp, CustomerID = c.Id
-            })));
-            JObject bene = Api.Call("AddBeneficiary", "addBeneficiaryRequest", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, "AddBeneficiary", c.Id, Cmp, c.Device),
-                serviceName = "AddBeneficiary", dateStamp = Api.Today, CompanyCode = Cmp, CustomerID = c.Id, DeviceId = c.Device,
-                destinationCountry = "PK", product = "101", BeneCurrency = "PKR", BeneDeliveryType = "1", BeneMobileNo = "923001234567",
-                BeneBeneficiaryBank = "1002", BeneBeneficiaryBranch = "100201", BeneAcIBANNo = "100200300400", BeneFirstName = "Sara",
-                BeneLastName = "Khan", BeneAcctype = "1", BeneCustRelCode = "5", BeneCustRel = "Sister", BeneNationality = "PK"
-            });
-            c.Bene = (string)bene["BenID"];
-            if (verifyBene)
-            {
-                otp = (string)bene["OTP"];
-                Assert.Equal(1, Code(Api.Call("VerifyOTPWithBene", "verifyOTP", new
-                {
-                    signature = Api.Sign(Api.SourceKey, otp, Api.Today, c.Device, "VerifyOTPWithBene", Cmp, c.Bene, c.Id),
-                    serviceName = "VerifyOTPWithBene", dateStamp = Api.Today, DeviceId = c.Device, CompanyCode = Cmp,
-                    OTP = otp, BeneficiaryID = c.Bene, CustomerID = c.Id
-                })));
-            }
+            Cust c = Api.NewCustomer();
+            c.Bene = NewBene(c, verify: verifyBene);
             return c;
-        }
-
-        // A web method with more than one parameter
-        static JObject Post(string method, JObject body)
-        {
-            string text = http.PostAsync(Api.Url + method, new StringContent(body.ToString(), Encoding.UTF8, "application/json")).Result
-                .Content.ReadAsStringAsync().Result;
-            return (JObject)JObject.Parse(text)["d"];
-        }
-
-        static int Code(JObject d) { return (int)d["ApiResponse"]["StatusCode"]; }
-        static string Details(JObject d) { return (string)d["ApiResponse"]["Details"]; }
-
-        // The helper checks no signature for Remittance, FetchBeneficiaryRate and APIRate.
-        static JObject Remit(Cust c, string lc, string bene = null)
-        {
-            return Api.Call("Remittance", "RemittanceRequest", new
-            {
-                signature = "unchecked", serviceName = "Remittance", dateStamp = Api.Today, CompanyCode = Cmp, CustomerID = c.Id,
-                DeviceId = c.Device, REMITTERID = bene ?? c.Bene, RMLCAmt = lc, RMFCAmount = "0", RMRate = "80", REMSRCINCOME = "1",
-                REMPOT = "2", txnStatus = "0"
-            });
-        }
-
-        static string Txn(JObject remit)
-        {
-            Assert.Equal(1, Code(remit));
-            return (string)remit["TxnDetail"][0]["transactionId"];
-        }
-
-        static JObject Resend(Cust c, string txn, string device = null)
-        {
-            string dev = device ?? c.Device;
-            return Api.Call("ResendOTPWithTXN", "resendOTP", new
-            {
-                signature = Api.Sign(Api.SourceKey, Api.Today, dev, "ResendOTPWithTXN", Cmp, txn),
-                serviceName = "ResendOTPWithTXN", dateStamp = Api.Today, CompanyCode = Cmp, DeviceId = dev, txnRefNo = txn
-            });
-        }
-
-        static JObject Verify(Cust c, string txn, string otp)
-        {
-            return Api.Call("VerifyOTPWithTXN", "verifyOTP", new
-            {
-                signature = Api.Sign(Api.SourceKey, otp, Api.Today, c.Device, "VerifyOTPWithTXN", Cmp, txn, c.Id),
-                serviceName = "VerifyOTPWithTXN", dateStamp = Api.Today, CompanyCode = Cmp, DeviceId = c.Device, OTP = otp,
-                TXNRefNO = txn, CustomerID = c.Id
-            });
-        }
-
-        static string Otp(JObject resend) { return (string)resend["CustomerMail"][0]["OTP"]; }
-
-        static string Confirmed(Cust c, string lc)
-        {
-            string txn = Txn(Remit(c, lc));
-            Assert.Equal(1, Code(Verify(c, txn, Otp(Resend(c, txn)))));
-            return txn;
-        }
-
-        static JObject Update(Cust c, string txn, string status, string signature = null)
-        {
-            return Api.Call("RemittanceUpdateStatus", "reqconfirmRemittance", new
-            {
-                signature = signature ?? Api.Sign(Api.Key, Api.Today, Cmp, "RemittanceUpdateStatus", c.Id, c.Device, c.Bene, status, txn),
-                serviceName = "RemittanceUpdateStatus", dateStamp = Api.Today, CompanyCode = Cmp, CustomerID = c.Id, DeviceId = c.Device,
-                REMITTERID = c.Bene, Status = status, txnRefNo = txn
-            });
         }
 
         // The receipt-style requests: key chain dateStamp, serviceName, customerID, companyCode, deviceId
@@ -213,7 +109,7 @@ namespace IXBENEX.Tests
         {
             Cust c = NewCustomer();
             string txn = Txn(Remit(c, "300"));
-            JObject d = Resend(c, txn);
+            JObject d = ResendTxn(c, txn);
             Assert.Equal(1, Code(d));
             Assert.Equal(txn, (string)d["txnId"]);
             Assert.Matches("^[1-9][0-9]{5}$", Otp(d));
@@ -226,7 +122,7 @@ namespace IXBENEX.Tests
         {
             Cust c = NewCustomer();
             string txn = Txn(Remit(c, "300"));
-            JObject d = Verify(c, txn, Otp(Resend(c, txn)));
+            JObject d = VerifyTxn(c, txn, Otp(ResendTxn(c, txn)));
             Assert.Equal(1, Code(d));
             Assert.Equal(c.Id, (string)d["customerId"]);
             Assert.Equal("Awaiting Payment", (string)Transactions(c)[0]["StatusDesc"]);
@@ -237,7 +133,7 @@ namespace IXBENEX.Tests
         {
             Cust c = NewCustomer();
             string txn = Confirmed(c, "300");
-            JObject d = Update(c, txn, "2");
+            JObject d = UpdateTxn(c, txn, "2");
             Assert.Equal(1, Code(d));
             Assert.Equal(txn, (string)d["transactionId"]);
             Assert.Equal("Paid - In Process", (string)Transactions(c)[0]["StatusDesc"]);
@@ -315,12 +211,12 @@ namespace IXBENEX.Tests
         {
             Cust c = NewCustomer();
             string txn = Txn(Remit(c, "300"));
-            string replaced = Otp(Resend(c, txn)), live = Otp(Resend(c, txn));
-            Assert.Equal(3, Code(Verify(c, txn, replaced == live ? "100000" : replaced)));
-            Assert.Equal(3, Code(Verify(c, txn, live == "999999" ? "999998" : "999999")));
-            Assert.Equal(1, Code(Verify(c, txn, live)));
-            Assert.Equal(3, Code(Verify(c, txn, live)));
-            Assert.Equal("Resent OTP is failed", Details(Resend(c, txn)));
+            string replaced = Otp(ResendTxn(c, txn)), live = Otp(ResendTxn(c, txn));
+            Assert.Equal(3, Code(VerifyTxn(c, txn, replaced == live ? "100000" : replaced)));
+            Assert.Equal(3, Code(VerifyTxn(c, txn, live == "999999" ? "999998" : "999999")));
+            Assert.Equal(1, Code(VerifyTxn(c, txn, live)));
+            Assert.Equal(3, Code(VerifyTxn(c, txn, live)));
+            Assert.Equal("Resent OTP is failed", Details(ResendTxn(c, txn)));
         }
 
         [Fact]
@@ -328,8 +224,8 @@ namespace IXBENEX.Tests
         {
             Cust c = NewCustomer();
             string txn = Txn(Remit(c, "300"));
-            Assert.Equal("Resent OTP is failed", Details(Resend(c, txn, "DEV-OTHER")));
-            Assert.Equal("Resent OTP is failed", Details(Resend(c, "1")));
+            Assert.Equal("Resent OTP is failed", Details(ResendTxn(c, txn, "DEV-OTHER")));
+            Assert.Equal("Resent OTP is failed", Details(ResendTxn(c, "1")));
             Assert.Equal("Authentication is failed", Details(Api.Call("ResendOTPWithTXN", "resendOTP", new
             {
                 signature = "bad", serviceName = "ResendOTPWithTXN", dateStamp = Api.Today, CompanyCode = Cmp, DeviceId = c.Device, txnRefNo = txn
@@ -359,11 +255,11 @@ namespace IXBENEX.Tests
         {
             Cust c = NewCustomer();
             string txn = Txn(Remit(c, "300"));
-            Assert.Equal(2, Code(Update(c, txn, "2")));
-            Assert.Equal(1, Code(Update(c, txn, "4")));
-            Assert.Equal(2, Code(Update(c, txn, "1")));
-            Assert.Equal(2, Code(Update(c, "1", "4")));
-            Assert.Equal("Signature verification failed", Details(Update(c, Confirmed(c, "300"), "2", "bad")));
+            Assert.Equal(2, Code(UpdateTxn(c, txn, "2")));
+            Assert.Equal(1, Code(UpdateTxn(c, txn, "4")));
+            Assert.Equal(2, Code(UpdateTxn(c, txn, "1")));
+            Assert.Equal(2, Code(UpdateTxn(c, "1", "4")));
+            Assert.Equal("Signature verification failed", Details(UpdateTxn(c, Confirmed(c, "300"), "2", "bad")));
         }
     }
 }

@@ -1,7 +1,7 @@
-using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static IXBENEX.Tests.Api;
 
 namespace IXBENEX.Tests
 {
@@ -9,29 +9,6 @@ namespace IXBENEX.Tests
     public class MobSchoolTests
     {
         const string Co = "100", Dev = "DEV-SCHOOL";
-        static readonly Random rnd = new Random();
-
-        static string NewParent()
-        {
-            string mobile = "974" + rnd.Next(10000000, 99999999), idNo = "2" + rnd.Next(10000000, 99999999);
-            JObject add = Api.Call("AddNewCustomer", "addCustomerRequest", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, "AddNewCustomer", mobile, Co, Dev, "IN", idNo, "Rahul"),
-                serviceName = "AddNewCustomer", dateStamp = Api.Today, CompanyCode = Co, DeviceId = Dev, SubmittedBy = "1",
-                CustomerNationality = "IN", CustomerMobileNo = mobile, CustomerIDType = "1", CustomerIDNo = idNo,
-                CustomerFirstName = "Rahul", CustomerLastName = "Nair", CustomerLanguage = "1", CustomerEmail = "rahul" + mobile + "@mail.example"
-            });
-            string custId = (string)add["SucessFlag"], otp = (string)add["CustomerMail"][0]["OTP"];
-            Assert.Equal(1, Code(Api.Call("VerifyNewCustOTP", "custOTPData", new
-            {
-                signature = Api.Sign(Api.Key, Api.Today, "VerifyNewCustOTP", Co, otp),
-                serviceName = "VerifyNewCustOTP", dateStamp = Api.Today, CompanyCode = Co, OTP = otp, CustomerID = custId
-            })));
-            return custId;
-        }
-
-        static int Code(JObject d) { return (int)d["ApiResponse"]["StatusCode"]; }
-
         // A school job: the request r signed over dateStamp, company, method, customer, device
         static JObject Call(string method, string param, string custId, JObject r, string deviceField = "DeviceId")
         {
@@ -54,7 +31,7 @@ namespace IXBENEX.Tests
 
         static string NewStudent(string custId, string name)
         {
-            return (string)Student(custId, "ADM" + rnd.Next(1000000, 9999999), name)["studList"].Last["studSlNo"];
+            return (string)Student(custId, "ADM" + Rnd(1000000, 9999999), name)["studList"].Last["studSlNo"];
         }
 
         static JObject Pay(string custId, string studId, int from, int to, string fees, string total)
@@ -93,7 +70,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void SchoolApplFee_GivesStructuresChildrenClassesChargeAndPeriods()
         {
-            string custId = NewParent(), studId = NewStudent(custId, "Meera");
+            string custId = NewCustomer().Id, studId = NewStudent(custId, "Meera");
             JObject d = Call("SchoolApplFee", "objSclAppFee", custId, new JObject { ["schoolCode"] = "2" });
             Assert.Equal(1, Code(d));
             Assert.Equal(new[] { "Monthly", "Quarterly", "Half Yearly", "Yearly" }, d["applFee"].Select(f => (string)f["ApplFee"]));
@@ -110,7 +87,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void InsertStudent_StoresTheChild()
         {
-            string custId = NewParent(), regNo = "ADM" + rnd.Next(1000000, 9999999);
+            string custId = NewCustomer().Id, regNo = "ADM" + Rnd(1000000, 9999999);
             JObject d = Student(custId, regNo, "Arjun");
             Assert.Equal(1, Code(d));
             Assert.Equal("0", (string)d["IsDuplicate"]);
@@ -122,7 +99,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void InsertStudent_RefusesADuplicateAdmissionNo_UpdatesAndDeletes()
         {
-            string custId = NewParent(), regNo = "ADM" + rnd.Next(1000000, 9999999);
+            string custId = NewCustomer().Id, regNo = "ADM" + Rnd(1000000, 9999999);
             string studId = (string)Student(custId, regNo, "Arjun")["studList"][0]["studSlNo"];
             JObject dup = Student(custId, regNo, "Other");
             Assert.Equal("1", (string)dup["IsDuplicate"]);
@@ -137,7 +114,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void InsertSchoolFeeTxn_StoresThePaymentAndAnswersItsNumber()
         {
-            string custId = NewParent(), studId = NewStudent(custId, "Zara");
+            string custId = NewCustomer().Id, studId = NewStudent(custId, "Zara");
             JObject d = Pay(custId, studId, 1, 3, "1650", "1655");
             Assert.Equal(1, Code(d));
             Assert.True(long.Parse((string)d["schoolFeeTxnNo"]) > 5000000000);
@@ -146,7 +123,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void InsertSchoolFeeTxn_RefusesAChildPaidForTheSameMonths()
         {
-            string custId = NewParent(), studId = NewStudent(custId, "Zara");
+            string custId = NewCustomer().Id, studId = NewStudent(custId, "Zara");
             string first = (string)Pay(custId, studId, 1, 3, "1650", "1655")["schoolFeeTxnNo"];
             JObject again = Pay(custId, studId, 3, 3, "550", "555");
             Assert.Equal(3, Code(again));
@@ -157,7 +134,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void SchoolFeeList_ListsThePaymentsToTheSchool()
         {
-            string custId = NewParent(), studId = NewStudent(custId, "Kabir");
+            string custId = NewCustomer().Id, studId = NewStudent(custId, "Kabir");
             string refNo = (string)Pay(custId, studId, 7, 9, "1650", "1655")["schoolFeeTxnNo"];
             JObject d = Call("SchoolFeeList", "objSclFeeList", custId, new JObject { ["schoolCode"] = "2" });
             Assert.Equal(1, Code(d));
@@ -169,7 +146,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void FetchTXNSchoolReceipt_ShowsThePayment_OnlyToItsParent()
         {
-            string custId = NewParent(), studId = NewStudent(custId, "Isha");
+            string custId = NewCustomer().Id, studId = NewStudent(custId, "Isha");
             string refNo = (string)Pay(custId, studId, 10, 12, "1650", "1655")["schoolFeeTxnNo"];
             JObject d = Receipt(custId, refNo);
             Assert.Equal(1, Code(d));
@@ -178,7 +155,7 @@ namespace IXBENEX.Tests
                 new[] { "refNo", "schName", "fromMonth", "toMonth", "totalAmount", "charge", "totalAmtNOCharge" }.Select(f => (string)r[f]));
             Assert.Equal(studId + ":Isha:1650.00", string.Join(":", new[] { "studSlNo", "studName", "fee" }.Select(f => (string)d["jsonString"].Single()[f])));
 
-            Assert.Equal(-1, Code(Receipt(NewParent(), refNo)));
+            Assert.Equal(-1, Code(Receipt(NewCustomer().Id, refNo)));
             Assert.Equal(-1, Code(Receipt(custId, "1")));
         }
     }

@@ -3,6 +3,7 @@ using System.Linq;
 using IXBENEX.MobHelper;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static IXBENEX.Tests.Api;
 
 namespace IXBENEX.Tests
 {
@@ -10,27 +11,9 @@ namespace IXBENEX.Tests
     public class MobServiceTests
     {
         static readonly string Date = Api.Today;
-        static readonly Random rnd = new Random();
 
-        class Cust { public string Id, Mobile, IdNo, Device, Email; }
-
-        static string Details(JObject d) { return (string)d["ApiResponse"]["Details"]; }
-        static int Code(JObject d) { return (int)d["ApiResponse"]["StatusCode"]; }
-
-        /// <summary>A new customer of our own, made by the onboarding job AddNewCustomer.</summary>
-        static Cust NewCustomer()
-        {
-            var c = new Cust { Mobile = "5" + rnd.Next(1000000, 9999999), IdNo = "2" + rnd.Next(100000000, 999999999) + "1",
-                Device = "g8-" + Guid.NewGuid().ToString("N") };
-            c.Email = c.Mobile + "@example.test";
-            JObject d = Api.Call("AddNewCustomer", "addCustomerRequest", new { serviceName = "AddNewCustomer", dateStamp = Date,
-                CompanyCode = "100", DeviceId = c.Device, SubmittedBy = "APP", CustomerNationality = "PK", CustomerMobileNo = c.Mobile,
-                CustomerIDType = "1", CustomerIDNo = c.IdNo, CustomerFirstName = "Sara", CustomerLastName = "Malik", CustomerLanguage = "1",
-                CustomerEmail = c.Email, signature = Api.Sign(Api.Key, Date, "AddNewCustomer", c.Mobile, "100", c.Device, "PK", c.IdNo, "Sara") });
-            Assert.Equal(1, Code(d));
-            c.Id = (string)d["SucessFlag"];
-            return c;
-        }
+        /// <summary>A new customer of our own, made by the onboarding job AddNewCustomer (not verified).</summary>
+        static Cust NewCustomer() { return Api.NewCustomer("Sara", "Malik", verify: false); }
 
         static JObject Contact(string method, string param, Cust c, string text, string signature = null)
         {

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using IXBENEX.OnlineHelper;
 using Xunit;
+using static IXBENEX.Tests.Api;
 
 namespace IXBENEX.Tests
 {
@@ -12,33 +13,15 @@ namespace IXBENEX.Tests
     public class OnlineAccessTests
     {
         static readonly ONLINETORNENO_HELPER h = new ONLINETORNENO_HELPER();
-        static readonly Random rnd = new Random();
-
-        static string Digits(int n) { return rnd.Next(3, 8) + string.Concat(Enumerable.Range(1, n - 1).Select(i => rnd.Next(10))); }
-
-        // The first table of the XML the helper answers
-        static DataTable T(string xml)
-        {
-            var ds = new DataSet();
-            ds.ReadXml(new StringReader(xml));
-            return ds.Tables[0];
-        }
-
         static string[] Col(string xml, string column) { return T(xml).Rows.Cast<DataRow>().Select(r => r[column].ToString()).ToArray(); }
 
-        static DataRow Register(string mobile, string idNo)
-        {
-            DataRow r = T(h.OnlineUserInsert(new OnlineUser { cCode = 100, fName = "Amal", lName = "Nair", lang = 1, nationality = "IN", idType = 1, idNo = idNo, mobile = mobile, source = 2, subBy = 1, operation = "insert", useOnlineApp = "Y", useMobileApp = "N" })).Rows[0];
-            return r;
-        }
+        static DataRow Register(string mobile, string idNo) { return PortalCustomer("Amal", "Nair", false, mobile, idNo); }
 
         // A verified customer (registered, OTP confirmed) with the password set through the forget-password OTP
         static int Customer(out string mobile, out string idNo, string password = "Secret#1")
         {
             mobile = Digits(8); idNo = Digits(11);
-            DataRow r = Register(mobile, idNo);
-            int id = int.Parse(r["custID"].ToString());
-            Assert.Equal("1", T(h.verifyCustOTP(id, 100, int.Parse(r["OTP"].ToString()))).Rows[0]["Status"]);
+            int id = int.Parse(PortalCustomer("Amal", "Nair", true, mobile, idNo)["custID"].ToString());
             if (password != null)
             {
                 string otp = T(h.ForgetPassword(100, idNo, mobile)).Rows[0]["OTP"].ToString();

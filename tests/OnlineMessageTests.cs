@@ -19,7 +19,7 @@ namespace IXBENEX.Tests
         [Fact]
         public void SendSMSReachesTheGatewayWithTheMessageTheCodeBuilds()
         {
-            string mobile = "5" + new System.Random().Next(1000000, 9999999);
+            string mobile = "5" + Api.Rnd(1000000, 9999999);
             Assert.Equal("success", new ONLINETORNENO_HELPER().SendSMS(mobile, "771204", "Amal", "", 4));
             string sms = Api.WaitFor("sms", mobile);
             Assert.Contains("Dear Amal, You have initiated forgot password request from CONTOSO. OTP to verify the same is: 771204", sms);

@@ -1,10 +1,10 @@
 using System;
 using System.Data;
-using System.IO;
 using System.Linq;
 using IXBENEX.OnlineDAL;
 using IXBENEX.OnlineHelper;
 using Xunit;
+using static IXBENEX.Tests.Api;
 
 namespace IXBENEX.Tests
 {
@@ -12,27 +12,14 @@ namespace IXBENEX.Tests
     public class OnlineRemitTests
     {
         const int Cmp = 100;
-        static readonly Random rnd = new Random();
         static readonly ONLINETORNENO_HELPER H = new ONLINETORNENO_HELPER();
         static readonly ONLINETORNENO_DAL Dal = new ONLINETORNENO_DAL();
 
         // A verified customer registered through the portal (OnlineUserInsert, verifyCustOTP): (id, mobile).
         static Tuple<int, string> NewCustomer(string mobile = null)
         {
-            mobile = mobile ?? "974" + rnd.Next(10000000, 99999999);
-            DataTable r = T(H.OnlineUserInsert(new OnlineUser { cCode = Cmp, fName = "Hina", lName = "Raza", lang = 1,
-                nationality = "PK", idType = 1, idNo = "2" + rnd.Next(10000000, 99999999), mobile = mobile, source = 2,
-                subBy = 1, operation = "insert", useOnlineApp = "Y", useMobileApp = "N" }));
-            int id = int.Parse(V(r, "custID"));
-            Assert.Equal("1", V(T(H.verifyCustOTP(id, Cmp, int.Parse(V(r, "OTP")))), "Status"));
-            return Tuple.Create(id, mobile);
-        }
-
-        static DataTable T(string xml, int table = 0)
-        {
-            DataSet ds = new DataSet();
-            ds.ReadXml(new StringReader(xml));
-            return ds.Tables[table];
+            DataRow r = PortalCustomer("Hina", "Raza", true, mobile);
+            return Tuple.Create(int.Parse(r["custID"].ToString()), r["MobileNo"].ToString());
         }
 
         static string V(DataTable t, string col, int row = 0) { return t.Rows[row][col].ToString(); }
@@ -59,7 +46,7 @@ namespace IXBENEX.Tests
         // A verified (active) beneficiary: its id.
         static int ActiveBene(int cust)
         {
-            DataTable add = AddBene(cust, "Usman", "PK" + rnd.Next(10000000, 99999999));
+            DataTable add = AddBene(cust, "Usman", "PK" + Rnd(10000000, 99999999));
             int bene = int.Parse(V(add, "BenID"));
             Assert.Equal(cust.ToString(), Who(H.verifyBeneOTP(cust, bene, Cmp, int.Parse(V(add, "OTP")))));
             return bene;
@@ -262,7 +249,7 @@ namespace IXBENEX.Tests
         public void AddPromotion_invites_a_mobile_once_and_GetExistReferalList_lists_it()
         {
             int cust = NewCustomer().Item1;
-            string friend = "974" + rnd.Next(10000000, 99999999);
+            string friend = "974" + Rnd(10000000, 99999999);
             Assert.Equal("1", H.AddPromotion(Cmp, cust, friend, "Join IXBE", "127.0.0.1"));
             Assert.Equal("2", H.AddPromotion(Cmp, NewCustomer().Item1, friend, "again", "127.0.0.1"));
             Assert.Equal("3", H.AddPromotion(Cmp, cust, NewCustomer().Item2, "a customer already", "127.0.0.1"));
@@ -276,7 +263,7 @@ namespace IXBENEX.Tests
         public void The_invited_friend_confirms_who_referred_them()
         {
             int cust = NewCustomer().Item1;
-            string mobile = "974" + rnd.Next(10000000, 99999999);
+            string mobile = "974" + Rnd(10000000, 99999999);
             H.AddPromotion(Cmp, cust, mobile, "Join IXBE", "127.0.0.1");
             var friend = NewCustomer(mobile);
             DataTable who = T(H.PromotionReferalFriendList(Cmp, friend.Item2));
@@ -298,7 +285,7 @@ namespace IXBENEX.Tests
             Assert.Equal("Quarterly", V(T(fee, 0), "ApplFee", 1));
             Assert.Equal(2, T(fee, 1).Rows.Count);
             int cust = NewCustomer().Item1;
-            string regNo = "R" + rnd.Next(100000, 999999);
+            string regNo = "R" + Rnd(100000, 999999);
             string stud = V(Dal.StudentInsert(Cmp, 2, regNo, cust, "Sana Raza", "Grade 3", "B", 420, 2).Tables[0], "studSlNo");
             Assert.Equal("1", V(Dal.StudentInsert(Cmp, 2, regNo, cust, "Other", "Grade 3", "B", 420, 2).Tables[1], "DUPLICATE"));
             Assert.Equal("Al Noor Pakistani School", V(Dal.BindStudent(Cmp, cust), "schName"));
