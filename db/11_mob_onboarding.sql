@@ -329,7 +329,7 @@ end $$;
 
 -- UpdateRejectKycOperation: the corrected application (fields sent empty keep their value) and
 -- any new images; the rejections are cleared and the KYC is pending review again. No row = no
--- such application
+-- such rejected application
 create or replace function spmob_rejectkycoperation_v3(ccode int, preregid int, fname text default null,
   middlenme text default null, lastnme text default null, dob text default null, countrybirth text default null,
   nationality text default null, email text default null, mobileno text default null, idtype text default null,
@@ -377,7 +377,7 @@ begin
     profession_text = coalesce(nullif(btrim(otherprof), ''), k.profession_text),
     dual_passport_no = coalesce(nullif(btrim(dualpassportnumber), ''), k.dual_passport_no),
     kyc_status = 'P'
-   where k.cust_id = preregid and k.ccode = spmob_rejectkycoperation_v3.ccode and k.status <> 9
+   where k.cust_id = preregid and k.ccode = spmob_rejectkycoperation_v3.ccode and k.status <> 9 and k.kyc_status = 'R'
   returning k.cust_id into v_id;
   if v_id is null then
     return;

@@ -1,6 +1,6 @@
 -- Group 3: mobile login, account activation and PIN (Mobile_TORNENO_DAL).
 -- The mobile user is a customer row: user name = mobile (or email), device_id, mpin (as the app
--- sends it), mob_password (the encrypted PIN ActivateMPINAccount sends as @Password), mob_status
+-- sends it), mob_password (the encrypted PIN the PIN jobs send as @Password), mob_status
 -- 0 not activated / 1 device verified by OTP / 2 MPIN set.
 -- OTP purposes: ACTIVATE (account activation, ref = cust_id), MPIN (forgotten PIN, ref = cust_id).
 
@@ -146,7 +146,7 @@ create or replace function spmob_insertmpin(ccode int, musr_deviceuid text defau
 returns table ("customerId" text) language sql as $$
   update customer c set mpin = spmob_insertmpin.mpin, mob_password = spmob_insertmpin.password, mob_status = 2
    where c.ccode = spmob_insertmpin.ccode and c.mobile = btrim(spmob_insertmpin.musr_mobile)
-     and c.device_id = spmob_insertmpin.musr_deviceuid and c.mob_status >= 1
+     and c.device_id = spmob_insertmpin.musr_deviceuid and c.mob_status = 1
   returning c.cust_id::text
 $$;
 
@@ -196,10 +196,10 @@ $$;
 
 -- SPMOB_UPDATEPIN (UpdatePIN): the new PIN of the customer on this device; flag 'Sucess' or 'Failed'.
 create or replace function spmob_updatepin(ccode int, custid text default null, pin text default null,
-  musr_deviceuid text default null)
+  musr_deviceuid text default null, password text default null)
 returns table (flag text) language sql as $$
   with u as (
-    update customer c set mpin = spmob_updatepin.pin
+    update customer c set mpin = spmob_updatepin.pin, mob_password = spmob_updatepin.password
      where c.ccode = spmob_updatepin.ccode and c.cust_id::text = btrim(spmob_updatepin.custid)
        and c.device_id = spmob_updatepin.musr_deviceuid and c.mob_status = 2
     returning c.cust_id)
@@ -209,7 +209,7 @@ $$;
 -- SPMOB_RESETPIN (ChangePassword: the PIN changed from the old one). Flag 'Sucess', 'PasswordNotExist'
 -- (old PIN wrong), 'SamepasswordExist' (new = old); Email, FULLNAME, Mobile for the notice.
 create or replace function spmob_resetpin(ccode int, custid text default null, pwd text default null,
-  oldpwd text default null)
+  oldpwd text default null, password text default null)
 returns table ("Flag" text, "Email" text, "FULLNAME" text, "Mobile" text) language plpgsql as $$
 declare c customer;
 begin
@@ -221,7 +221,7 @@ begin
   elsif pwd = oldpwd then
     "Flag" := 'SamepasswordExist';
   else
-    update customer set mpin = pwd where cust_id = c.cust_id;
+    update customer set mpin = pwd, mob_password = password where cust_id = c.cust_id;
     "Flag" := 'Sucess';
   end if;
   "Email" := coalesce(c.email, ''); "FULLNAME" := c.full_name; "Mobile" := c.mobile;

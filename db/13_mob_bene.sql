@@ -111,7 +111,8 @@ begin
 end $$;
 
 -- ResendOTPWithBene (Mobile_TORNENO_DAL.fetchResendOTPBENE): a new OTP (valid @OTPLIMIT minutes) for the
--- customer's beneficiary that waits for one. CustomerID = the customer, or 0 when there is none.
+-- customer's beneficiary that waits for one, asked from the customer's device. CustomerID = the
+-- customer, or 0 when there is none.
 create or replace function spmob_resendotp_bene(ccode int, musr_deviceuid text default null,
   ben_id text default null, cust_id text default null, otplimit int default null)
 returns table ("CustomerID" text, "OTP" text, "FULLNAME" text, "EMail" text) language plpgsql as $$
@@ -122,7 +123,7 @@ begin
     from beneficiary b join customer c on c.cust_id = b.cust_id
    where b.bene_id = nullif(btrim(ben_id), '')::int
      and b.cust_id = nullif(btrim(spmob_resendotp_bene.cust_id), '')::int
-     and b.ccode = spmob_resendotp_bene.ccode and b.status = 0;
+     and b.ccode = spmob_resendotp_bene.ccode and b.status = 0 and c.device_id = musr_deviceuid;
   if not found then
     return query select '0', null::text, null::text, null::text;
   end if;

@@ -90,7 +90,7 @@ language sql stable as $$
    order by f.feedback_id desc
 $$;
 
--- AddInquiry: a message in thread mrefno, or (mrefno 0) a new thread of the device's customer;
+-- AddInquiry: a message in thread mrefno, or (mrefno 0) a new thread, from the device of its customer;
 -- answers the thread. No row: no such thread or customer.
 create or replace function spmob_addinquirylist(ccode int, mrefno bigint default 0, filename text default null,
   message text default null, deviceid text default null)
@@ -105,6 +105,7 @@ begin
      order by k.cust_id desc limit 1;
   else
     select i.cust_id, i.main_ref into v_cust, v_main from inquiry i
+      join customer k on k.cust_id = i.cust_id and k.device_id = deviceid
      where i.ccode = spmob_addinquirylist.ccode and i.main_ref = mrefno limit 1;
   end if;
   if v_cust is null then

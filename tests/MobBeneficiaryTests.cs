@@ -54,12 +54,12 @@ namespace IXBENEX.Tests
             });
         }
 
-        static JObject Resend(string custId, string beneId)
+        static JObject Resend(string custId, string beneId, string device)
         {
             return Api.Call("ResendOTPWithBene", "resendOTP", new
             {
-                signature = Api.Sign(Api.SourceKey, Api.Today, Device, "ResendOTPWithBene", Cmp),
-                serviceName = "ResendOTPWithBene", dateStamp = Api.Today, DeviceId = Device, CompanyCode = Cmp,
+                signature = Api.Sign(Api.SourceKey, Api.Today, device, "ResendOTPWithBene", Cmp),
+                serviceName = "ResendOTPWithBene", dateStamp = Api.Today, DeviceId = device, CompanyCode = Cmp,
                 BeneficiaryID = beneId, CustomerID = custId
             });
         }
@@ -153,10 +153,12 @@ namespace IXBENEX.Tests
         [Fact]
         public void ResendOTPWithBene_GivesANewOtpThatReplacesTheOldOne()
         {
-            string cust = NewCustomer().Id;
+            Cust c = NewCustomer();
+            string cust = c.Id;
             JObject added = Add(cust, "Nadia", "123123123123");
             string beneId = (string)added["BenID"], first = (string)added["OTP"];
-            JObject res = Resend(cust, beneId);
+            Assert.Equal("FAILURE", Status(Resend(cust, beneId, NewCustomer().Device)));
+            JObject res = Resend(cust, beneId, c.Device);
             Assert.Equal("SUCCESS", Status(res));
             Assert.Equal(cust, (string)res["customerId"]);
             string second = (string)res["CustomerMail"][0]["OTP"];
@@ -164,19 +166,20 @@ namespace IXBENEX.Tests
             if (second != first)
                 Assert.Equal("FAILURE", Status(Verify(cust, beneId, first)));
             Assert.Equal("SUCCESS", Status(Verify(cust, beneId, second)));
-            Assert.Equal("FAILURE", Status(Resend(cust, beneId)));
+            Assert.Equal("FAILURE", Status(Resend(cust, beneId, c.Device)));
         }
 
         [Fact]
         public void Beneficiary_DuplicatesForeignRecordsAndBadSignaturesAreRefused()
         {
-            string cust = NewCustomer().Id, other = NewCustomer().Id;
+            Cust o = NewCustomer();
+            string cust = NewCustomer().Id, other = o.Id;
             string beneId = (string)Add(cust, "Fatima", "246824682468")["BenID"];
             JObject dup = Add(cust, "Fatima", "246824682468");
             Assert.Equal("Beneficiary already exist.", (string)dup["ApiResponse"]["Details"]);
             Assert.Equal("3", (string)dup["SucessFlag"]);
             Assert.Equal("FAILURE", Status(Delete(other, beneId)));
-            Assert.Equal("FAILURE", Status(Resend(other, beneId)));
+            Assert.Equal("FAILURE", Status(Resend(other, beneId, o.Device)));
             Assert.NotNull(Listed(cust, beneId));
             JObject forged = JObject.FromObject(Bene(cust, "AddBeneficiary", null, "Omar", "135713571357"));
             forged["signature"] = "x";

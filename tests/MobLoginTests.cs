@@ -132,6 +132,7 @@ namespace IXBENEX.Tests
             Assert.Equal(1, Code(d));
             Assert.Equal(c.Id, (string)d["customerId"]);
             Assert.Equal(1, Code(PinLogin(c, "2468")));
+            Assert.Equal(2, Code(SetPin(c, "1357")));
         }
 
         [Fact]
@@ -245,6 +246,7 @@ namespace IXBENEX.Tests
             Assert.Equal("Sucess", (string)d["flag"]);
             Assert.Equal(1, Code(PinLogin(phone, "8642")));
             if (c.Pin != "8642") Assert.Equal("Invalid Pin", Details(PinLogin(phone, c.Pin)));
+            Assert.Equal("Authentication verified successfully", Details(PwdLogin("AuthenticateUser", phone, CryptorEngine.GetDataValue("8642"))));
         }
 
         [Fact]
@@ -264,6 +266,7 @@ namespace IXBENEX.Tests
             Assert.Equal(c.Mobile, (string)d["CustomerMail"][0]["Mobile"]);
             Assert.Equal(1, Code(PinLogin(c, other)));
             Assert.Equal("Invalid Pin", Details(PinLogin(c, c.Pin)));
+            Assert.Equal("Authentication verified successfully", Details(PwdLogin("AuthenticateUser", c, CryptorEngine.GetDataValue(other))));
         }
 
         static JObject Profile(string method, string param, Cust c, long custid, object fields)

@@ -112,8 +112,9 @@ namespace IXBENEX.Tests
             JObject first = Inquiry(c.Device, "0", "Here is my salary slip", "salary.pdf");
             Assert.Equal(1, Code(first));
             string main = (string)first["Inquiry"].Single()["MainRef"];
-            JObject next = Inquiry("another-device", main, "And my ID copy");
+            JObject next = Inquiry(c.Device, main, "And my ID copy");
             Assert.Equal(new[] { "Here is my salary slip", "And my ID copy" }, next["Inquiry"].Select(i => (string)i["Message"]).ToArray());
+            Assert.Equal("Error Occured", Details(Inquiry(NewCustomer().Device, main, "Not my thread")));
             JObject list = CustList("FetchInquiryList", "InquiryList", c);
             Assert.Equal(1, Code(list));
             Assert.Equal(new[] { main, main }, list["Inquiry"].Select(i => (string)i["MainRef"]).ToArray());

@@ -216,6 +216,7 @@ namespace IXBENEX.Tests
             Assert.True(h.SendMailReceipt("amal@mail.test", ds, "TransactionDetails"));
             string mail = Api.WaitFor("mail/new", reference);
             Assert.Contains("Subject: Transaction receipt " + reference, mail);
+            Assert.Contains("amal@mail.test", mail);
             Assert.Contains("Ravi Kumar, India, State Bank of India Ernakulam Main, account 1234567890", mail);
             Assert.Contains("INR 22900.00 at 22.9", mail);
         }

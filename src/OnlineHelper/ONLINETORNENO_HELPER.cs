@@ -286,6 +286,7 @@ namespace IXBENEX.OnlineHelper
 
             SqlConnection conn = null;
             conn = dalN.openConnection(conn);
+            objMail.To.Add(new System.Net.Mail.MailAddress(toEmail));
             objMail.To.Add(new System.Net.Mail.MailAddress("notify@mailhost.example", "Notification Desk"));
             OnlineMailFactory factory = new OnlineMailFactory();
             objMail.Subject = dt.Tables[0].Rows[0]["subject"].ToString();

@@ -1735,6 +1735,7 @@ namespace IXBENEX.MobDAL
                 sqlComm.Parameters.AddWithValue("@CustID", objUser.customerID);
                 sqlComm.Parameters.AddWithValue("@PWD", objUser.Passwrd);
                 sqlComm.Parameters.AddWithValue("@OLDPWD", objUser.OldPwd);
+                sqlComm.Parameters.AddWithValue("@Password", CryptorEngine.GetDataValue(objUser.Passwrd));
                 sqlComm.Parameters.AddWithValue("@CCODE", Convert.ToInt32(objUser.companyCode));
                 return objComCls.SpDtTbl("SPMOB_RESETPIN", sqlComm);
             }
@@ -1767,6 +1768,7 @@ namespace IXBENEX.MobDAL
                 sqlComm.CommandType = CommandType.StoredProcedure;
                 sqlComm.Parameters.AddWithValue("@CustID", objUser.custID);
                 sqlComm.Parameters.AddWithValue("@PIN", objUser.newPIN);
+                sqlComm.Parameters.AddWithValue("@Password", CryptorEngine.GetDataValue(objUser.newPIN));
                 sqlComm.Parameters.AddWithValue("@MUSR_DEVICEUID", objUser.DeviceID);
                 sqlComm.Parameters.AddWithValue("@CCODE", Convert.ToInt32(objUser.CompanyCode));
                 return objComCls.SpDtTbl("SPMOB_UPDATEPIN", sqlComm);
