@@ -113,8 +113,17 @@ namespace IXBENEX.Tests
             return Call("FetchRejectKycData", "objFetchRejectKycReq", null, new JObject { ["CompanyCode"] = Co, ["DeviceId"] = Dev, ["PreRegID"] = id });
         }
 
+        // The back office's rejection of the DOB (the back office is not part of this program): set in the database
+        static void BackOfficeReject(string id)
+        {
+            var psql = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("psql", "-h 127.0.0.1 -U postgres -d ixbenex -q -c \"update customer set kyc_status = 'R' where cust_id = "
+                + id + "; insert into kyc_reject (ccode, cust_id, field_id, reject_msg) values (100, " + id + ", 4, 'DOB does not match the ID')\"") { UseShellExecute = false });
+            psql.WaitForExit();
+            Assert.Equal(0, psql.ExitCode);
+        }
+
         [Fact]
-        public void AddNewCustomer_stores_the_customer_and_answers_its_OTP()
+        public void AddNewCustomer_StoresTheCustomerAndAnswersItsOtp()
         {
             string mobile = Digits(8);
             JObject d = Add(mobile, Digits(11));
@@ -126,7 +135,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void VerifyNewCustOTP_accepts_the_registration_OTP_once()
+        public void VerifyNewCustOTP_AcceptsTheRegistrationOtpOnce()
         {
             string mobile = Digits(8);
             JObject add = Add(mobile, Digits(11));
@@ -140,7 +149,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void ResendCustRegOTP_replaces_the_OTP_and_only_before_verification()
+        public void ResendCustRegOTP_ReplacesTheOtpAndOnlyBeforeVerification()
         {
             JObject add = Add(Digits(8), Digits(11));
             string id = (string)add["SucessFlag"], first = (string)add["CustomerMail"][0]["OTP"];
@@ -155,7 +164,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void Registration_refuses_a_known_mobile_or_ID_and_a_bad_signature()
+        public void Registration_RefusesAKnownMobileOrIdAndABadSignature()
         {
             string mobile = Digits(8), idNo = Digits(11);
             Assert.Equal(1, Code(Add(mobile, idNo)));
@@ -165,7 +174,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void PreRegistration_keeps_the_applicant_and_sends_an_OTP()
+        public void PreRegistration_KeepsTheApplicantAndSendsAnOtp()
         {
             var a = new App { Mobile = Digits(8), IdNo = Digits(11) };
             JObject d = PreReg(a);
@@ -177,7 +186,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void PreRegVerifyOTP_answers_the_applicant_for_the_live_OTP_only()
+        public void PreRegVerifyOTP_AnswersTheApplicantForTheLiveOtpOnly()
         {
             App a = Kyc(1);
             Assert.Equal("OTP is Failed", Details(PreVerify(a, a.Otp == "999999" ? "999998" : "999999")));
@@ -190,7 +199,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void NewCustomerRegistration_completes_the_applicant()
+        public void NewCustomerRegistration_CompletesTheApplicant()
         {
             App a = Kyc(2);
             JObject d = Register(a);
@@ -203,7 +212,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void Video_and_image_uploads_keep_their_file_names()
+        public void VideoUploadAndImageUpload_KeepTheirFileNames()
         {
             App a = Kyc(3);
             JObject v = Upload("VideoUpload", "VideoUploadData", "ImageName", "kyc" + a.Id + ".mp4", a.Id);
@@ -216,7 +225,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void DocUpload_answers_the_applicant_details()
+        public void DocUpload_AnswersTheApplicantDetails()
         {
             App a = Kyc(3);
             JObject d = Docs(a.Id);
@@ -227,7 +236,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void KycApprove_makes_the_applicant_a_customer_once_documents_are_in()
+        public void KycApprove_MakesTheApplicantACustomerOnceDocumentsAreIn()
         {
             App a = Kyc(3);
             Assert.Equal("KYC process failed", Details(Approve(a)));
@@ -239,7 +248,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void KYC_steps_fail_for_an_unknown_applicant_or_a_registered_ID()
+        public void KycSteps_FailForAnUnknownApplicantOrARegisteredId()
         {
             Assert.Equal(3, Code(Upload("VideoUpload", "VideoUploadData", "ImageName", "x.mp4", "1")));
             Assert.Equal(3, Code(Upload("ImageUpload", "ImageUploadData", "CustImageUp", "x.jpg", "1")));
@@ -250,7 +259,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void FetchRejectKycData_answers_the_application_and_its_fields()
+        public void FetchRejectKycData_AnswersTheApplicationAndItsFields()
         {
             App a = Kyc(4);
             JObject d = Rejected(a.Id);
@@ -262,21 +271,23 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void UpdateRejectKycOperation_corrects_the_application()
+        public void UpdateRejectKycOperation_CorrectsOnlyARejectedApplication()
         {
-            App a = Kyc(5);
+            App a = Kyc(4);
+            BackOfficeReject(a.Id);
             JObject r = new JObject { ["CompanyCode"] = Co, ["DeviceId"] = Dev, ["PreRegID"] = a.Id, ["DOB"] = "1991-03-05", ["FrontImage"] = "front" + a.Id + ".jpg", ["Base64FrontImage"] = "TkVX" };
             Assert.Equal(1, Code(Call("UpdateRejectKycOperation", "objUpdateRejectKyc", null, r)));
-            JObject k = (JObject)Rejected(a.Id)["RejectKycData"][0];
+            JObject d = Rejected(a.Id), k = (JObject)d["RejectKycData"][0];
             Assert.Equal("1991-03-05", (string)k["DOB"]);
             Assert.Equal("Fatima", (string)k["CustomerFirstName"]);
             Assert.Equal("front" + a.Id + ".jpg", (string)k["FrontImage"]);
-            r["PreRegID"] = "1";
+            Assert.Empty(d["Rejectreason"]);
+            r["PreRegID"] = Kyc(5).Id;
             Assert.Equal("Failed to update record.", Details(Call("UpdateRejectKycOperation", "objUpdateRejectKyc", null, r)));
         }
 
         [Fact]
-        public void Rekyc_renews_the_ID_of_a_registered_customer()
+        public void Rekyc_RenewsTheIdOfARegisteredCustomer()
         {
             App a = Kyc(5);
             JObject r = new JObject { ["CompanyCode"] = Co, ["DeviceId"] = Dev, ["IDNo"] = a.IdNo, ["MobNo"] = a.Mobile, ["IDExpiry"] = "2033-06-30",
@@ -290,7 +301,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void Docuploads_keeps_the_documents_of_a_known_customer()
+        public void Docuploads_KeepsTheDocumentsOfAKnownCustomer()
         {
             App a = Kyc(5);
             Func<long, JObject> up = id => Call("Docuploads", "objDocuploadrequest", Api.SourceKey, new JObject
@@ -306,7 +317,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void FetchFCMCheck_stores_the_token_of_a_known_customer()
+        public void FetchFCMCheck_StoresTheTokenOfAKnownCustomer()
         {
             App a = Kyc(5);
             JObject r = new JObject { ["CompanyCode"] = Co, ["DeviceId"] = Dev, ["RemCode"] = a.Id, ["FcmCode"] = "fcm-" + a.Id };
@@ -316,7 +327,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void KYCIDMISSIONLOG_answers_the_new_log_number()
+        public void KYCIDMISSIONLOG_AnswersTheNewLogNumber()
         {
             Func<long> log = () => (long)Post("KYCIDMISSIONLOG", new JObject { ["IDno"] = Digits(11), ["MobileNo"] = Digits(8), ["ErrorDescription"] = "Face match failed", ["Source"] = 1, ["Name"] = "Fatima" });
             long first = log();

@@ -3,6 +3,7 @@ using Xunit;
 
 namespace IXBENEX.Tests
 {
+    /// <summary>Online portal messages: ONLINETORNENO_HELPER's SendMail and SendSMS in-process, read back from the mail and SMS stand-ins.</summary>
     public class OnlineMessageTests
     {
         [Fact]

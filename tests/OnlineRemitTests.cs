@@ -71,7 +71,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void InsertBeneficiary_stores_it_waiting_for_its_OTP_and_refuses_a_duplicate()
+        public void InsertBeneficiary_StoresItWaitingForItsOtpAndRefusesADuplicate()
         {
             int cust = NewCustomer().Item1;
             DataTable t = AddBene(cust, "Bilal", "PK11223344");
@@ -84,7 +84,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void verifyBeneOTP_activates_it_only_with_its_live_OTP()
+        public void verifyBeneOTP_ActivatesItOnlyWithItsLiveOtp()
         {
             int cust = NewCustomer().Item1;
             DataTable add = AddBene(cust, "Zain", "PK55667788");
@@ -99,7 +99,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void The_beneficiary_lists_show_the_customers_beneficiaries()
+        public void BeneficiaryLists_ShowTheCustomersBeneficiaries()
         {
             int cust = NewCustomer().Item1, bene = ActiveBene(cust);
             AddBene(cust, "Waiting", "PK90909090");
@@ -119,7 +119,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void GetBeneByID_answers_the_beneficiary_with_its_banks_and_branches()
+        public void GetBeneByID_AnswersTheBeneficiaryWithItsBanksAndBranches()
         {
             int cust = NewCustomer().Item1, bene = ActiveBene(cust);
             string ds = H.GetBeneByID(Cmp, cust, bene);
@@ -130,7 +130,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void GetBeneByID_Trans_and_GetRemBeneDet_answer_the_transfer_details()
+        public void GetBeneByID_TransAndGetRemBeneDet_AnswerTheTransferDetails()
         {
             int cust = NewCustomer().Item1, bene = ActiveBene(cust);
             DataTable tr = T(H.GetBeneByID_Trans(Cmp, cust, bene));
@@ -143,7 +143,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void A_deactivated_beneficiary_takes_no_transfer_until_it_is_active_again()
+        public void BeneDeactivate_ADeactivatedBeneficiaryTakesNoTransferUntilItIsActiveAgain()
         {
             int cust = NewCustomer().Item1, bene = ActiveBene(cust);
             DataTable off = T(H.BeneDeactivate(Cmp, cust, bene, 1));
@@ -159,7 +159,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void AddRemittance_prices_the_transfer_and_keeps_it_for_its_OTP()
+        public void AddRemittance_PricesTheTransferAndKeepsItForItsOtp()
         {
             int cust = NewCustomer().Item1, bene = ActiveBene(cust);
             DataTable t = Remit(cust, bene, "76500");
@@ -175,7 +175,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void Amounts_past_the_limits_are_refused()
+        public void AddRemittanceAndGetTransactionValidity_RefuseAmountsPastTheLimits()
         {
             int cust = NewCustomer().Item1, bene = ActiveBene(cust);
             Assert.Equal("1", V(Remit(cust, bene, "795600"), "AmtExceedStatus"));
@@ -189,7 +189,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void verifyOTP_confirms_the_transfer_only_with_its_live_OTP()
+        public void verifyOTP_ConfirmsTheTransferOnlyWithItsLiveOtp()
         {
             int cust = NewCustomer().Item1, bene = ActiveBene(cust);
             DataTable t = Remit(cust, bene, "15300");
@@ -204,7 +204,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void verifyTXNResendOTP_replaces_the_transfers_OTP()
+        public void verifyTXNResendOTP_ReplacesTheTransfersOtp()
         {
             int cust = NewCustomer().Item1, bene = ActiveBene(cust);
             DataTable t = Remit(cust, bene, "15300");
@@ -218,7 +218,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void UpdatePayment_pays_or_fails_the_transfer_and_answers_its_receipt()
+        public void UpdatePayment_PaysOrFailsTheTransferAndAnswersItsReceipt()
         {
             int cust = NewCustomer().Item1, bene = ActiveBene(cust);
             long txn = VerifiedTxn(cust, bene, "76500");
@@ -233,7 +233,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void FILLLPLIST_shows_the_points_of_paid_transfers_and_what_was_redeemed()
+        public void FILLLPLIST_ShowsThePointsOfPaidTransfersAndWhatWasRedeemed()
         {
             int cust = NewCustomer().Item1, bene = ActiveBene(cust);
             H.UpdatePayment(Cmp, VerifiedTxn(cust, bene, "76500"), "0", "Approved", 880021);
@@ -246,7 +246,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void AddPromotion_invites_a_mobile_once_and_GetExistReferalList_lists_it()
+        public void AddPromotion_InvitesAMobileOnceAndGetExistReferalListListsIt()
         {
             int cust = NewCustomer().Item1;
             string friend = "974" + Rnd(10000000, 99999999);
@@ -260,7 +260,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void The_invited_friend_confirms_who_referred_them()
+        public void PromotionConfirmed_TheInvitedFriendConfirmsWhoReferredThem()
         {
             int cust = NewCustomer().Item1;
             string mobile = "974" + Rnd(10000000, 99999999);
@@ -278,7 +278,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void The_school_lists_answer_schools_fees_and_payments()
+        public void SchoolLists_AnswerSchoolsFeesAndPayments()
         {
             Assert.Contains(R(T(H.FetchSchoolList_DLL(Cmp))), r => r["sclNameEng"].ToString() == "Al Noor Pakistani School");
             string fee = H.FetchApplSchFee(Cmp, 2);
@@ -306,7 +306,7 @@ namespace IXBENEX.Tests
         }
 
         [Fact]
-        public void The_DAL_methods_no_helper_calls_answer_from_the_tables()
+        public void DalMethodsNoHelperCalls_AnswerFromTheTables()
         {
             var c = NewCustomer();
             DataTable found = Dal.SearchCustomer(Cmp, 0, "", "", "", "", c.Item2, "", "", "");

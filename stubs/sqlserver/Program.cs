@@ -1,7 +1,9 @@
 // Stand-in for SQL Server, for this project's runs and tests only (SQL Server can't be had here).
 // A small TDS server on 127.0.0.1 that speaks the part of the protocol Mono's System.Data.SqlClient
 // uses, and hands every stored-procedure call on to the PostgreSQL function of the same name in
-// the project's database (db/) through Npgsql. The contract is in DESIGN.md, section "Database".
+// the project's database (db/) through Npgsql: procedure dbo.SPMOB_X is the function spmob_x, its
+// parameters go by name without @ (lower case); the function's rows (or each refcursor) come back as the
+// result sets the code reads, and an output parameter takes the column of its name in the first row.
 // Usage: SqlServerStub PORT "NPGSQL CONNECTION STRING"
 using System.Net;
 using System.Net.Sockets;

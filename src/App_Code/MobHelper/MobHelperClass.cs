@@ -197,7 +197,7 @@ namespace IXBENEX.MobHelper
         {
             FetchTermCondResponse termResponse = new FetchTermCondResponse();
             logic = new TORNENO_LOGIC();
-            if (VerifySignatureTermCondRequest(objReq))
+            if (VerifySignatureResendOTPBENE(objReq.signature, objReq.dateStamp, objReq.DeviceId, objReq.serviceName, objReq.CompanyCode))
             {
                 FetchTermCondResponse termCondition = logic.FetchTermCondition(objReq);
                 if (termCondition != null)
@@ -764,7 +764,7 @@ namespace IXBENEX.MobHelper
             ActivateMPINResponse activateMPINResponse = new ActivateMPINResponse();
             logic = new TORNENO_LOGIC();
             String customerId = string.Empty;
-            if (VerifySignatureActivateMPINRequest(ActivateMPIN))
+            if (VerifySignatureResendOTPMPIN(ActivateMPIN.signature, ActivateMPIN.dateStamp, ActivateMPIN.DeviceId, ActivateMPIN.serviceName, ActivateMPIN.Phone, ActivateMPIN.CompanyCode))
             {
                 customerId = logic.ActivateMPIN(ActivateMPIN);
                 if (customerId != string.Empty && customerId != "0")
@@ -787,7 +787,7 @@ namespace IXBENEX.MobHelper
                 MLog objLog = new MLog();
                 objLog.tableName = "PBC143MUSR";
                 objLog.serviceName = "authenticateAndActivateMPIN";
-                objLog.reqValue = JsonConvert.SerializeObject(new { ActivateMPIN.CompanyCode, ActivateMPIN.DeviceId, ActivateMPIN.Phone });
+                objLog.reqValue = JsonConvert.SerializeObject(ActivateMPIN);
                 objLog.deviceID = Convert.ToString(ActivateMPIN.DeviceId);
                 objLog.resValue = JsonConvert.SerializeObject(activateMPINResponse);
                 objLog.userID = Convert.ToString(customerId);

@@ -736,7 +736,7 @@ namespace IXBENEX.MobHelper
             logic = new TORNENO_LOGIC();
             FetchOTPResponse txnOTPResponse = new FetchOTPResponse();
             string CustomerID = "0";
-            if (VerifySignatureVerifyOTPTXN(verifyOTP.signature, verifyOTP.dateStamp, verifyOTP.DeviceId, verifyOTP.serviceName, verifyOTP.CompanyCode,
+            if (VerifySignatureVerifyOTPBENE(verifyOTP.signature, verifyOTP.dateStamp, verifyOTP.DeviceId, verifyOTP.serviceName, verifyOTP.CompanyCode,
                                                 verifyOTP.OTP, verifyOTP.TXNRefNO, verifyOTP.CustomerID))
             {
                 DataTable table = logic.VerifyOTPTXN(Convert.ToInt32(verifyOTP.CustomerID), Convert.ToInt64(verifyOTP.TXNRefNO), Convert.ToInt32(verifyOTP.CompanyCode), Convert.ToInt32(verifyOTP.OTP));

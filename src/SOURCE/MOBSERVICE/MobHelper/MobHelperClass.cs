@@ -1022,28 +1022,6 @@ namespace IXBENEX.MobHelper
             return kSigning;
         }
 
-        private bool VerifySignatureVerifyOTPTXN(string signatureReceived, string dateStamp, string deviceId, string serviceName, string CompanyCode, string OTP, string TXNRefNO, string CustomerID)
-        {
-            if (Convert.ToBase64String(getVerifyOTPSignatureKeyTXN(dateStamp, deviceId, serviceName, CompanyCode, OTP, TXNRefNO, CustomerID)).Trim().Equals(signatureReceived.Trim()))
-                return true;
-            else
-                return false;
-        }
-
-        private byte[] getVerifyOTPSignatureKeyTXN(string dateStamp, string deviceId, string serviceName, string CompanyCode, string OTP, string TXNRefNO, string CustomerID)
-        {
-            string key = "YOUR_SECRET_KEY";
-            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
-            byte[] kOTP = HmacSHA256(OTP, kSecret);
-            byte[] datekOTP = HmacSHA256(dateStamp, kOTP);
-            byte[] kdevice = HmacSHA256(deviceId, datekOTP);
-            byte[] kService = HmacSHA256(serviceName, kdevice);
-            byte[] kCompany = HmacSHA256(CompanyCode, kService);
-            byte[] kTxn = HmacSHA256(TXNRefNO, kCompany);
-            byte[] kCustomer = HmacSHA256(CustomerID, kTxn);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", kCustomer);
-            return kSigning;
-        }
         private bool VerifySignatureBuildVerRequest(FetchBuildVerRequest userData)
         {
             if (Convert.ToBase64String(getBuildVerSignatureKey(userData)).Trim().Equals(userData.signature.Trim()))
@@ -1060,24 +1038,6 @@ namespace IXBENEX.MobHelper
             byte[] kserviceName = HmacSHA256(userData.serviceName, kdeviceId);
 
             byte[] kCompanyCode = HmacSHA256(userData.companyCode, kserviceName);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompanyCode);
-            return kSigning;
-        }
-        private bool VerifySignatureTermCondRequest(FetchTermCondRequest userData)
-        {
-            if (Convert.ToBase64String(getTermCondSignatureKey(userData)).Trim().Equals(userData.signature.Trim()))
-                return true;
-            else
-                return false;
-        }
-        private byte[] getTermCondSignatureKey(FetchTermCondRequest userData)
-        {
-            string key = "YOUR_SECRET_KEY";
-            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
-            byte[] datekdateStamp = HmacSHA256(userData.dateStamp, kSecret);
-            byte[] kdeviceId = HmacSHA256(userData.DeviceId, datekdateStamp);
-            byte[] kserviceName = HmacSHA256(userData.serviceName, kdeviceId);
-            byte[] kCompanyCode = HmacSHA256(userData.CompanyCode, kserviceName);
             byte[] kSigning = HmacSHA256("SignatureVersion4", kCompanyCode);
             return kSigning;
         }
@@ -1161,26 +1121,6 @@ namespace IXBENEX.MobHelper
             byte[] kcurCode = HmacSHA256("100", kService);
 
             byte[] kSigning = HmacSHA256("SignatureVersion4", kcurCode);
-            return kSigning;
-        }
-
-        private bool VerifySignatureActivateMPINRequest(FetchActivateMPINRequest userData)
-        {
-            if (Convert.ToBase64String(getActivateMPINSignatureKey(userData)).Trim().Equals(userData.signature.Trim()))
-                return true;
-            else
-                return false;
-        }
-        private byte[] getActivateMPINSignatureKey(FetchActivateMPINRequest userData)
-        {
-            string key = "YOUR_SECRET_KEY";
-            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
-            byte[] datedateStamp = HmacSHA256(userData.dateStamp, kSecret);
-            byte[] kphone = HmacSHA256(userData.Phone, datedateStamp);
-            byte[] kDeviceId = HmacSHA256(userData.DeviceId, kphone);
-            byte[] kService = HmacSHA256(userData.serviceName, kDeviceId);
-            byte[] kCompany = HmacSHA256(userData.CompanyCode, kService);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
             return kSigning;
         }
 
