@@ -131,6 +131,9 @@ namespace IXBENEX.Tests
             Assert.Equal(0, bo.GetPrivilege(2, 21, 2, Co, 1));   // not his entity
             Assert.Equal(1, bo.GetPrivilege(1, 14, 4, Co, 1));   // administrator
             Assert.Equal(0, bo.GetPrivilege(9, 21, 1, Co, 1));   // no such user
+            // each check gives its connection back: more pages checking than the pool holds
+            var pages = Enumerable.Range(0, 101).Select(i => new CommonUtilClass()).ToList();
+            Assert.All(pages, p => Assert.Equal(1, p.GetPrivilege(2, 21, 2, Co, 2)));
             // failed logins since the last successful one
             DataSet failed = bo.GETFAILEDLOGIN(Co, 2);
             Assert.Equal("2", Col(failed.Tables[0]));

@@ -228,6 +228,10 @@ namespace IXBENEX.Tests
             Assert.Equal(new[] { code }, Col(d, "branch", "BRCODE"));
             Assert.Equal("Western Visayas", (string)d["branch"][0]["BRSTATE"]);
             Assert.Equal("BPI", (string)d["branch"][0]["BANKASSIGNCODE"]);
+            // branch data it cannot read is answered as an error
+            System.Exception e = Assert.Throws<System.Exception>(() => Post("UpdateEzrBranches", new JObject { ["country"] = "PH", ["currency"] = "PHP", ["BankCode"] = 3002,
+                ["BankAssignCode"] = "BPI", ["TransferMode"] = "QRPH", ["DtBranches"] = "Iloilo Branch" }));
+            Assert.Contains("HTTP 500", e.Message);
         }
     }
 }

@@ -111,6 +111,7 @@ namespace IXBENEX.Tests
             Assert.Contains(res["rateandcharge"], r => (string)r["BC"] == "PKR" && (string)r["Normal"] == "76.500000");
             Assert.Equal("20000", (string)res["TransactionLimit"][0]["DayLimit"]);
             Assert.Equal("0", (string)res["BeneTrans"][0]["TransactionCount"]);
+            Assert.Equal("FAILURE", Status(List("C" + cust)));   // a customer id that is not a number
         }
 
         [Fact]

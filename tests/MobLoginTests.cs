@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using static IXBENEX.Tests.Api;
@@ -153,6 +154,11 @@ namespace IXBENEX.Tests
                 serviceName = "Login", dateStamp = Api.Today, mPIN = pin, deviceUID = c.Device, companyCode = Co, IPAddress = "127.0.0.1" });
             Assert.Equal(1, Code(call(c.Pin)));
             Assert.Equal("User doesnot exist", Details(call(c.Pin == "1111" ? "2222" : "1111")));
+            // the developer log keeps the request without the PIN
+            string[] logged = System.IO.Directory.GetFiles(System.Configuration.ConfigurationManager.AppSettings["SummaryLogPath"] + "\\")
+                .SelectMany(System.IO.File.ReadAllLines).Where(l => l.Contains("\"deviceUID\":\"" + c.Device + "\"")).ToArray();
+            Assert.NotEmpty(logged);
+            Assert.DoesNotContain(logged, l => l.Contains("\"mPIN\":\"" + c.Pin + "\""));
         }
 
         [Fact]
@@ -239,7 +245,7 @@ namespace IXBENEX.Tests
             Cust phone = new Cust { Mobile = c.Mobile, IdNo = c.IdNo, Id = c.Id, Device = "DEV" + Digits(10) };
             Func<Cust, JObject> update = x => Api.Call("UpdatePIN", "updatePIN", new { signature = Api.Sign(Api.SourceKey, x.Id, Api.Today, x.Device, "UpdatePIN", "100"),
                 serviceName = "UpdatePIN", dateStamp = Api.Today, CompanyCode = Co, DeviceID = x.Device, newPIN = "8642", custID = x.Id });
-            Assert.Equal(JTokenType.Null, update(phone)["ApiResponse"].Type);
+            Assert.Equal("MPIN update failed", Details(update(phone)));
             Assert.Equal(1, Code(Verify("VerifyOTPWithMPIN", phone, Otp(Forget(phone, c.IdNo)))));
             JObject d = update(phone);
             Assert.Equal(1, Code(d));

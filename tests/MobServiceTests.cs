@@ -25,7 +25,7 @@ namespace IXBENEX.Tests
         static JObject Notices(string method, string param, Cust c, string noticeId = null, string signature = null)
         {
             return Api.Call(method, param, new { serviceName = method, dateStamp = Date, CompanyCode = "100", DeviceId = c.Device,
-                custId = c.Id, noticeId, signature = signature ?? Api.Sign(Api.SourceKey, Date, c.Device, method, "100") });
+                custId = c.Id, noticeId, signature = signature ?? Api.Sign(Api.SourceKey, Date, c.Device, method, "100", c.Id) });
         }
 
         static JObject CustList(string method, string param, Cust c)
@@ -87,6 +87,9 @@ namespace IXBENEX.Tests
             Assert.Equal("1", (string)d["Notice"][0]["NotificationCount"]);
             Notices("NotificationIsRead", "noticeIsRead", c, theirs);
             Assert.Equal("0", (string)Notices("Notification", "notice", other)["Notice"][0]["isRead"]);
+            // the signature binds the customer: c's signed request with another customer id is refused
+            string signedByC = Api.Sign(Api.SourceKey, Date, c.Device, "Notification", "100", c.Id);
+            Assert.Equal("Authentication is failed", Details(Notices("Notification", "notice", new Cust { Id = other.Id, Device = c.Device }, null, signedByC)));
         }
 
         [Fact]

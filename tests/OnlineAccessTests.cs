@@ -105,6 +105,7 @@ namespace IXBENEX.Tests
             Assert.Single(T(h.AuthenticateUser(100, mobile, "Secret#1", "")).Rows);
             Assert.Empty(T(h.AuthenticateUser(100, mobile, "Secret#9", idNo)).Rows);
             Assert.Empty(T(h.AuthenticateUser(100, Digits(8), "Secret#1", "")).Rows);
+            Assert.Empty(T(h.AuthenticateUser(200, mobile, "Secret#1", idNo)).Rows);   // another company's sign-in
             Customer(out mobile, out idNo, null);
             Assert.Empty(T(h.AuthenticateUser(100, mobile, "", idNo)).Rows);
         }

@@ -760,6 +760,10 @@ namespace IXBENEX.Commonclasses
             {
                 throw ex;
             }
+            finally
+            {
+                objComCls.CloseSqlCommand(cmd, cmd.Connection);
+            }
         }
 
         public DataTable GetCurrencyByBank(int ccode, int Bankcode)

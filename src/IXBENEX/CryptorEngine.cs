@@ -18,8 +18,8 @@ namespace IXBENEX
                 byte[] temp_key;
                 //Convert input string to bytes
                 byte[] _inputValue = UTF32Encoding.UTF32.GetBytes(inputValue);
-                //by default key value
-                string key = "YOUR_ENCRYPTION_KEY";
+                //key value from the settings
+                string key = System.Configuration.ConfigurationManager.AppSettings["EncryptionKey"];
 
                 //create MD5CryptoService
                 MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
@@ -62,7 +62,7 @@ namespace IXBENEX
             {
                 byte[] temp_key;
                 byte[] _inputValue = Convert.FromBase64String(inputValue);
-                string key = "YOUR_ENCRYPTION_KEY";
+                string key = System.Configuration.ConfigurationManager.AppSettings["EncryptionKey"];
 
                 MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
                 temp_key = md5.ComputeHash(UTF32Encoding.UTF32.GetBytes(key));

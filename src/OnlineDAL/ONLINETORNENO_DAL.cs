@@ -355,8 +355,9 @@ namespace IXBENEX.OnlineDAL
                 cmd.ExecuteNonQuery();
                 output = Int32.Parse(cmd.Parameters["@Newno"].Value.ToString());
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                objComCls.TraceError("ErrorLog", ex.Message + " " + ex.InnerException + " " + "AddPromotion()");
                 return -1;
             }
             finally
@@ -419,8 +420,9 @@ namespace IXBENEX.OnlineDAL
                 cmd.ExecuteNonQuery();
                 output = Int32.Parse(cmd.Parameters["@Newno"].Value.ToString());
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                objComCls.TraceError("ErrorLog", ex.Message + " " + ex.InnerException + " " + "PromotionConfirmed()");
                 return -1;
             }
             finally
@@ -670,8 +672,9 @@ namespace IXBENEX.OnlineDAL
                 cmd.ExecuteNonQuery();
                 output = Int32.Parse(cmd.Parameters["@NewRes"].Value.ToString());
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                objComCls.TraceError("ErrorLog", ex.Message + " " + ex.InnerException + " " + "InsertCustomer()");
                 return -1;
             }
             finally
@@ -888,8 +891,9 @@ namespace IXBENEX.OnlineDAL
                 OutMsg = cmd.Parameters["@OUTMSG"].Value.ToString();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                objComCls.TraceError("ErrorLog", ex.Message + " " + ex.InnerException + " " + "GetTransactionValidity()");
                 return null;
             }
             finally
@@ -919,8 +923,9 @@ namespace IXBENEX.OnlineDAL
                 cmd.ExecuteNonQuery();
                 Output = Convert.ToInt16(cmd.Parameters["@OUTFLG"].Value.ToString());
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                objComCls.TraceError("ErrorLog", ex.Message + " " + ex.InnerException + " " + "GetTransactionValidityAmt()");
                 Output = -1;
             }
             finally
@@ -1316,7 +1321,7 @@ namespace IXBENEX.OnlineDAL
 
                 SqlCommand cmd = new SqlCommand();
                 cmd.CommandType = CommandType.StoredProcedure;
-                cmd.Parameters.AddWithValue("@CCODE", 100);
+                cmd.Parameters.AddWithValue("@CCODE", CCode);
                 cmd.Parameters.AddWithValue("@REM_EMAIL", userName);
                 cmd.Parameters.AddWithValue("@REM_PASSWORD", Password);
                 cmd.Parameters.AddWithValue("@REM_IDNO", idnumber);

@@ -88,7 +88,7 @@ namespace IXBENEX.OnlineHelper
             string body = this.ReadFileFromPath(fromMethod);
             body = body.Replace("{0}", Name);
             body = body.Replace("{1}", otp);
-            if (!fromMethod.Equals("ForgetPwdOTP") || !fromMethod.Equals("ContactUs"))
+            if (!fromMethod.Equals("ForgetPwdOTP") && !fromMethod.Equals("ContactUs"))
             {
                 body = body.Replace("{2}", beneName);
             }
@@ -105,7 +105,7 @@ namespace IXBENEX.OnlineHelper
             }
             catch (Exception ex)
             {
-
+                IXBENEX.AppClasses.AppLog.TraceError("SendMail", " Service Error :" + ex);
             }
         }
 
@@ -134,6 +134,7 @@ namespace IXBENEX.OnlineHelper
             objMail.Body = dt.Tables[0].Rows[0]["Message"].ToString();
             objMail.Priority = System.Net.Mail.MailPriority.Normal;
             factory.SendEmail(objMail);
+            conn.Close();
         }
         public bool SendMail(string toEmail, string Name, string otp, string fromMethod, string beneName)
         {
@@ -193,7 +194,7 @@ namespace IXBENEX.OnlineHelper
                     {
                         payDate = string.Empty;
                     }
-                    body = body.Replace("{22}", DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss"));
+                    body = body.Replace("{22}", payDate);
                     body = body.Replace("{23}", dt1.Rows[0]["firstname"].ToString()+ dt1.Rows[0]["LastName"].ToString());
                 }
                 return body;
@@ -244,7 +245,7 @@ namespace IXBENEX.OnlineHelper
                     {
                         payDate = string.Empty;
                     }
-                    body = body.Replace("{13}", DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss"));
+                    body = body.Replace("{13}", payDate);
                     body = body.Replace("{14}", dt1.Rows[0]["firstname"].ToString() + dt1.Rows[0]["LastName"].ToString());
                 }
                 return body;
@@ -262,7 +263,7 @@ namespace IXBENEX.OnlineHelper
             }
             catch (Exception ex)
             {
-
+                IXBENEX.AppClasses.AppLog.TraceError("SendMailReceipt", " Service Error :" + ex);
             }
         }
 
@@ -293,6 +294,7 @@ namespace IXBENEX.OnlineHelper
             objMail.Body = dt.Tables[0].Rows[0]["Message"].ToString();
             objMail.Priority = System.Net.Mail.MailPriority.Normal;
             factory.SendEmail(objMail);
+            conn.Close();
         }
         public bool SendMailReceipt(string toEmail, System.Data.DataSet dtResult, string fromMethod)
         {
@@ -320,6 +322,7 @@ namespace IXBENEX.OnlineHelper
             }
             catch (Exception ex)
             {
+                IXBENEX.AppClasses.AppLog.TraceError("SendSMS", " Service Error :" + ex);
             }
         }
         private delegate void AsyncMethodCallerMobile(string mobileNumber, string otp, string name, string beneName, int src);
@@ -357,14 +360,16 @@ namespace IXBENEX.OnlineHelper
                 {
                     msg = "Dear " + name + ",  You have initiated transaction resend OTP request from CONTOSO. OTP to verify the same is: " + otp;
                 }
-                string t = System.Configuration.ConfigurationManager.AppSettings["SMSGatewayURL"] + "?username=YOUR_SMS_USERNAME&password=YOUR_SMS_PASSWORD&sendername=YOUR_SENDER_ID&mobileno="+mobileNumber+"&message=" + msg;
+                string t = System.Configuration.ConfigurationManager.AppSettings["SMSGatewayURL"] + "?username=YOUR_SMS_USERNAME&password=YOUR_SMS_PASSWORD&sendername=YOUR_SENDER_ID&mobileno="+Uri.EscapeDataString(mobileNumber)+"&message=" + Uri.EscapeDataString(msg);
 
-                WebClient client = new WebClient();
-                Stream data = client.OpenRead(t);
-                StreamReader reader = new StreamReader(data);
-                string s = reader.ReadToEnd();
-                data.Close();
-                reader.Close();
+                using (WebClient client = new WebClient())
+                using (Stream data = client.OpenRead(t))
+                using (StreamReader reader = new StreamReader(data))
+                {
+                    string s = reader.ReadToEnd();
+                    data.Close();
+                    reader.Close();
+                }
         }
         public string SendSMS(string mobileNumber, string otp, string name, string beneName, int src)
         {

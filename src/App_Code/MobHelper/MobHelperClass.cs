@@ -181,9 +181,9 @@ namespace IXBENEX.MobHelper
                 
                 
             }          
-            catch (Exception)
+            catch (Exception ex)
             {
-               
+                IXBENEX.AppClasses.AppLog.TraceError("SpnosorList", " Service Error :" + ex);
                 spnservice.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
                 spnservice.ApiResponse = GetApiResponse(5, "FAILURE", "Some Error Occured !");
             }
@@ -402,6 +402,7 @@ namespace IXBENEX.MobHelper
                 MLog objLog = new MLog();
                 objLog.tableName = "PBC143MUSR";
                 objLog.serviceName = "authenticateUserWithMPIN";
+                signatureData.mPIN = null;
                 objLog.reqValue = JsonConvert.SerializeObject(signatureData);
                 if (objDetails != null)
                 {
@@ -483,11 +484,11 @@ namespace IXBENEX.MobHelper
                     if (VerifySignatureForDataFetch(signatureData.signature, signatureData.mPIN, signatureData.dateStamp, signatureData.serviceName))
                     {
                          customerResponse.fetchCustomer = logic.fetchCustomerDetailsWithMPIN(signatureData);
-                        if (customerResponse.fetchCustomer.STATUS == "0")
-                            customerResponse.ApiResponse = GetApiResponse(3, "FAILURE", "User is not Activated");
-                        else if (customerResponse == null)
-                        {
+                        if (customerResponse.fetchCustomer == null)
                             customerResponse.ApiResponse = GetApiResponse(0, "FAILURE", "User doesnot exist");
+                        else if (customerResponse.fetchCustomer.STATUS == "0")
+                        {
+                            customerResponse.ApiResponse = GetApiResponse(3, "FAILURE", "User is not Activated");
                         }
                         else if (customerResponse.fetchCustomer.STATUS == "2")
                         {
@@ -540,6 +541,7 @@ namespace IXBENEX.MobHelper
                 MLog objLog = new MLog();
                 objLog.tableName = "PBC143MUSR";
                 objLog.serviceName = "AuthenticateUserAndFetchCustomerWithMPIN";
+                signatureData.mPIN = null;
                 objLog.reqValue = JsonConvert.SerializeObject(signatureData);
                 objLog.deviceID = Convert.ToString(signatureData.deviceUID);
                 if (customerResponse.fetchCustomer != null)
@@ -595,11 +597,12 @@ namespace IXBENEX.MobHelper
             }
             catch (Exception ex)
             {
+                    beneficiaryResponse.ApiResponse = GetApiResponse(5, "FAILURE", "Some Error Occured !");
                     MLog objLog = new MLog();
                     objLog.tableName = "Catch Error-Helper";
                     objLog.serviceName = "AuthenticateUserAndFetchBene";
                     objLog.reqValue = JsonConvert.SerializeObject(beneData);
-                    objLog.deviceID = Convert.ToString(beneData.DeviceID.ToString());
+                    objLog.deviceID = Convert.ToString(beneData.DeviceID);
                     objLog.resValue = JsonConvert.SerializeObject(beneficiaryResponse);
                     objLog.userID = String.Empty;
                     objLog.serviceStatus = ex.ToString();
@@ -681,11 +684,12 @@ namespace IXBENEX.MobHelper
             }
             catch (Exception ex)
             {
+                registrationResponse.ApiResponse = GetApiResponse(5, "FAILURE", "Some Error Occured !");
                 MLog objLog = new MLog();
                 objLog.tableName = "Catch Error-Helper";
                 objLog.serviceName = "FetchRegistrationRequest";
                 objLog.reqValue = JsonConvert.SerializeObject(regData);
-                objLog.deviceID = Convert.ToString(regData.DeviceID.ToString());
+                objLog.deviceID = Convert.ToString(regData.DeviceID);
                 objLog.resValue = JsonConvert.SerializeObject(registrationResponse);
                 objLog.userID = String.Empty;
                 objLog.serviceStatus = ex.ToString();
@@ -703,7 +707,7 @@ namespace IXBENEX.MobHelper
             if (VerifySignatureFetchForgetPINRequest(userData))
             {
                 DataTable dtCustomer = logic.ForgetPINWithOTP(userData);
-                if (dtCustomer.Rows.Count > 0)
+                if (dtCustomer != null && dtCustomer.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dtCustomer.Rows)
                     {
@@ -716,7 +720,7 @@ namespace IXBENEX.MobHelper
                     CustomerMailObj = ConvertDataTable<CustomerMail>(dtCustomer);
                     forgetPinOtpResponse.CustomerMail = CustomerMailObj;
                 }
-                if (IDExpFlag != "0" && !IDExpFlag.Contains("WrongInput") && !IDExpFlag.Contains("NotActive"))
+                if (IDExpFlag != "0" && IDExpFlag != string.Empty && !IDExpFlag.Contains("WrongInput") && !IDExpFlag.Contains("NotActive"))
                 {
                     forgetPinOtpResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
                     forgetPinOtpResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "Forget PIN OTP Sent");
@@ -728,7 +732,7 @@ namespace IXBENEX.MobHelper
                     forgetPinOtpResponse.ApiResponse = GetApiResponse(2, "FAILURE", "User not Activated");
                     forgetPinOtpResponse.customerId = Convert.ToString(IDExpFlag);
                 }
-                else if (IDExpFlag.Contains("WrongInput"))
+                else if (IDExpFlag.Contains("WrongInput") || IDExpFlag == string.Empty)
                 {
                     forgetPinOtpResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
                     forgetPinOtpResponse.customerId = Convert.ToString(IDExpFlag);
@@ -900,6 +904,11 @@ namespace IXBENEX.MobHelper
                 {
                     updatePinOtpResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
                     updatePinOtpResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "MPIN updated successfully");
+                    updatePinOtpResponse.flag = Convert.ToString(updatePinOtp);
+                }
+                else
+                {
+                    updatePinOtpResponse.ApiResponse = GetApiResponse(3, "FAILURE", "MPIN update failed");
                     updatePinOtpResponse.flag = Convert.ToString(updatePinOtp);
                 }
 

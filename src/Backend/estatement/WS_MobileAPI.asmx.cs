@@ -575,6 +575,7 @@ namespace IXBENEX
             }
             catch (Exception ex)
             {
+                objResponse.ApiResponse = objHelper.GetApiResponse(0, "FAILURE", ex.Message);
                 AppLog.TraceService("MObileAPISecondServiceErrorLog", " ActivateUserAccount-Internals 2 nd service" + Convert.ToString(ex.ToString()));
             }
             GC.Collect();
@@ -607,6 +608,7 @@ namespace IXBENEX
             }
             catch (Exception ex)
             {
+                objResponse.ApiResponse = objHelper.GetApiResponse(0, "FAILURE", ex.Message);
                 AppLog.TraceService("MObileAPISecondServiceErrorLog", " FetchDeviceId-Internals 2 nd service" + Convert.ToString(ex.ToString()));
 
             }
@@ -1944,9 +1946,9 @@ namespace IXBENEX
                     objResponse = objHelper.PreRegistration(PreRegistrationData);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-              
+                objResponse.ApiResponse = objHelper.GetApiResponse(0, "FAILURE", ex.Message);
             }
             GC.Collect();
             return objResponse;
@@ -2285,9 +2287,9 @@ namespace IXBENEX
                     objResponse = objHelper.FetchFCMCheck(FetchFCMCheckData);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-              
+                objResponse.ApiResponse = objHelper.GetApiResponse(0, "FAILURE", ex.Message);
             }
             GC.Collect();
             return objResponse;
@@ -2393,6 +2395,8 @@ namespace IXBENEX
         [WebMethod]
         public void UpdateEzrTransferModes(string country, string currency, long BankCode, string BankAssignCode, System.Data.DataTable DtEzeRemit)
         {
+            if (!Context.Request.IsLocal)
+                throw new UnauthorizedAccessException("Authentication is failed");
             try
             {
                 IXBENEX.MobDAL.Mobile_TORNENO_DAL Mobile_TorneNo_DAL = new IXBENEX.MobDAL.Mobile_TORNENO_DAL();
@@ -2400,6 +2404,7 @@ namespace IXBENEX
             }
             catch (Exception)
             {
+                throw;
             }
         }
         [WebMethod]
@@ -2421,6 +2426,8 @@ namespace IXBENEX
         [WebMethod]
         public void UpdateEzrBranches(string country, string currency, long BankCode, string BankAssignCode, string TransferMode, string DtBranches)
         {
+            if (!Context.Request.IsLocal)
+                throw new UnauthorizedAccessException("Authentication is failed");
             try
             {
                 IXBENEX.MobDAL.Mobile_TORNENO_DAL Mobile_TorneNo_DAL = new IXBENEX.MobDAL.Mobile_TORNENO_DAL();
@@ -2428,6 +2435,7 @@ namespace IXBENEX
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

@@ -94,7 +94,7 @@ namespace IXBENEX.OnlineMailFactorys
                 }
                 _clrsMessage.Subject = pcsEmailMessage.Subject;
                 _clrsMessage.Body = pcsEmailMessage.Body;
-                _clrsMessage.IsBodyHtml = true;
+                _clrsMessage.IsBodyHtml = pcsEmailMessage.IsBodyHtml;
                 if (pcsEmailMessage.Attachments.Count > 0)
                 {
                     foreach (string _strAttachment in pcsEmailMessage.Attachments)
@@ -126,11 +126,14 @@ namespace IXBENEX.OnlineMailFactorys
                 _clrSMTPClient.Send(_clrsMessage);
                 _isSent = true;
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                IXBENEX.AppClasses.AppLog.TraceError("SendEmail", " Service Error :" + ex);
+            }
             finally
             {
                 _clrsMessage.Dispose();
+                _clrSMTPClient.Dispose();
                 _clrSMTPClient = null;
             }
             return _isSent;

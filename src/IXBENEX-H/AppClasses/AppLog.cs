@@ -36,20 +36,20 @@ namespace IXBENEX.AppClasses
                 }
 
                 GC.Collect();
-                StreamWriter w = File.AppendText(filenamepath);
-
-                GC.Collect();
-                if (strLog != string.Empty)
+                using (StreamWriter w = File.AppendText(filenamepath))
                 {
-                    w.WriteLine(sTime + " : " + strLog);
+                    GC.Collect();
+                    if (strLog != string.Empty)
+                    {
+                        w.WriteLine(sTime + " : " + strLog);
+                    }
+                    else
+                    {
+                        w.WriteLine(" ");
+                    }
+                    w.Flush();
+                    w.Close();
                 }
-                else
-                {
-                    w.WriteLine(" ");
-                }
-                w.Flush();
-                w.Close();
-                w = null;
                 GC.Collect();
 
             }
@@ -83,20 +83,20 @@ namespace IXBENEX.AppClasses
                 }
 
                 GC.Collect();
-                StreamWriter w = File.AppendText(filenamepath);
-
-                GC.Collect();
-                if (strLog != string.Empty)
+                using (StreamWriter w = File.AppendText(filenamepath))
                 {
-                    w.WriteLine(sTime + " : " + strLog);
+                    GC.Collect();
+                    if (strLog != string.Empty)
+                    {
+                        w.WriteLine(sTime + " : " + strLog);
+                    }
+                    else
+                    {
+                        w.WriteLine(" ");
+                    }
+                    w.Flush();
+                    w.Close();
                 }
-                else
-                {
-                    w.WriteLine(" ");
-                }
-                w.Flush();
-                w.Close();
-                w = null;
                 GC.Collect();
 
             }

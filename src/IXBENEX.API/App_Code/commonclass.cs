@@ -378,14 +378,16 @@ namespace IXBENEX.Commonclasses
                 {
                     fromMail = "admin@mail.example";
                 }
-                MailMessage mail = new MailMessage(fromMail, toEmail);
-                mail.Subject = Subject;
-                mail.Body = Body;
-                mail.IsBodyHtml = true;
+                using (MailMessage mail = new MailMessage(fromMail, toEmail))
+                using (SmtpClient client = new SmtpClient())
+                {
+                    mail.Subject = Subject;
+                    mail.Body = Body;
+                    mail.IsBodyHtml = true;
 
-                SmtpClient client = new SmtpClient();
-                client.Send(mail);
-                return true;
+                    client.Send(mail);
+                    return true;
+                }
             }
             catch
             {
@@ -410,6 +412,10 @@ namespace IXBENEX.Commonclasses
             else if (Type == "OnlineForgetPwd")
             {
                 return ReadFileFromPath("ForgetPassword").Replace("{0}", Name).Replace("{1}", Message);
+            }
+            else if (Type == "OnlineForgetPwdOTP")
+            {
+                return ReadFileFromPath("ForgetPwdOTP").Replace("{0}", Name).Replace("{1}", Message);
             }
              
             return null;
@@ -463,6 +469,7 @@ namespace IXBENEX.Commonclasses
             objMobMail.Body = theDataSet.Tables[0].Rows[0]["Message"].ToString();
             objMobMail.Priority = MailPriority.Normal;
             obj.SendEmail(objMobMail);
+            conn.Close();
 
         }
         public bool SendMail(string toEmail, string Name, string otp, string fromMethod)
@@ -485,9 +492,9 @@ namespace IXBENEX.Commonclasses
                 AsyncMethodCaller caller = (AsyncMethodCaller)result.AsyncDelegate;
                 caller.EndInvoke(ar);
             }
-            catch
+            catch (Exception ex)
             {
-
+                TraceError("ErrorLog", ex.Message + " " + ex.InnerException + " " + "SendMail()");
             }
         }
 
@@ -508,6 +515,10 @@ namespace IXBENEX.Commonclasses
             }else if (templateType == "ForgetPassword")
             {
                 Filepath = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/ForgetPassword.tmpl";
+            }
+            else if (templateType == "ForgetPwdOTP")
+            {
+                Filepath = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/ForgetPwdOTP.tmpl";
             }
             string text = System.IO.File.ReadAllText(Filepath);
             return text;

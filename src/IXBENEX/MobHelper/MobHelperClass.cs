@@ -321,7 +321,7 @@ namespace IXBENEX.MobHelper
 
                 if (beneData.BeneCurrency == "KES" || beneData.destinationCountry == "KE")
                 {
-                    if (beneData.BeneMobileNo.Length == 12)
+                    if (Convert.ToString(beneData.BeneMobileNo).Length == 12)
                     {
                         beneResponse = logic.AddBeneficiaryDetails(beneData);
                         if (Convert.ToString(beneResponse.SucessFlag).Equals("0"))
@@ -489,7 +489,7 @@ namespace IXBENEX.MobHelper
                         customerOTPResponse.CustomerMail = _customerMail;
                     }
                 }
-                if (Convert.ToString(sucessFlag) == "0")
+                if (Convert.ToString(sucessFlag) == "0" || sucessFlag == string.Empty)
                 {
                     customerOTPResponse.ApiResponse = GetApiResponse(3, "FAILURE", "OTP is Failed");
 

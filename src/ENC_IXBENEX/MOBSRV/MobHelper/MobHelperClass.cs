@@ -804,7 +804,7 @@ namespace IXBENEX.MobHelper
             }
             catch (Exception ex)
             {
-
+                IXBENEX.AppClasses.AppLog.TraceError("SendMail", " Service Error :" + ex);
             }
         }
 
@@ -844,6 +844,7 @@ namespace IXBENEX.MobHelper
             objMail.Body = dsData.Tables[0].Rows[0]["Message"].ToString();
             objMail.Priority = MailPriority.Normal;
             objMobMailFactory.SendEmail(objMail);
+            objSqlConnection.Close();
         }
 
         public bool SendMail(string toEmail, string Name, string otp, string fromMethod, string mesg)

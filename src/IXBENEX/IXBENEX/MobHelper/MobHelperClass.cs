@@ -134,7 +134,7 @@ namespace IXBENEX.MobHelper
             if (ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
             {
                 MLog objjLog = new MLog();
-                objjLog.tableName = "PBC480PROMCUST]";
+                objjLog.tableName = "PBC480PROMCUST";
                 objjLog.serviceName = "LoltyPTSHistory";
                 objjLog.reqValue = JsonConvert.SerializeObject(customerData);
                 objjLog.resValue = JsonConvert.SerializeObject(objResp);
@@ -555,7 +555,7 @@ namespace IXBENEX.MobHelper
                     objResp.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
                     objResp.ApiResponse = GetApiResponse(2, "FAILURE", "Same new Pin already exist. So please give new Pin.");
                 }
-                else if (flag.Contains("PasswordNotExist"))
+                else if (flag.Contains("PasswordNotExist") && !flag.Contains("OldPasswordNotExist"))
                 {
                     objResp.flag = "Failed";
                     objResp.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
@@ -683,6 +683,7 @@ namespace IXBENEX.MobHelper
 
                 DataTable ret = logic.AddCustomerLoyalityRedeem(loyalityPointRedeemRequest);
                 response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+                response.ApiResponse = GetApiResponse(0, "FAILURE", "Redeem failed");
 
                 if (ret != null && ret.Rows.Count > 0)
                 {

@@ -591,11 +591,12 @@ namespace IXBENEX.MobHelper
             }
             catch (Exception ex)
             {
+                response.ApiResponse = GetApiResponse(5, "FAILURE", "Some Error Occured !");
                 MLog objMLoG = new MLog();
                 objMLoG.tableName = "Catch Error-Helper";
                 objMLoG.serviceName = "FetchFCMCheck";
                 objMLoG.reqValue = JsonConvert.SerializeObject(FetchFCMCheckData);
-                objMLoG.deviceID = Convert.ToString(FetchFCMCheckData.DeviceId.ToString());
+                objMLoG.deviceID = Convert.ToString(FetchFCMCheckData.DeviceId);
                 objMLoG.resValue = JsonConvert.SerializeObject(response);
                 objMLoG.userID = string.Empty;
                 objMLoG.serviceStatus = ex.ToString();
@@ -643,11 +644,13 @@ namespace IXBENEX.MobHelper
             }
             catch (Exception ex)
             {
+                response = response ?? new FetchParameterResponse();
+                response.ApiResponse = GetApiResponse(5, "FAILURE", "Some Error Occured !");
                 MLog objMLoG = new MLog();
                 objMLoG.tableName = "Catch Error-Helper";
                 objMLoG.serviceName = "FetchPOTSOI";
                 objMLoG.reqValue = JsonConvert.SerializeObject(FetchParameterData);
-                objMLoG.deviceID = Convert.ToString(FetchParameterData.DeviceID.ToString());
+                objMLoG.deviceID = Convert.ToString(FetchParameterData.DeviceID);
                 objMLoG.resValue = JsonConvert.SerializeObject(response);
                 objMLoG.userID = string.Empty;
                 objMLoG.serviceStatus = ex.ToString();
@@ -755,9 +758,11 @@ namespace IXBENEX.MobHelper
         }
         private static byte[] HmacSHA256(String data, byte[] key)
         {
-            KeyedHashAlgorithm algorithm = KeyedHashAlgorithm.Create("HmacSHA256");
-            algorithm.Key = key;
-            return algorithm.ComputeHash(Encoding.UTF8.GetBytes(data));
+            using (KeyedHashAlgorithm algorithm = KeyedHashAlgorithm.Create("HmacSHA256"))
+            {
+                algorithm.Key = key;
+                return algorithm.ComputeHash(Encoding.UTF8.GetBytes(data));
+            }
         }
 
         private bool VerifySignature(string signatureReceived, string userName, string bank, string currency, string rate1, string rate2)
@@ -888,7 +893,8 @@ namespace IXBENEX.MobHelper
             byte[] datekSecret = HmacSHA256(dateStamp, kSecret);
             byte[] kdeviceId = HmacSHA256(deviceId, datekSecret);
             byte[] kserviceName = HmacSHA256(serviceName, kdeviceId);
-            byte[] kcustId = HmacSHA256(CompanyCode, kserviceName);
+            byte[] kCompany = HmacSHA256(CompanyCode, kserviceName);
+            byte[] kcustId = HmacSHA256(custId, kCompany);
             byte[] kSigning = HmacSHA256("SignatureVersion4", kcustId);
             return kSigning;
         }

@@ -1819,6 +1819,10 @@ namespace IXBENEX.MobDAL
             {
                 return null;
             }
+            finally
+            {
+                objComCls.CloseSqlCommand(sqlComm, connection);
+            }
         }
         public DataTable AddProfilePic(AddProfilePicRequest ProfilePic)
         {
@@ -1837,6 +1841,10 @@ namespace IXBENEX.MobDAL
             catch (Exception ex)
             {
                 return null;
+            }
+            finally
+            {
+                objComCls.CloseSqlCommand(sqlComm, connection);
             }
         }
 
@@ -1863,6 +1871,10 @@ namespace IXBENEX.MobDAL
             catch (Exception ex)
             {
                 return null;
+            }
+            finally
+            {
+                objComCls.CloseSqlCommand(sqlComm, connection);
             }
 
         }
@@ -1959,6 +1971,10 @@ namespace IXBENEX.MobDAL
             {
                 return null;
             }
+            finally
+            {
+                objComCls.CloseSqlCommand(sqlComm, connection);
+            }
         }
         public DataTable AddMerchantRedeemApprove(AddMerchantRedeemRequest objCus)
         {
@@ -1980,6 +1996,10 @@ namespace IXBENEX.MobDAL
             {
                 return null;
             }
+            finally
+            {
+                objComCls.CloseSqlCommand(sqlComm, connection);
+            }
         }
 
         public DataTable UpdateCustomerLoyalyStatus(UpdateCustomerLoyalityStatusRequest objCus)
@@ -1999,6 +2019,10 @@ namespace IXBENEX.MobDAL
             catch (Exception ex)
             {
                 return null;
+            }
+            finally
+            {
+                objComCls.CloseSqlCommand(sqlComm, connection);
             }
         }
 
@@ -2427,6 +2451,10 @@ namespace IXBENEX.MobDAL
                 writeLog(logs);
                 return null;
             }
+            finally
+            {
+                objComCls.CloseSqlCommand(sqlComm, connection);
+            }
         }
         /// <summary>
         /// use to Check FCM
@@ -2781,7 +2809,8 @@ namespace IXBENEX.MobDAL
             }
             catch (Exception ex)
             {
-
+                AppLog.TraceError("UpdateEzeRemitModes", " Service Error :" + ex);
+                throw;
             }
         }
 
@@ -2835,7 +2864,8 @@ namespace IXBENEX.MobDAL
             }
             catch (Exception ex)
             {
-
+                AppLog.TraceError("UpdateEzremitBranches", " Service Error :" + ex);
+                throw;
             }
         }
 
@@ -2932,6 +2962,10 @@ namespace IXBENEX.MobDAL
             {
 
                 return null;
+            }
+            finally
+            {
+                objComCls.CloseSqlCommand(sqlComm, connection);
             }
         }
     }
