@@ -17,7 +17,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchUBLBranchNameResponse FetchUBLBranchList(MobHelper.FetchUBLBranchNameRequest FetchUBLBranchListData)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchUBLBranchNameResponse objResponse = new MobHelper.FetchUBLBranchNameResponse();
             try
             {
@@ -48,7 +47,6 @@ namespace IXBENEX
         public MobHelper.FetchContactusResponse FetchContactus(MobHelper.FetchContactusRequest FetchContact)
         {
 
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchContactusResponse objResponse = new MobHelper.FetchContactusResponse();
             try
             {
@@ -80,7 +78,6 @@ namespace IXBENEX
         public MobHelper.RekycResponse Rekyc(MobHelper.RekycRequest RekycRequest)
         {
 
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.RekycResponse objResponse = new MobHelper.RekycResponse();
             try
             {
@@ -109,7 +106,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchInquiryResponse FetchInquiryList(MobHelper.FetchInquiryRequest InquiryList)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchInquiryResponse objResponse = new MobHelper.FetchInquiryResponse();
             try
             {
@@ -137,7 +133,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.AddInquiryResponse AddInquiry(MobHelper.AddInquiryRequest AddInquiryReq)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.AddInquiryResponse objResponse = new MobHelper.AddInquiryResponse();
             try
             {
@@ -185,7 +180,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchRegistrationResponse FetchRegistrationRequest(MobHelper.FetchRegistrationRequest fetchRegistrationRequest)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchRegistrationResponse objResponse = new MobHelper.FetchRegistrationResponse();
             try
             {
@@ -214,7 +208,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.AddCustomerResponse AddNewCustomer(MobHelper.AddCustomerRequest addCustomerRequest)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.AddCustomerResponse objResponse = new MobHelper.AddCustomerResponse();
             try
             {
@@ -244,7 +237,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchCustOTPResponse VerifyNewCustOTP(MobHelper.FetchVerfiyCustOTPRequest custOTPData, string ip, string userAgent)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchCustOTPResponse objResponse = new MobHelper.FetchCustOTPResponse();
             try
             {
@@ -274,7 +266,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.AddContactUsResponse AddContactUs(MobHelper.AddContactUsRequest contactUsReq)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.AddContactUsResponse objResponse = new MobHelper.AddContactUsResponse();
             try
             {
@@ -302,7 +293,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.AddFeedbackResponse AddFeedback(MobHelper.AddFeedbackRequest FeedbackReq)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.AddFeedbackResponse objResponse = new MobHelper.AddFeedbackResponse();
             try
             {
@@ -330,7 +320,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchReferalPromoResponse ExistReferalFriendList(MobHelper.CheckPromotionRequest reqRefredList)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchReferalPromoResponse objResponse = new MobHelper.FetchReferalPromoResponse();
             try
             {
@@ -358,7 +347,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchfeedbackListResponse FetchfeedbackList(MobHelper.FetchFeedbackListRequest reqfeedbackList)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchfeedbackListResponse objResponse = new MobHelper.FetchfeedbackListResponse();
             try
             {
@@ -386,7 +374,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.AddPromotionResponse AddPromotion(MobHelper.AddPromotionRequest req)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.AddPromotionResponse objResponse = new MobHelper.AddPromotionResponse();
             try
             {
@@ -415,7 +402,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchReferalPromoResponse PromotionReferalFriendList(MobHelper.CheckPromotionRequest reqCheckPromotion)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchReferalPromoResponse objResponse = new MobHelper.FetchReferalPromoResponse();
             try
             {
@@ -443,7 +429,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchConfirmPromotionResponse PromotionConfirm(MobHelper.ConfirmPromotionRequest reqConfirmPromotion)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchConfirmPromotionResponse objResponse = new MobHelper.FetchConfirmPromotionResponse();
             try
             {
@@ -471,7 +456,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchLPHistoryResponse LoltyPTSHistory(MobHelper.LPRequest reqLP)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchLPHistoryResponse objResponse = new MobHelper.FetchLPHistoryResponse();
             try
             {
@@ -499,7 +483,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchTermCondResponse FetchTermCondition(MobHelper.FetchTermCondRequest objReq)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchTermCondResponse objResponse = new MobHelper.FetchTermCondResponse();
             try
             {
@@ -1018,7 +1001,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchBeneficiaryResponse FetchBeneficiaryList(MobHelper.FetchBeneficiaryRequest fetchBeneficiaryRequest)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchBeneficiaryResponse objResponse = new MobHelper.FetchBeneficiaryResponse();
             try
             {
@@ -1047,7 +1029,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchProductResponse FetchProductList(MobHelper.FetchProductRequest fetchProductRequest)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchProductResponse objResponse = new MobHelper.FetchProductResponse();
             try
             {
@@ -1079,7 +1060,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchBranchResponse FetchBranchListByBank(MobHelper.FetchBranchRequest reqBranch)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchBranchResponse objResponse = new MobHelper.FetchBranchResponse();
             try
             {
@@ -1110,7 +1090,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchBeneficiaryBankResponse FetchBankListByCou(MobHelper.FetchBankRequest reqBank)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchBeneficiaryBankResponse objResponse = new MobHelper.FetchBeneficiaryBankResponse();
             try
             {
@@ -1140,7 +1119,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchBeneStateResponse FetchStateListByBank(MobHelper.FetchStateRequest reqState)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchBeneStateResponse objResponse = new MobHelper.FetchBeneStateResponse();
             try
             {
@@ -1170,7 +1148,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchBeneDistrictResponse FetchDistListByState(MobHelper.FetchDistrictRequest reqDist)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchBeneDistrictResponse objResponse = new MobHelper.FetchBeneDistrictResponse();
             try
             {
@@ -1204,7 +1181,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.AddBeneficiaryResponse AddBeneficiary(MobHelper.AddBeneficiaryRequest addBeneficiaryRequest)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.AddBeneficiaryResponse objResponse = new MobHelper.AddBeneficiaryResponse();
             try
             {
@@ -1234,7 +1210,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.DeleteBeneficiaryResponse DeleteBeneficiary(MobHelper.DeleteBeneficiaryRequest addBeneficiaryRequest)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.DeleteBeneficiaryResponse objResponse = new MobHelper.DeleteBeneficiaryResponse();
             try
             {
@@ -1264,7 +1239,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.AddBeneficiaryResponse UpdateBeneficiary(MobHelper.AddBeneficiaryRequest updateBeneRequest)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.AddBeneficiaryResponse objResponse = new MobHelper.AddBeneficiaryResponse();
             try
             {
@@ -1293,7 +1267,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchRateResponse DisplayRate(MobHelper.FetchRateRequest objRate)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchRateResponse objResponse = new MobHelper.FetchRateResponse();
             try
             {
@@ -1325,7 +1298,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchBeneRateResponse FetchBeneficiaryRate(MobHelper.FetchBeneRateRequest objbeneRate)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchBeneRateResponse objResponse = new MobHelper.FetchBeneRateResponse();
             try
             {
@@ -1357,7 +1329,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchTxnReceiptResponse FetchTXNReceipt(MobHelper.FetchTxnReceiptRequest objReceipt, string ip, string BrowserAgent)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchTxnReceiptResponse objResponse = new MobHelper.FetchTxnReceiptResponse();
             try
             {
@@ -1386,7 +1357,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchTxnSchReceiptResponse FetchTXNSchoolReceipt(MobHelper.FetchTxnSchReceiptRequest objReceipt)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchTxnSchReceiptResponse objResponse = new MobHelper.FetchTxnSchReceiptResponse();
             try
             {
@@ -1416,7 +1386,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchSchoolListResponse SchoolList(MobHelper.FetchSchoolListRequest objSchool)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchSchoolListResponse objResponse = new MobHelper.FetchSchoolListResponse();
             try
             {
@@ -1445,7 +1414,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchSchoolFeeStudResponse SchoolApplFee(MobHelper.FetchSchoolApplFeeRequest objSclAppFee)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchSchoolFeeStudResponse objResponse = new MobHelper.FetchSchoolFeeStudResponse();
             try
             {
@@ -1474,7 +1442,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchSchoolFeeGridResponse SchoolFeeList(MobHelper.FetchSchoolFeeGridRequest objSclFeeList)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchSchoolFeeGridResponse objResponse = new MobHelper.FetchSchoolFeeGridResponse();
             try
             {
@@ -1503,7 +1470,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.AddStudentResponse InsertStudent(MobHelper.AddStudentRequest objAddStud)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.AddStudentResponse objResponse = new MobHelper.AddStudentResponse();
             try
             {
@@ -1532,7 +1498,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchSchoolFeeTxnResponse InsertSchoolFeeTxn(MobHelper.AddSchoolFeeTxnRequest objSchoolTxn)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchSchoolFeeTxnResponse objResponse = new MobHelper.FetchSchoolFeeTxnResponse();
             try
             {
@@ -1566,7 +1531,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.UserChangePwdResponse ChangePassword(MobHelper.UserChangePwdRequest objUser)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.UserChangePwdResponse objResponse = new MobHelper.UserChangePwdResponse();
             try
             {
@@ -1661,7 +1625,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchTxnStatusResponse DisplayTransactionStatus(MobHelper.FetchTransactionStatusRequest objTransactionStatus)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchTxnStatusResponse objResponse = new MobHelper.FetchTxnStatusResponse();
             try
             {
@@ -1690,7 +1653,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchLPCmpyResponse DisplayLPartnerList(MobHelper.FetchLPCmpyRequest objLpcmpy)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchLPCmpyResponse objResponse = new MobHelper.FetchLPCmpyResponse();
             try
             {
@@ -1719,7 +1681,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchPromoCodeResponse VerifyPromotionCode(MobHelper.FetchPromoCodeRequest objPromo)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchPromoCodeResponse objResponse = new MobHelper.FetchPromoCodeResponse();
             try
             {
@@ -1749,7 +1710,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchMobBranchResponse FetchMobileBranch(MobHelper.FetchMobBranchRequest fetchMobBr)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchMobBranchResponse objResponse = new MobHelper.FetchMobBranchResponse();
             try
             {
@@ -1778,7 +1738,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.AddCustomerLoyaltyRedeemResponse AddCustomerLoyaltyRedeem(MobHelper.AddCustomerLoyaltyRedeemRequest loyalityPointRedeemRequest)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.AddCustomerLoyaltyRedeemResponse objResponse = new MobHelper.AddCustomerLoyaltyRedeemResponse();
             try
             {
@@ -1806,7 +1765,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.AddMerchantRedeemResponse AddMerchantRedeemApprove(MobHelper.AddMerchantRedeemRequest MerchantRedeemApprove)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.AddMerchantRedeemResponse objResponse = new MobHelper.AddMerchantRedeemResponse();
             try
             {
@@ -1835,7 +1793,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.UpdateCustomerLoyalityStatusResponse UpdateCustomerLoyaltyStatus(MobHelper.UpdateCustomerLoyalityStatusRequest ChangeCustomerLoyaltyStatus)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.UpdateCustomerLoyalityStatusResponse objResponse = new MobHelper.UpdateCustomerLoyalityStatusResponse();
             try
             {
@@ -1863,7 +1820,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchMerchantResponse DisplayMerchantList(MobHelper.FetchMerchantRequest MerchantList)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchMerchantResponse objResponse = new MobHelper.FetchMerchantResponse();
             try
             {
@@ -1891,7 +1847,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.AddTransReceiptResponse AddTransReceipt(MobHelper.AddTransReceiptRequest TransReceipt)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.AddTransReceiptResponse objResponse = new MobHelper.AddTransReceiptResponse();
             try
             {
@@ -1979,7 +1934,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.NewCustomerRegResponse NewCustomerRegistration(MobHelper.NewCustomerRegRequest CustomerRegistration)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.NewCustomerRegResponse objResponse = new MobHelper.NewCustomerRegResponse();
             try
             {
@@ -2009,7 +1963,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.VideoUploadResponse VideoUpload(MobHelper.VideoUploadRequest VideoUploadData)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.VideoUploadResponse objResponse = new MobHelper.VideoUploadResponse();
             try
             {
@@ -2039,7 +1992,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.ImageUploadResponse ImageUpload(MobHelper.ImageUploadRequest ImageUploadData)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.ImageUploadResponse objResponse = new MobHelper.ImageUploadResponse();
             try
             {
@@ -2069,7 +2021,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.DocUploadResponse DocUpload(MobHelper.DocUploadRequest DocUploadData)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.DocUploadResponse objResponse = new MobHelper.DocUploadResponse();
             try
             {
@@ -2099,7 +2050,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.KycApproveResponse KycApprove(MobHelper.KycApproveRequest KycApproveData)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.KycApproveResponse objResponse = new MobHelper.KycApproveResponse();
             try
             {
@@ -2128,7 +2078,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchRejectKycResponse FetchRejectKycData(MobHelper.FetchRejectKycRequest objFetchRejectKycReq)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchRejectKycResponse objResponse = new MobHelper.FetchRejectKycResponse();
             try
             {
@@ -2159,7 +2108,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.UpdateRejectKycResponse UpdateRejectKycOperation(MobHelper.UpdateRejectKycRequest objUpdateRejectKyc)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.UpdateRejectKycResponse objResponse = new MobHelper.UpdateRejectKycResponse();
             try
             {
@@ -2187,7 +2135,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.AddProfilePicResponse AddProfilePic(MobHelper.AddProfilePicRequest ProfilePic)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.AddProfilePicResponse objResponse = new MobHelper.AddProfilePicResponse();
             try
             {
@@ -2239,7 +2186,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.EditProfileResponse EditProfile(MobHelper.EditProfileRequest EditProfile)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.EditProfileResponse objResponse = new MobHelper.EditProfileResponse();
             try
             {
@@ -2298,7 +2244,6 @@ namespace IXBENEX
         [WebMethod]
         public long KYCIDMISSIONLOG(string IDno,string MobileNo, string ErrorDescription, int Source, string Name)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.DocUploadResponse objResponse = new MobHelper.DocUploadResponse();
             try
             {
@@ -2313,7 +2258,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchParameterResponse FetchParameter(MobHelper.FetchParameterRequest FetchParameterData)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchParameterResponse objResponse = new MobHelper.FetchParameterResponse();
             try
             {
@@ -2346,7 +2290,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.DocuploadsResponse Docuploads(MobHelper.DocuploadsRequest objDocuploadrequest)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.DocuploadsResponse objResponse = new MobHelper.DocuploadsResponse();
             try
             {
@@ -2442,7 +2385,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchTransferModeResponse FetchTransferMode(MobHelper.FetchTransferModeRequest objTransferModeRequest)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchTransferModeResponse objResponse = new MobHelper.FetchTransferModeResponse();
             try
             {
@@ -2474,7 +2416,6 @@ namespace IXBENEX
         [WebMethod]
         public MobHelper.FetchEZREZRBranchResponse FetchEZRBranchListByBank(MobHelper.FetchEZREZRBranchRequest objEZRBranch)
         {
-            TimeSpan dtTimeDiff = System.DateTime.UtcNow.TimeOfDay;
             MobHelper.FetchEZREZRBranchResponse objResponse = new MobHelper.FetchEZREZRBranchResponse();
             try
             {
