@@ -2244,7 +2244,6 @@ namespace IXBENEX
         [WebMethod]
         public long KYCIDMISSIONLOG(string IDno,string MobileNo, string ErrorDescription, int Source, string Name)
         {
-            MobHelper.DocUploadResponse objResponse = new MobHelper.DocUploadResponse();
             try
             {
                 return helper.KYCIDMISSIONLOG (IDno, MobileNo, ErrorDescription, Source, Name);
@@ -2322,13 +2321,11 @@ namespace IXBENEX
         [WebMethod]
         public string GetEzeRemitBankData()
         {
-            string BankData = string.Empty;
             try
             {
                 IXBENEX.MobDAL.Mobile_TORNENO_DAL Mobile_TorneNo_DAL = new IXBENEX.MobDAL.Mobile_TORNENO_DAL();
 
-                var _with1 = Mobile_TorneNo_DAL;
-                return objcommon.CovertToString(_with1.GetEzeRemitShedulerBankData());
+                return objcommon.CovertToString(Mobile_TorneNo_DAL.GetEzeRemitShedulerBankData());
             }
             catch (Exception)
             {
@@ -2353,13 +2350,11 @@ namespace IXBENEX
         [WebMethod]
         public string GetEzeRemitBankTransferModeData()
         {
-            string BankTransferModeData = string.Empty;
             try
             {
                 IXBENEX.MobDAL.Mobile_TORNENO_DAL Mobile_TorneNo_DAL = new IXBENEX.MobDAL.Mobile_TORNENO_DAL();
 
-                var _with1 = Mobile_TorneNo_DAL;
-                return objcommon.CovertToString(_with1.GetBankTransferModeData());
+                return objcommon.CovertToString(Mobile_TorneNo_DAL.GetBankTransferModeData());
             }
             catch (Exception)
             {
