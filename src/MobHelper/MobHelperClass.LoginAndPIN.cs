@@ -70,8 +70,6 @@ namespace IXBENEX.MobHelper
         #region Contactus
         internal FetchContactusResponse FetchContactus(FetchContactusRequest FetchContact)
         {
-            SqlCommand Rcmd = new SqlCommand();
-
             FetchContactusResponse objContactRes = new FetchContactusResponse();
 
             logic = new TORNENO_LOGIC();
@@ -109,7 +107,6 @@ namespace IXBENEX.MobHelper
             FetchBuildVerResponse buildResponse = new FetchBuildVerResponse();
 
             logic = new TORNENO_LOGIC();
-            string responseMessage = string.Empty;
 
             if (VerifySignatureBuildVerRequest(ver))
             {
@@ -244,7 +241,6 @@ namespace IXBENEX.MobHelper
             }
             else
             {
-                string decMPIN = CryptorEngine.GetDataValue(objDetails.Password);
                 if (VerifySignatureForDataFetch(signatureData.signature, signatureData.UserName, signatureData.dateStamp, signatureData.serviceName, objDetails.Password))
                 {
                     loginResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "Authentication verified successfully");
@@ -278,10 +274,6 @@ namespace IXBENEX.MobHelper
             logic = new TORNENO_LOGIC();
             DataTable dt = logic.RekycOperation(objRekycRequest);
             string Result = string.Empty;
-            String ReceiveOTPMaailResult = string.Empty;
-
-            String To = string.Empty;
-            String From = string.Empty;
             if (dt != null && dt.Rows.Count > 0)
             {
                 reKycResponse.SucessFlag = Result;
