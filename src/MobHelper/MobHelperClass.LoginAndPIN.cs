@@ -695,7 +695,7 @@ namespace IXBENEX.MobHelper
         {
             ForgetPINResponse forgetPinOtpResponse = new ForgetPINResponse();
             logic = new TORNENO_LOGIC();
-            String IDExpFlag = string.Empty;
+            String customerId = string.Empty;
             if (VerifySignatureFetchForgetPINRequest(userData))
             {
                 DataTable dtCustomer = logic.ForgetPINWithOTP(userData);
@@ -703,7 +703,7 @@ namespace IXBENEX.MobHelper
                 {
                     foreach (DataRow dr in dtCustomer.Rows)
                     {
-                        IDExpFlag = Convert.ToString(dr["CustomerID"].ToString());
+                        customerId = Convert.ToString(dr["CustomerID"].ToString());
                     }
                 }
                 List<CustomerMail> CustomerMailObj = new List<CustomerMail>();
@@ -712,22 +712,22 @@ namespace IXBENEX.MobHelper
                     CustomerMailObj = ConvertDataTable<CustomerMail>(dtCustomer);
                     forgetPinOtpResponse.CustomerMail = CustomerMailObj;
                 }
-                if (IDExpFlag != "0" && IDExpFlag != string.Empty && !IDExpFlag.Contains("WrongInput") && !IDExpFlag.Contains("NotActive"))
+                if (customerId != "0" && customerId != string.Empty && !customerId.Contains("WrongInput") && !customerId.Contains("NotActive"))
                 {
                     forgetPinOtpResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
                     forgetPinOtpResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "Forget PIN OTP Sent");
-                    forgetPinOtpResponse.customerId = Convert.ToString(IDExpFlag);
+                    forgetPinOtpResponse.customerId = Convert.ToString(customerId);
                 }
-                else if (IDExpFlag.Contains("NotActive"))
+                else if (customerId.Contains("NotActive"))
                 {
                     forgetPinOtpResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
                     forgetPinOtpResponse.ApiResponse = GetApiResponse(2, "FAILURE", "User not Activated");
-                    forgetPinOtpResponse.customerId = Convert.ToString(IDExpFlag);
+                    forgetPinOtpResponse.customerId = Convert.ToString(customerId);
                 }
-                else if (IDExpFlag.Contains("WrongInput") || IDExpFlag == string.Empty)
+                else if (customerId.Contains("WrongInput") || customerId == string.Empty)
                 {
                     forgetPinOtpResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
-                    forgetPinOtpResponse.customerId = Convert.ToString(IDExpFlag);
+                    forgetPinOtpResponse.customerId = Convert.ToString(customerId);
                     forgetPinOtpResponse.ApiResponse = GetApiResponse(3, "FAILURE", "Incorrect Input. Please verified it");
                 }
             }
@@ -743,10 +743,10 @@ namespace IXBENEX.MobHelper
                 objLog.serviceName = "ForgetPINWithOTP";
                 objLog.reqValue = JsonConvert.SerializeObject(userData);
                 objLog.deviceID = Convert.ToString(userData.DeviceId);
-                if (IDExpFlag != string.Empty)
+                if (customerId != string.Empty)
                 {
                     objLog.resValue = JsonConvert.SerializeObject(forgetPinOtpResponse);
-                    objLog.userID = Convert.ToString(IDExpFlag);
+                    objLog.userID = Convert.ToString(customerId);
                 }
                 objLog.serviceStatus = JsonConvert.SerializeObject(forgetPinOtpResponse.ApiResponse);
                 objLog.reqFrom = "1";
@@ -883,15 +883,15 @@ namespace IXBENEX.MobHelper
         }
 
 
-        internal UpdatePINResponse authenticateAndUpdateMPIN(FetchUpdatePINRequest ActivateMPIN)
+        internal UpdatePINResponse authenticateAndUpdateMPIN(FetchUpdatePINRequest updatePIN)
         {
             UpdatePINResponse updatePinOtpResponse = new UpdatePINResponse();
 
             logic = new TORNENO_LOGIC();
             String updatePinOtp = string.Empty;
-            if (VerifySignatureUpdatePINRequest(ActivateMPIN))
+            if (VerifySignatureUpdatePINRequest(updatePIN))
             {
-                updatePinOtp = logic.UpdateMPIN(ActivateMPIN);
+                updatePinOtp = logic.UpdateMPIN(updatePIN);
                 if (updatePinOtp.Contains("Sucess"))
                 {
                     updatePinOtpResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
@@ -914,10 +914,10 @@ namespace IXBENEX.MobHelper
                 MLog objLog = new MLog();
                 objLog.tableName = "PBC143MUSR";
                 objLog.serviceName = "authenticateAndUpdateMPIN";
-                objLog.reqValue = JsonConvert.SerializeObject(ActivateMPIN);
-                objLog.deviceID = Convert.ToString(ActivateMPIN.DeviceID);
+                objLog.reqValue = JsonConvert.SerializeObject(updatePIN);
+                objLog.deviceID = Convert.ToString(updatePIN.DeviceID);
                 objLog.resValue = JsonConvert.SerializeObject(updatePinOtpResponse);
-                objLog.userID = Convert.ToString(ActivateMPIN.custID);
+                objLog.userID = Convert.ToString(updatePIN.custID);
                 objLog.serviceStatus = JsonConvert.SerializeObject(updatePinOtpResponse.ApiResponse);
                 objLog.reqFrom = "1";
                 logic.writeLog(objLog);
