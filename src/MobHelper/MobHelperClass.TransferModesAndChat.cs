@@ -103,18 +103,18 @@ namespace IXBENEX.MobHelper
         }
         internal FetchEZREZRBranchResponse FetchEZRBranchListByBank(FetchEZREZRBranchRequest objEZRBranch)
         {
-            FetchEZREZRBranchResponse fetchtrnsmodeRes = new FetchEZREZRBranchResponse();
+            FetchEZREZRBranchResponse fetchEZRBranchRes = new FetchEZREZRBranchResponse();
             logic = new MobBLL.TORNENO_LOGIC();
-            fetchtrnsmodeRes.branch = logic.FetchEZRBranchListByBank(objEZRBranch);
-            if (fetchtrnsmodeRes.branch == null)
+            fetchEZRBranchRes.branch = logic.FetchEZRBranchListByBank(objEZRBranch);
+            if (fetchEZRBranchRes.branch == null)
             {
-                fetchtrnsmodeRes.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
-                fetchtrnsmodeRes.ApiResponse = GetApiResponse(3, "FAILURE", "Please enter correct IFSC code or EZRBranch Name");
+                fetchEZRBranchRes.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+                fetchEZRBranchRes.ApiResponse = GetApiResponse(3, "FAILURE", "Please enter correct IFSC code or EZRBranch Name");
             }
             else
             {
-                fetchtrnsmodeRes.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
-                fetchtrnsmodeRes.ApiResponse = GetApiResponse(1, "SUCCESS", "Succesfully logged in and Fetch Details");
+                fetchEZRBranchRes.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+                fetchEZRBranchRes.ApiResponse = GetApiResponse(1, "SUCCESS", "Succesfully logged in and Fetch Details");
 
             }
             if (System.Configuration.ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
@@ -124,18 +124,18 @@ namespace IXBENEX.MobHelper
                 objLog.tableName = "PBC147RM";
                 objLog.serviceName = "AuthenticateUserAndFetchEZRBranchDLL";
                 objLog.reqValue = JsonConvert.SerializeObject(objEZRBranch);
-                if (fetchtrnsmodeRes != null)
+                if (fetchEZRBranchRes != null)
                 {
 
-                    objLog.resValue = JsonConvert.SerializeObject(fetchtrnsmodeRes);
+                    objLog.resValue = JsonConvert.SerializeObject(fetchEZRBranchRes);
                 }
                 objLog.deviceID = Convert.ToString(objEZRBranch.DeviceId);
-                objLog.serviceStatus = JsonConvert.SerializeObject(fetchtrnsmodeRes.ApiResponse);
+                objLog.serviceStatus = JsonConvert.SerializeObject(fetchEZRBranchRes.ApiResponse);
                 objLog.reqFrom = "1";
                 logic.writeLog(objLog);
             }
 
-            return fetchtrnsmodeRes;
+            return fetchEZRBranchRes;
         }
         internal LiveChatResponse LiveChatOpr(LiveChatRequest LiveChat)
         {
