@@ -30,7 +30,7 @@ namespace IXBENEX.MobHelper
                 {
                     string[] arrlst = fetchSchoolFeeRes.schoolFeeTxnNo.Split('_');
                     if (arrlst.Length > 1)
-                        fetchSchoolFeeRes.schoolFeeTxnNo = arrlst[1].ToString();
+                        fetchSchoolFeeRes.schoolFeeTxnNo = arrlst[1];
 
                     fetchSchoolFeeRes.ApiResponse = GetApiResponse(3, "FAILURE", "Record already exist");
                 }
