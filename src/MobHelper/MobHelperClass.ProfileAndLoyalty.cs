@@ -213,9 +213,9 @@ namespace IXBENEX.MobHelper
         {
             DeleteBeneficiaryResponse objResp = new DeleteBeneficiaryResponse();
             logic = new IXBENEX.MobBLL.TORNENO_LOGIC();
-            bool x = VerifySignatureForBeneUpdateData(Convert.ToString(beneData.signature),
+            bool isValid = VerifySignatureForBeneUpdateData(Convert.ToString(beneData.signature),
                Convert.ToString(beneData.dateStamp), Convert.ToString(beneData.serviceName), Convert.ToString(beneData.CustomerID), Convert.ToString(beneData.CompanyCode), Convert.ToString(beneData.DeviceId), Convert.ToString(beneData.BeneSlNo));
-            if (x)
+            if (isValid)
             {
                 objResp.SucessFlag = logic.DeleteBeneficiaryDetails(beneData);
                 if (Convert.ToString(objResp.SucessFlag).Equals("0"))
