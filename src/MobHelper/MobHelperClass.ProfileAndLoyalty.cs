@@ -687,23 +687,23 @@ namespace IXBENEX.MobHelper
 
                 if (ret != null && ret.Rows.Count > 0)
                 {
-                    long flag = Convert.ToInt64(ret.Rows[0]["refno"].ToString());
-                    if(flag > 5)
+                    long refNo = Convert.ToInt64(ret.Rows[0]["refno"].ToString());
+                    if(refNo > 5)
                     {
                         response.ApiResponse = GetApiResponse(1, "SUCCESS", "Submitted  Succesfully");
                         List<CustLtMail> CustLtMail = new List<CustLtMail>();
                         CustLtMail = ConvertDataTable<CustLtMail>(ret);
                         response.CustLtMail = CustLtMail;
                     }
-                    if (flag == 5)
+                    if (refNo == 5)
                     {
                         response.ApiResponse = GetApiResponse(5, "Minimum", "Minimum 3000 points required");
                     }
-                    if (flag == 4)
+                    if (refNo == 4)
                     {
                         response.ApiResponse = GetApiResponse(4, "Multiples", "Points should be multiples of 3");
                     }
-                    if (flag == 1)
+                    if (refNo == 1)
                     {
                         response.ApiResponse = GetApiResponse(3, "InSufficient", "InSufficient Point");
                     }
