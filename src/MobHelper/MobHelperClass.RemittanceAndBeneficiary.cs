@@ -829,27 +829,27 @@ namespace IXBENEX.MobHelper
         /// <returns></returns>
         internal AddFeedbackResponse AddFeedback(AddFeedbackRequest customerData)
         {
-            AddFeedbackResponse contactusRes = new AddFeedbackResponse();
+            AddFeedbackResponse feedbackRes = new AddFeedbackResponse();
             logic = new TORNENO_LOGIC();
             if (VerifySignatureForAddFeedback(Convert.ToString(customerData.signature), Convert.ToString(customerData.dateStamp),
                 Convert.ToString(customerData.serviceName), Convert.ToString(customerData.mobile), Convert.ToString(customerData.companyCode),
                 Convert.ToString(customerData.deviceId)))
             {
-                contactusRes.flag = logic.AddFeedback(customerData);
+                feedbackRes.flag = logic.AddFeedback(customerData);
 
-                if (contactusRes.flag != null)
+                if (feedbackRes.flag != null)
                 {
-                    contactusRes.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
-                    contactusRes.ApiResponse = GetApiResponse(1, "SUCCESS", "Insert contact us Succesfully");
+                    feedbackRes.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+                    feedbackRes.ApiResponse = GetApiResponse(1, "SUCCESS", "Insert contact us Succesfully");
                 }
                 else
                 {
-                    contactusRes.ApiResponse = GetApiResponse(2, "FAILURE", "Error Occured");
+                    feedbackRes.ApiResponse = GetApiResponse(2, "FAILURE", "Error Occured");
                 }
             }
             else
             {
-                contactusRes.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
+                feedbackRes.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
             }
             if (System.Configuration.ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
             {
@@ -857,14 +857,14 @@ namespace IXBENEX.MobHelper
                 objLog.tableName = "PBC143REM";
                 objLog.serviceName = "AddFeedback";
                 objLog.reqValue = JsonConvert.SerializeObject(customerData);
-                objLog.resValue = JsonConvert.SerializeObject(contactusRes);
+                objLog.resValue = JsonConvert.SerializeObject(feedbackRes);
                 objLog.deviceID = Convert.ToString(customerData.deviceId);
                 objLog.userID = string.Empty;
-                objLog.serviceStatus = JsonConvert.SerializeObject(contactusRes.ApiResponse);
+                objLog.serviceStatus = JsonConvert.SerializeObject(feedbackRes.ApiResponse);
                 objLog.reqFrom = "1";
                 logic.writeLog(objLog);
             }
-            return contactusRes;
+            return feedbackRes;
         }
 
         /// <summary>
@@ -873,32 +873,32 @@ namespace IXBENEX.MobHelper
         /// <returns></returns>
         internal AddPromotionResponse AddPromotion(AddPromotionRequest customerData)
         {
-            AddPromotionResponse contactusRes = new AddPromotionResponse();
+            AddPromotionResponse promotionRes = new AddPromotionResponse();
             logic = new TORNENO_LOGIC();
             if (VerifySignatureForAddPromotion(Convert.ToString(customerData.signature), Convert.ToString(customerData.dateStamp),
                 Convert.ToString(customerData.serviceName), Convert.ToString(customerData.mobile), Convert.ToString(customerData.companyCode),
                 Convert.ToString(customerData.deviceId)))
             {
-                contactusRes.flag = logic.AddPromotion(customerData);
+                promotionRes.flag = logic.AddPromotion(customerData);
 
-                if (contactusRes.flag == "1")
+                if (promotionRes.flag == "1")
                 {
                    
-                    contactusRes.ApiResponse = GetApiResponse(1, "SUCCESS", "Insert promotion Succesfully");
+                    promotionRes.ApiResponse = GetApiResponse(1, "SUCCESS", "Insert promotion Succesfully");
                 }
-                else if (contactusRes.flag == "2")
+                else if (promotionRes.flag == "2")
                 {
-                    contactusRes.ApiResponse = GetApiResponse(2, "SUCCESS", "Mobile already referred");
+                    promotionRes.ApiResponse = GetApiResponse(2, "SUCCESS", "Mobile already referred");
                 }
-                else if (contactusRes.flag == "3")
+                else if (promotionRes.flag == "3")
                 {
-                    contactusRes.ApiResponse = GetApiResponse(3, "SUCCESS", " Mobile already as Customer");
+                    promotionRes.ApiResponse = GetApiResponse(3, "SUCCESS", " Mobile already as Customer");
                 }
-                contactusRes.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
+                promotionRes.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
             }
             else
             {
-                contactusRes.ApiResponse = GetApiResponse(4, "FAILURE", "Authentication is failed");
+                promotionRes.ApiResponse = GetApiResponse(4, "FAILURE", "Authentication is failed");
             }
             if (System.Configuration.ConfigurationManager.AppSettings["IsDeveloperLogRequired"] == "Y")
             {
@@ -906,14 +906,14 @@ namespace IXBENEX.MobHelper
                 objLog.tableName = "PBC480PROMCUST";
                 objLog.serviceName = "AddPromotion";
                 objLog.reqValue = JsonConvert.SerializeObject(customerData);
-                objLog.resValue = JsonConvert.SerializeObject(contactusRes);
+                objLog.resValue = JsonConvert.SerializeObject(promotionRes);
                 objLog.deviceID = Convert.ToString(customerData.deviceId);
                 objLog.userID = string.Empty;
-                objLog.serviceStatus = JsonConvert.SerializeObject(contactusRes.ApiResponse);
+                objLog.serviceStatus = JsonConvert.SerializeObject(promotionRes.ApiResponse);
                 objLog.reqFrom = "1";
                 logic.writeLog(objLog);
             }
-            return contactusRes;
+            return promotionRes;
         }
 
         /// <summary>
