@@ -560,8 +560,8 @@ namespace IXBENEX.MobHelper
             byte[] kServiceCode = HmacSHA256(reqBeneProduct.serviceName, kCmpyCode);
             byte[] kCurrency = HmacSHA256(reqBeneProduct.currency, kServiceCode);
             byte[] kDeliveryType = HmacSHA256(reqBeneProduct.DeliveryType, kCurrency);
-            byte[] kSrcCountry = HmacSHA256(reqBeneProduct.DestCountry, kDeliveryType);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", kSrcCountry);
+            byte[] kDestCountry = HmacSHA256(reqBeneProduct.DestCountry, kDeliveryType);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kDestCountry);
 
             return kSigning;
         }
@@ -647,29 +647,29 @@ namespace IXBENEX.MobHelper
         #endregion
 
         #region State
-        private byte[] getStateSignatureKey(FetchStateRequest objBank)
+        private byte[] getStateSignatureKey(FetchStateRequest objState)
         {
             string keystring = "SIGNATURE_KEY_PLACEHOLDER";
 
             byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
-            byte[] kDate = HmacSHA256(objBank.dateStamp, signatureString);
-            byte[] kCmpyCode = HmacSHA256(objBank.cmpyCode, kDate);
-            byte[] kServiceCode = HmacSHA256(objBank.serviceName, kCmpyCode);
-            byte[] kCustomerID = HmacSHA256(objBank.customerID, kServiceCode);
-            byte[] kDeviceId = HmacSHA256(objBank.DeviceId, kCustomerID);
+            byte[] kDate = HmacSHA256(objState.dateStamp, signatureString);
+            byte[] kCmpyCode = HmacSHA256(objState.cmpyCode, kDate);
+            byte[] kServiceCode = HmacSHA256(objState.serviceName, kCmpyCode);
+            byte[] kCustomerID = HmacSHA256(objState.customerID, kServiceCode);
+            byte[] kDeviceId = HmacSHA256(objState.DeviceId, kCustomerID);
             byte[] kSigning = HmacSHA256("SignatureVersion4", kDeviceId);
 
             return kSigning;
         }
 
-        private bool VerifySignatureForStateData(FetchStateRequest reqBeneBank)
+        private bool VerifySignatureForStateData(FetchStateRequest reqBeneState)
         {
 
             bool result = false;
-            string signatureKey = Convert.ToBase64String(getStateSignatureKey(reqBeneBank)).Trim();
+            string signatureKey = Convert.ToBase64String(getStateSignatureKey(reqBeneState)).Trim();
 
 
-            if (signatureKey.Trim().Equals(reqBeneBank.signatureReceived.Trim()))
+            if (signatureKey.Trim().Equals(reqBeneState.signatureReceived.Trim()))
             {
                 result = true;
             }
@@ -680,30 +680,30 @@ namespace IXBENEX.MobHelper
         #endregion
 
         #region District
-        private byte[] getDistSignatureKey(FetchDistrictRequest objBank)
+        private byte[] getDistSignatureKey(FetchDistrictRequest objDist)
         {
             string keystring = "SIGNATURE_KEY_PLACEHOLDER";
 
             byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
-            byte[] kDate = HmacSHA256(objBank.dateStamp, signatureString);
-            byte[] kCmpyCode = HmacSHA256(objBank.cmpyCode, kDate);
-            byte[] kServiceCode = HmacSHA256(objBank.serviceName, kCmpyCode);
-            byte[] kCustomerID = HmacSHA256(objBank.customerID, kServiceCode);
-            byte[] kDeviceId = HmacSHA256(objBank.DeviceId, kCustomerID);
+            byte[] kDate = HmacSHA256(objDist.dateStamp, signatureString);
+            byte[] kCmpyCode = HmacSHA256(objDist.cmpyCode, kDate);
+            byte[] kServiceCode = HmacSHA256(objDist.serviceName, kCmpyCode);
+            byte[] kCustomerID = HmacSHA256(objDist.customerID, kServiceCode);
+            byte[] kDeviceId = HmacSHA256(objDist.DeviceId, kCustomerID);
             byte[] kSigning = HmacSHA256("SignatureVersion4", kDeviceId);
 
             return kSigning;
         }
         #endregion
 
-        private bool VerifySignatureForDistData(FetchDistrictRequest reqBeneBank)
+        private bool VerifySignatureForDistData(FetchDistrictRequest reqBeneDist)
         {
 
             bool result = false;
-            string signatureKey = Convert.ToBase64String(getDistSignatureKey(reqBeneBank)).Trim();
+            string signatureKey = Convert.ToBase64String(getDistSignatureKey(reqBeneDist)).Trim();
 
 
-            if (signatureKey.Trim().Equals(reqBeneBank.signatureReceived.Trim()))
+            if (signatureKey.Trim().Equals(reqBeneDist.signatureReceived.Trim()))
             {
                 result = true;
             }
