@@ -718,35 +718,35 @@ namespace IXBENEX.MobHelper
             string path = string.Empty;
             if (templateType == "MobileActivationAccount")
             {
-                path = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/MobileActivationAccount.tmpl";
+                path = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/MobileActivationAccount.tmpl";
             }
             else if (templateType == "OnlineRegister")
             {
-                path = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/OnlineRegistration.tmpl";
+                path = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/OnlineRegistration.tmpl";
             }
             else if (templateType == "Beneficiary")
             {
-                path = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/AddBeneficiary.tmpl";
+                path = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/AddBeneficiary.tmpl";
             }
             else if (templateType == "Remitance")
             {
-                path = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/AddRemitance.tmpl";
+                path = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/AddRemitance.tmpl";
             }
             else if (templateType == "ForgotPIN")
             {
-                path = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/ForgotPIN.tmpl";
+                path = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/ForgotPIN.tmpl";
             }
             else if (templateType == "ChangePassword")
             {
-                path = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/ChangePassword.tmpl";
+                path = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/ChangePassword.tmpl";
             }
             else if (templateType == "CustomerMobileRegOTP")
             {
-                path = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/CustomerMobileRegOTP.tmpl";
+                path = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/CustomerMobileRegOTP.tmpl";
             }
             else if (templateType == "ChangePIN")
             {
-                path = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/ChangePIN.tmpl";
+                path = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/ChangePIN.tmpl";
             }
 
             return File.ReadAllText(path);
@@ -839,7 +839,6 @@ namespace IXBENEX.MobHelper
             SqlConnection objSqlConnection = null;
             objSqlConnection = objDbOperations.openConnection(objSqlConnection);
             objMail.To.Add(new System.Net.Mail.MailAddress(toEmail, Name));
-            OnlineMailFactory objMailFact = new OnlineMailFactory();
             objMail.Subject = dsData.Tables[0].Rows[0]["subject"].ToString();
             objMail.Body = dsData.Tables[0].Rows[0]["Message"].ToString();
             objMail.Priority = MailPriority.Normal;
@@ -881,7 +880,6 @@ namespace IXBENEX.MobHelper
         public void SendSMSNotificationInSeperateThread(string mobileNumber, string otp, string name, string beneName, int src)
         {
             string message = string.Empty;
-            WebClient myWebClient = new WebClient();
 
             if (src == 1)
             {
