@@ -18,20 +18,20 @@ namespace IXBENEX.MobHelper
             System.Collections.Generic.List<Rejectreason> RejectreasonCollection = new System.Collections.Generic.List<Rejectreason>();
             System.Collections.Generic.List<FieldDescription> FieldDescriptionCollection = new System.Collections.Generic.List<FieldDescription>();
             logic = new TORNENO_LOGIC();
-            DataSet objRateData = logic.FetchRejectKycData(objFetchRejectKycReq);
+            DataSet objRejectKycData = logic.FetchRejectKycData(objFetchRejectKycReq);
 
-            if (objRateData != null && objRateData.Tables.Count > 0)
+            if (objRejectKycData != null && objRejectKycData.Tables.Count > 0)
             {
-                RejectKycDataCollection = ConvertDataTable<RejectKycData>(objRateData.Tables[0].Copy());
+                RejectKycDataCollection = ConvertDataTable<RejectKycData>(objRejectKycData.Tables[0].Copy());
                 response.RejectKycData = RejectKycDataCollection;
-                if (objRateData.Tables.Count > 1)
+                if (objRejectKycData.Tables.Count > 1)
                 {
-                    FieldDescriptionCollection = ConvertDataTable<FieldDescription>(objRateData.Tables[1].Copy());
+                    FieldDescriptionCollection = ConvertDataTable<FieldDescription>(objRejectKycData.Tables[1].Copy());
                     response.FieldDescription = FieldDescriptionCollection;
                 }
-                if (objRateData.Tables.Count > 2)
+                if (objRejectKycData.Tables.Count > 2)
                 {
-                    RejectreasonCollection = ConvertDataTable<Rejectreason>(objRateData.Tables[2].Copy());
+                    RejectreasonCollection = ConvertDataTable<Rejectreason>(objRejectKycData.Tables[2].Copy());
                     response.Rejectreason = RejectreasonCollection;
                 }
 
@@ -381,7 +381,6 @@ namespace IXBENEX.MobHelper
 
         private bool VerifySignatureForPreRegistration(FetchPreRegistrationRequest PreRegistrationData)
         {
-            Login userData = new Login();
             PreRegistrationData.Passwrd = string.Empty;
             if (Convert.ToBase64String(getPreRegistraionSignatureKey(PreRegistrationData)).Trim().Equals(PreRegistrationData.signature.Trim()))
                 return true;
