@@ -397,8 +397,8 @@ namespace IXBENEX.MobHelper
             byte[] kPhone = HmacSHA256(PreRegistrationData.Phone, datekIDNo);
             byte[] kdevice = HmacSHA256(PreRegistrationData.DeviceId, kPhone);
             byte[] kService = HmacSHA256(PreRegistrationData.serviceName, kdevice);
-            byte[] password = HmacSHA256("100", kService);
-            byte[] Passwrd = HmacSHA256(PreRegistrationData.Passwrd, password);
+            byte[] kCompany = HmacSHA256("100", kService);
+            byte[] Passwrd = HmacSHA256(PreRegistrationData.Passwrd, kCompany);
             byte[] kSigning = HmacSHA256("SignatureVersion4", Passwrd);
             return kSigning;
         }
@@ -415,9 +415,9 @@ namespace IXBENEX.MobHelper
         {
             string key = "YOUR_SECRET_KEY";
             byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
-            byte[] datekIDNo = HmacSHA256(dateStamp, kSecret);
-            byte[] kIDNo = HmacSHA256(serviceName, datekIDNo);
-            byte[] kPhone = HmacSHA256(CustomerMobileNo, kIDNo);
+            byte[] kDate = HmacSHA256(dateStamp, kSecret);
+            byte[] kService = HmacSHA256(serviceName, kDate);
+            byte[] kPhone = HmacSHA256(CustomerMobileNo, kService);
 
             byte[] kcompanyCode = HmacSHA256(CompanyCode, kPhone);
             byte[] device = HmacSHA256(deviceID, kcompanyCode);
@@ -441,12 +441,12 @@ namespace IXBENEX.MobHelper
         {
             string key = "YOUR_SECRET_KEY";
             byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
-            byte[] datekIDNo = HmacSHA256(dateStamp, kSecret);
-            byte[] kIDNo = HmacSHA256(serviceName, datekIDNo);
-            byte[] kcompanyCode = HmacSHA256(CompanyCode, kIDNo);
+            byte[] kDate = HmacSHA256(dateStamp, kSecret);
+            byte[] kService = HmacSHA256(serviceName, kDate);
+            byte[] kcompanyCode = HmacSHA256(CompanyCode, kService);
             byte[] device = HmacSHA256(deviceID, kcompanyCode);
-            byte[] CName = HmacSHA256(VideoName, device);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", CName);
+            byte[] kVideoName = HmacSHA256(VideoName, device);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kVideoName);
             return kSigning;
         }
 
@@ -462,12 +462,12 @@ namespace IXBENEX.MobHelper
         {
             string key = "YOUR_SECRET_KEY";
             byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
-            byte[] datekIDNo = HmacSHA256(dateStamp, kSecret);
-            byte[] kIDNo = HmacSHA256(serviceName, datekIDNo);
-            byte[] kcompanyCode = HmacSHA256(CompanyCode, kIDNo);
+            byte[] kDate = HmacSHA256(dateStamp, kSecret);
+            byte[] kService = HmacSHA256(serviceName, kDate);
+            byte[] kcompanyCode = HmacSHA256(CompanyCode, kService);
             byte[] device = HmacSHA256(deviceID, kcompanyCode);
-            byte[] CName = HmacSHA256(ImgName, device);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", CName);
+            byte[] kImgName = HmacSHA256(ImgName, device);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kImgName);
             return kSigning;
         }
 
@@ -483,12 +483,12 @@ namespace IXBENEX.MobHelper
         {
             string key = "YOUR_SECRET_KEY";
             byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
-            byte[] datekIDNo = HmacSHA256(dateStamp, kSecret);
-            byte[] kIDNo = HmacSHA256(serviceName, datekIDNo);
-            byte[] kcompanyCode = HmacSHA256(CompanyCode, kIDNo);
+            byte[] kDate = HmacSHA256(dateStamp, kSecret);
+            byte[] kService = HmacSHA256(serviceName, kDate);
+            byte[] kcompanyCode = HmacSHA256(CompanyCode, kService);
             byte[] device = HmacSHA256(deviceID, kcompanyCode);
-            byte[] CName = HmacSHA256(customerPreRegID, device);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", CName);
+            byte[] kPreRegID = HmacSHA256(customerPreRegID, device);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kPreRegID);
             return kSigning;
         }
 
@@ -547,9 +547,9 @@ namespace IXBENEX.MobHelper
         {
             string key = "YOUR_SECRET_KEY";
             byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
-            byte[] datekIDNo = HmacSHA256(dateStamp, kSecret);
-            byte[] kIDNo = HmacSHA256(serviceName, datekIDNo);
-            byte[] kcompanyCode = HmacSHA256(CompanyCode, kIDNo);
+            byte[] kDate = HmacSHA256(dateStamp, kSecret);
+            byte[] kService = HmacSHA256(serviceName, kDate);
+            byte[] kcompanyCode = HmacSHA256(CompanyCode, kService);
             byte[] device = HmacSHA256(deviceID, kcompanyCode);
             byte[] kPhone = HmacSHA256(CustMobileNo, device);
             byte[] CIDNo = HmacSHA256(CustIIDNo, kPhone);
@@ -749,9 +749,9 @@ namespace IXBENEX.MobHelper
         {
             string key = "YOUR_SECRET_KEY";
             byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
-            byte[] kName = HmacSHA256(mPIN, kSecret);
-            byte[] datekName = HmacSHA256(dateStamp, kName);
-            byte[] kService = HmacSHA256(serviceName, datekName);
+            byte[] kMPIN = HmacSHA256(mPIN, kSecret);
+            byte[] datekMPIN = HmacSHA256(dateStamp, kMPIN);
+            byte[] kService = HmacSHA256(serviceName, datekMPIN);
             byte[] kSigning = HmacSHA256("SignatureVersion4", kService);
             return kSigning;
         }
@@ -1052,9 +1052,9 @@ namespace IXBENEX.MobHelper
         {
             string key = "YOUR_SECRET_KEY";
             byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
-            byte[] datekIDNo = HmacSHA256(dateStamp, kSecret);
-            byte[] kIDNo = HmacSHA256(serviceName, datekIDNo);
-            byte[] kPhone = HmacSHA256(CustomerMobileNo, kIDNo);
+            byte[] kDate = HmacSHA256(dateStamp, kSecret);
+            byte[] kService = HmacSHA256(serviceName, kDate);
+            byte[] kPhone = HmacSHA256(CustomerMobileNo, kService);
 
             byte[] kcompanyCode = HmacSHA256(CompanyCode, kPhone);
             byte[] device = HmacSHA256(deviceID, kcompanyCode);
@@ -1089,12 +1089,12 @@ namespace IXBENEX.MobHelper
         {
             string key = "YOUR_SECRET_KEY";
             byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
-            byte[] datekcustID = HmacSHA256(userData.custID, kSecret);
-            byte[] kdateStamp = HmacSHA256(userData.dateStamp, datekcustID);
+            byte[] kcustID = HmacSHA256(userData.custID, kSecret);
+            byte[] kdateStamp = HmacSHA256(userData.dateStamp, kcustID);
             byte[] kdeviceId = HmacSHA256(userData.DeviceID, kdateStamp);
             byte[] kserviceName = HmacSHA256(userData.serviceName, kdeviceId);
-            byte[] kpwd = HmacSHA256("100", kserviceName);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", kpwd);
+            byte[] kCompany = HmacSHA256("100", kserviceName);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
             return kSigning;
         }
         private bool VerifySignatureFetchForgetPINRequest(FetchForgetPINRequest userData)
@@ -1123,9 +1123,9 @@ namespace IXBENEX.MobHelper
 
             byte[] kDeviceId = HmacSHA256(userData.DeviceId, kphone);
             byte[] kService = HmacSHA256(userData.serviceName, kDeviceId);
-            byte[] kcurCode = HmacSHA256("100", kService);
+            byte[] kCompany = HmacSHA256("100", kService);
 
-            byte[] kSigning = HmacSHA256("SignatureVersion4", kcurCode);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kCompany);
             return kSigning;
         }
 
