@@ -560,8 +560,8 @@ namespace IXBENEX.MobHelper
             byte[] kServiceCode = HmacSHA256(reqBeneProduct.serviceName, kCmpyCode);
             byte[] kCurrency = HmacSHA256(reqBeneProduct.currency, kServiceCode);
             byte[] kDeliveryType = HmacSHA256(reqBeneProduct.DeliveryType, kCurrency);
-            byte[] kSrcCountry = HmacSHA256(reqBeneProduct.DestCountry, kDeliveryType);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", kSrcCountry);
+            byte[] kDestCountry = HmacSHA256(reqBeneProduct.DestCountry, kDeliveryType);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", kDestCountry);
 
             return kSigning;
         }
@@ -647,29 +647,29 @@ namespace IXBENEX.MobHelper
         #endregion
 
         #region State
-        private byte[] getStateSignatureKey(FetchStateRequest objBank)
+        private byte[] getStateSignatureKey(FetchStateRequest objState)
         {
             string keystring = "SIGNATURE_KEY_PLACEHOLDER";
 
             byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
-            byte[] kDate = HmacSHA256(objBank.dateStamp, signatureString);
-            byte[] kCmpyCode = HmacSHA256(objBank.cmpyCode, kDate);
-            byte[] kServiceCode = HmacSHA256(objBank.serviceName, kCmpyCode);
-            byte[] kCustomerID = HmacSHA256(objBank.customerID, kServiceCode);
-            byte[] kDeviceId = HmacSHA256(objBank.DeviceId, kCustomerID);
+            byte[] kDate = HmacSHA256(objState.dateStamp, signatureString);
+            byte[] kCmpyCode = HmacSHA256(objState.cmpyCode, kDate);
+            byte[] kServiceCode = HmacSHA256(objState.serviceName, kCmpyCode);
+            byte[] kCustomerID = HmacSHA256(objState.customerID, kServiceCode);
+            byte[] kDeviceId = HmacSHA256(objState.DeviceId, kCustomerID);
             byte[] kSigning = HmacSHA256("SignatureVersion4", kDeviceId);
 
             return kSigning;
         }
 
-        private bool VerifySignatureForStateData(FetchStateRequest reqBeneBank)
+        private bool VerifySignatureForStateData(FetchStateRequest reqBeneState)
         {
 
             bool result = false;
-            string signatureKey = Convert.ToBase64String(getStateSignatureKey(reqBeneBank)).Trim();
+            string signatureKey = Convert.ToBase64String(getStateSignatureKey(reqBeneState)).Trim();
 
 
-            if (signatureKey.Trim().Equals(reqBeneBank.signatureReceived.Trim()))
+            if (signatureKey.Trim().Equals(reqBeneState.signatureReceived.Trim()))
             {
                 result = true;
             }
@@ -680,30 +680,30 @@ namespace IXBENEX.MobHelper
         #endregion
 
         #region District
-        private byte[] getDistSignatureKey(FetchDistrictRequest objBank)
+        private byte[] getDistSignatureKey(FetchDistrictRequest objDist)
         {
             string keystring = "SIGNATURE_KEY_PLACEHOLDER";
 
             byte[] signatureString = Encoding.UTF8.GetBytes(keystring.ToCharArray());
-            byte[] kDate = HmacSHA256(objBank.dateStamp, signatureString);
-            byte[] kCmpyCode = HmacSHA256(objBank.cmpyCode, kDate);
-            byte[] kServiceCode = HmacSHA256(objBank.serviceName, kCmpyCode);
-            byte[] kCustomerID = HmacSHA256(objBank.customerID, kServiceCode);
-            byte[] kDeviceId = HmacSHA256(objBank.DeviceId, kCustomerID);
+            byte[] kDate = HmacSHA256(objDist.dateStamp, signatureString);
+            byte[] kCmpyCode = HmacSHA256(objDist.cmpyCode, kDate);
+            byte[] kServiceCode = HmacSHA256(objDist.serviceName, kCmpyCode);
+            byte[] kCustomerID = HmacSHA256(objDist.customerID, kServiceCode);
+            byte[] kDeviceId = HmacSHA256(objDist.DeviceId, kCustomerID);
             byte[] kSigning = HmacSHA256("SignatureVersion4", kDeviceId);
 
             return kSigning;
         }
         #endregion
 
-        private bool VerifySignatureForDistData(FetchDistrictRequest reqBeneBank)
+        private bool VerifySignatureForDistData(FetchDistrictRequest reqBeneDist)
         {
 
             bool result = false;
-            string signatureKey = Convert.ToBase64String(getDistSignatureKey(reqBeneBank)).Trim();
+            string signatureKey = Convert.ToBase64String(getDistSignatureKey(reqBeneDist)).Trim();
 
 
-            if (signatureKey.Trim().Equals(reqBeneBank.signatureReceived.Trim()))
+            if (signatureKey.Trim().Equals(reqBeneDist.signatureReceived.Trim()))
             {
                 result = true;
             }
@@ -718,35 +718,35 @@ namespace IXBENEX.MobHelper
             string path = string.Empty;
             if (templateType == "MobileActivationAccount")
             {
-                path = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/MobileActivationAccount.tmpl";
+                path = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/MobileActivationAccount.tmpl";
             }
             else if (templateType == "OnlineRegister")
             {
-                path = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/OnlineRegistration.tmpl";
+                path = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/OnlineRegistration.tmpl";
             }
             else if (templateType == "Beneficiary")
             {
-                path = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/AddBeneficiary.tmpl";
+                path = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/AddBeneficiary.tmpl";
             }
             else if (templateType == "Remitance")
             {
-                path = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/AddRemitance.tmpl";
+                path = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/AddRemitance.tmpl";
             }
             else if (templateType == "ForgotPIN")
             {
-                path = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/ForgotPIN.tmpl";
+                path = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/ForgotPIN.tmpl";
             }
             else if (templateType == "ChangePassword")
             {
-                path = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/ChangePassword.tmpl";
+                path = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/ChangePassword.tmpl";
             }
             else if (templateType == "CustomerMobileRegOTP")
             {
-                path = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/CustomerMobileRegOTP.tmpl";
+                path = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/CustomerMobileRegOTP.tmpl";
             }
             else if (templateType == "ChangePIN")
             {
-                path = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/ChangePIN.tmpl";
+                path = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/ChangePIN.tmpl";
             }
 
             return File.ReadAllText(path);
@@ -839,7 +839,6 @@ namespace IXBENEX.MobHelper
             SqlConnection objSqlConnection = null;
             objSqlConnection = objDbOperations.openConnection(objSqlConnection);
             objMail.To.Add(new System.Net.Mail.MailAddress(toEmail, Name));
-            OnlineMailFactory objMailFact = new OnlineMailFactory();
             objMail.Subject = dsData.Tables[0].Rows[0]["subject"].ToString();
             objMail.Body = dsData.Tables[0].Rows[0]["Message"].ToString();
             objMail.Priority = MailPriority.Normal;
@@ -881,7 +880,6 @@ namespace IXBENEX.MobHelper
         public void SendSMSNotificationInSeperateThread(string mobileNumber, string otp, string name, string beneName, int src)
         {
             string message = string.Empty;
-            WebClient myWebClient = new WebClient();
 
             if (src == 1)
             {
