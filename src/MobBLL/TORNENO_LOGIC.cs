@@ -267,9 +267,9 @@ namespace IXBENEX.MobBLL
             return dt != null && dt.Rows.Count > 0;
         }
 
-        public FetchCustomerDetail fetchCustomerDetailsWithMPIN(SignatureDataMPIN s)
+        public FetchCustomerDetail fetchCustomerDetailsWithMPIN(SignatureDataMPIN signatureData)
         {
-            return FirstRow<FetchCustomerDetail>(objDAL.AuthenticateUserWithMPIN(s.mPIN, s.deviceUID, s.fcmcode, s.custIDNo, s.platform, s.mobileModel, s.mobileVer, s.appVersion, s.IPAddress, s.CountryCode));
+            return FirstRow<FetchCustomerDetail>(objDAL.AuthenticateUserWithMPIN(signatureData.mPIN, signatureData.deviceUID, signatureData.fcmcode, signatureData.custIDNo, signatureData.platform, signatureData.mobileModel, signatureData.mobileVer, signatureData.appVersion, signatureData.IPAddress, signatureData.CountryCode));
         }
 
         public DataTable ForgetPINWithOTP(FetchForgetPINRequest userData)
@@ -319,9 +319,9 @@ namespace IXBENEX.MobBLL
             return objDAL.fetchVerifyMPINOTP(verifyData);
         }
 
-        public string UpdateMPIN(FetchUpdatePINRequest ActivateMPIN)
+        public string UpdateMPIN(FetchUpdatePINRequest objUser)
         {
-            UpdatePINResponse row = FirstRow<UpdatePINResponse>(objDAL.UpdateMPIN(ActivateMPIN));
+            UpdatePINResponse row = FirstRow<UpdatePINResponse>(objDAL.UpdateMPIN(objUser));
             return row == null ? string.Empty : Convert.ToString(row.flag);
         }
 
@@ -486,9 +486,9 @@ namespace IXBENEX.MobBLL
             return ToList<LPHistory>(objDAL.GetLPHistoryList(customerData));
         }
 
-        public List<LPCmpy> GetAllLPCmpy(FetchLPCmpyRequest objTxnStatus)
+        public List<LPCmpy> GetAllLPCmpy(FetchLPCmpyRequest objLpReq)
         {
-            return ToList<LPCmpy>(objDAL.GetLPCompany(objTxnStatus));
+            return ToList<LPCmpy>(objDAL.GetLPCompany(objLpReq));
         }
 
         public DataTable AddCustomerLoyalityRedeem(AddCustomerLoyaltyRedeemRequest loyalityPointRedeemRequest)
