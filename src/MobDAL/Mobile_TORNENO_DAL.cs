@@ -966,14 +966,14 @@ namespace IXBENEX.MobDAL
                 return null;
             }
         }
-        public DataTable GetExistReferalList(CheckPromotionRequest verifyData)
+        public DataTable GetExistReferalList(CheckPromotionRequest reqObj)
         {
             try
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CUSTID", verifyData.customerID);
-                sqlComm.Parameters.AddWithValue("@CCODE", Convert.ToInt32(verifyData.companyCode));
+                sqlComm.Parameters.AddWithValue("@CUSTID", reqObj.customerID);
+                sqlComm.Parameters.AddWithValue("@CCODE", Convert.ToInt32(reqObj.companyCode));
                 return objComCls.SpDtTbl("SPMOB_GETEXISTREFERALLIST", sqlComm);
             }
             catch (Exception ex)
@@ -981,14 +981,14 @@ namespace IXBENEX.MobDAL
                 return null;
             }
         }
-        public DataTable GetLPHistoryList(LPRequest verifyData)
+        public DataTable GetLPHistoryList(LPRequest objLpReq)
         {
             try
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CUSTID", verifyData.customerID);
-                sqlComm.Parameters.AddWithValue("@CCODE", Convert.ToInt32(verifyData.companyCode));
+                sqlComm.Parameters.AddWithValue("@CUSTID", objLpReq.customerID);
+                sqlComm.Parameters.AddWithValue("@CCODE", Convert.ToInt32(objLpReq.companyCode));
                 return objComCls.SpDtTbl("SPMOB_LPHISTORYLIST", sqlComm);
             }
             catch (Exception ex)
@@ -1567,16 +1567,16 @@ namespace IXBENEX.MobDAL
         /// <summary>
         /// Use to Delete Beneficiary
         /// </summary>
-        /// <param name="objUpdateBene">DeleteBeneficiaryRequest</param>
+        /// <param name="objDeleteBene">DeleteBeneficiaryRequest</param>
         /// <returns></returns>
-        public DataTable DelteBeneficiary(DeleteBeneficiaryRequest objUpdateBene)
+        public DataTable DelteBeneficiary(DeleteBeneficiaryRequest objDeleteBene)
         {
             try
             {
                 SqlCommand sqlComm = new SqlCommand();
-                sqlComm.Parameters.AddWithValue("@BEN_REM", Convert.ToInt32(objUpdateBene.CustomerID));
-                sqlComm.Parameters.AddWithValue("@BEN_SLNO ", Convert.ToInt32(objUpdateBene.BeneSlNo));
-                sqlComm.Parameters.AddWithValue("@CCODE", Convert.ToInt32(objUpdateBene.CompanyCode));
+                sqlComm.Parameters.AddWithValue("@BEN_REM", Convert.ToInt32(objDeleteBene.CustomerID));
+                sqlComm.Parameters.AddWithValue("@BEN_SLNO ", Convert.ToInt32(objDeleteBene.BeneSlNo));
+                sqlComm.Parameters.AddWithValue("@CCODE", Convert.ToInt32(objDeleteBene.CompanyCode));
                 sqlComm.Parameters.AddWithValue("@Operation", "delete");
                 return objComCls.SpDtTbl("SPMOB_BENEDELETE_V3", sqlComm);
             }
@@ -1687,16 +1687,16 @@ namespace IXBENEX.MobDAL
         /// <summary>
         /// Use to fetch transaction Status
         /// </summary>
-        /// <param name="objRate">FetchTransactionStatusRequest</param>
+        /// <param name="objTxnStatus">FetchTransactionStatusRequest</param>
         /// <returns></returns>
-        public DataTable GetTransactions(FetchTransactionStatusRequest objRate)
+        public DataTable GetTransactions(FetchTransactionStatusRequest objTxnStatus)
         {
             try
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@RM_CCODE", Convert.ToInt32(objRate.companyCode));
-                sqlComm.Parameters.AddWithValue("@RM_REMID", Convert.ToInt32(objRate.customerID));
+                sqlComm.Parameters.AddWithValue("@RM_CCODE", Convert.ToInt32(objTxnStatus.companyCode));
+                sqlComm.Parameters.AddWithValue("@RM_REMID", Convert.ToInt32(objTxnStatus.customerID));
                 return objComCls.SpDtTbl("SPMOB_TT_GETTXNFORREMID", sqlComm);
             }
             catch (Exception ex)
