@@ -108,7 +108,7 @@ namespace IXBENEX.MobDAL
                 logs.tableName = "Catch Error-DAL";
                 logs.serviceName = "Notification";
                 logs.reqValue = JsonConvert.SerializeObject(custID);
-                logs.deviceID = Convert.ToString("");
+                logs.deviceID = "";
                 logs.resValue = "Notification --SQL Data";
                 logs.userID = string.Empty;
                 logs.serviceStatus = ex.ToString();
@@ -255,7 +255,7 @@ namespace IXBENEX.MobDAL
                 logs.tableName = "Catch Error-DAL";
                 logs.serviceName = "RekycOperation";
                 logs.reqValue = JsonConvert.SerializeObject(reqReKyc);
-                logs.deviceID = Convert.ToString("");
+                logs.deviceID = "";
                 logs.resValue = "DocUploadOperation --SQL Data";
                 logs.userID = string.Empty;
                 logs.serviceStatus = ex.ToString();
@@ -285,7 +285,7 @@ namespace IXBENEX.MobDAL
                 logs.tableName = "Catch Error-DAL";
                 logs.serviceName = "AddInquiry";
                 logs.reqValue = JsonConvert.SerializeObject(objinquiry);
-                logs.deviceID = Convert.ToString("");
+                logs.deviceID = "";
                 logs.resValue = "AddInquiry --SQL Data";
                 logs.userID = string.Empty;
                 logs.serviceStatus = ex.ToString();
@@ -311,7 +311,7 @@ namespace IXBENEX.MobDAL
                 logs.tableName = "Catch Error-DAL";
                 logs.serviceName = "GetExistInquiry";
                 logs.reqValue = JsonConvert.SerializeObject(reqInquiry);
-                logs.deviceID = Convert.ToString("");
+                logs.deviceID = "";
                 logs.resValue = "GetExistInquiry --SQL Data";
                 logs.userID = string.Empty;
                 logs.serviceStatus = ex.ToString();
@@ -338,7 +338,7 @@ namespace IXBENEX.MobDAL
                 logs.tableName = "Catch Error-DAL";
                 logs.serviceName = "GetExistFeedBackList";
                 logs.reqValue = JsonConvert.SerializeObject(reqfeedbackList);
-                logs.deviceID = Convert.ToString("");
+                logs.deviceID = "";
                 logs.resValue = "GetExistFeedBackList --SQL Data";
                 logs.userID = string.Empty;
                 logs.serviceStatus = ex.ToString();
@@ -1195,7 +1195,7 @@ namespace IXBENEX.MobDAL
                 logs.tableName = "Catch Error-DAL";
                 logs.serviceName = "AddContactUs";
                 logs.reqValue = JsonConvert.SerializeObject(objCus);
-                logs.deviceID = Convert.ToString("");
+                logs.deviceID = "";
                 logs.resValue = "AddContactUs --SQL Data";
                 logs.userID = string.Empty;
                 logs.serviceStatus = ex.ToString();
@@ -1240,7 +1240,7 @@ namespace IXBENEX.MobDAL
                 logs.tableName = "Catch Error-DAL";
                 logs.serviceName = "AddFeedback";
                 logs.reqValue = JsonConvert.SerializeObject(objCus);
-                logs.deviceID = Convert.ToString("");
+                logs.deviceID = "";
                 logs.resValue = "GetExistFeedBackList --SQL Data";
                 logs.userID = string.Empty;
                 logs.serviceStatus = ex.ToString();
@@ -1490,9 +1490,7 @@ namespace IXBENEX.MobDAL
                 sqlComm.Parameters.AddWithValue("@BEN_DCOU", objUpdateBene.destinationCountry);
                 sqlComm.Parameters.AddWithValue("@BEN_TTPROD", objUpdateBene.product);
                 sqlComm.Parameters.AddWithValue("@BEN_TTCURR", objUpdateBene.BeneCurrency);
-                string beneDeliveryType = string.Empty;
-                beneDeliveryType = objUpdateBene.BeneDeliveryType;
-                sqlComm.Parameters.AddWithValue("@BEN_DELTYPE", beneDeliveryType);
+                sqlComm.Parameters.AddWithValue("@BEN_DELTYPE", objUpdateBene.BeneDeliveryType);
                 sqlComm.Parameters.AddWithValue("@BEN_PREFIX", null);
                 sqlComm.Parameters.AddWithValue("@BEN_FNAME", objUpdateBene.BeneFirstName);
                 sqlComm.Parameters.AddWithValue("@BEN_MNAME", objUpdateBene.BeneMidName);
@@ -1663,8 +1661,7 @@ namespace IXBENEX.MobDAL
                 sqlComm.Parameters.AddWithValue("@RM_CCODE", Convert.ToInt32(objTxn.cmpyCode));
                 sqlComm.Parameters.AddWithValue("@IP", ip);
                 sqlComm.Parameters.AddWithValue("@BAgent", browserAgent);
-                DataTable dt = objComCls.SpDtTbl("SPMOB_TT_GETTXNDETAILS", sqlComm);
-               return dt;
+                return objComCls.SpDtTbl("SPMOB_TT_GETTXNDETAILS", sqlComm);
             }
             catch (Exception ex)
             {
@@ -1727,7 +1724,6 @@ namespace IXBENEX.MobDAL
         /// <returns></returns>
         public DataTable ChangePasswrd(UserChangePwdRequest objUser)
         {
-            CryptorEngine cr = new CryptorEngine();
             try
             {
                 SqlCommand sqlComm = new SqlCommand();
