@@ -148,7 +148,7 @@ namespace IXBENEX.MobDAL
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CCODE", 100);
+                sqlComm.Parameters.AddWithValue("@CCODE", ConstantSrv.CompCode);
                 sqlComm.Parameters.AddWithValue("@REM_EMAIL", userName);
                 sqlComm.Parameters.AddWithValue("@DEVICEID", deviceID);
                 return objComCls.SpDtTbl("SPMOB_REM_VALIDATECUSTOMER", sqlComm);
@@ -359,7 +359,7 @@ namespace IXBENEX.MobDAL
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CCODE", 100);
+                sqlComm.Parameters.AddWithValue("@CCODE", ConstantSrv.CompCode);
                 sqlComm.Parameters.AddWithValue("@REM_Mob", phoneNumb);
                 sqlComm.Parameters.AddWithValue("@DEVICEID", deviceID);
                 return objComCls.SpDtTbl("SPMOB_REM_VALIDATECUSTOMERWITHMOB", sqlComm);
@@ -382,7 +382,7 @@ namespace IXBENEX.MobDAL
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CCODE", 100);
+                sqlComm.Parameters.AddWithValue("@CCODE", ConstantSrv.CompCode);
                 sqlComm.Parameters.AddWithValue("@MPIN", mPIN);
                 sqlComm.Parameters.AddWithValue("@DEVICEID", deviceID);
                 sqlComm.Parameters.AddWithValue("@MUSRFCMCODE", fcmcode);
@@ -1037,7 +1037,7 @@ namespace IXBENEX.MobDAL
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CCODE", 100);
+                sqlComm.Parameters.AddWithValue("@CCODE", ConstantSrv.CompCode);
                 sqlComm.Parameters.AddWithValue("@CustID", CustomerId);
                 return objComCls.SpDsTbl("SPMOB_BENE_GETDETAILS_V6", sqlComm);
             }
@@ -1057,7 +1057,7 @@ namespace IXBENEX.MobDAL
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CCODE", 100);
+                sqlComm.Parameters.AddWithValue("@CCODE", ConstantSrv.CompCode);
                 return objComCls.SpDsTbl("SPMOB_REG_GETNATIONALITYANDID", sqlComm);
             }
             catch (Exception ex)
@@ -1085,7 +1085,7 @@ namespace IXBENEX.MobDAL
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CCODE", 100);
+                sqlComm.Parameters.AddWithValue("@CCODE", ConstantSrv.CompCode);
                 return objComCls.SpDsTbl("SPMOB_BRANCHLOCATOR", sqlComm);
             }
             catch (Exception ex)
@@ -2403,7 +2403,7 @@ namespace IXBENEX.MobDAL
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CCODE", 100);
+                sqlComm.Parameters.AddWithValue("@CCODE", ConstantSrv.CompCode);
                 sqlComm.Parameters.AddWithValue("@DCOU", FetchParameterData.ContryCode);
                 sqlComm.Parameters.AddWithValue("@CURR", FetchParameterData.CurrCode);
                 sqlComm.Parameters.AddWithValue("@DELVTYPE", FetchParameterData.DeliveryType);
