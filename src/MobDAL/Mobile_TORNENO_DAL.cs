@@ -108,7 +108,7 @@ namespace IXBENEX.MobDAL
                 logs.tableName = "Catch Error-DAL";
                 logs.serviceName = "Notification";
                 logs.reqValue = JsonConvert.SerializeObject(custID);
-                logs.deviceID = Convert.ToString("");
+                logs.deviceID = "";
                 logs.resValue = "Notification --SQL Data";
                 logs.userID = string.Empty;
                 logs.serviceStatus = ex.ToString();
@@ -148,7 +148,7 @@ namespace IXBENEX.MobDAL
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CCODE", 100);
+                sqlComm.Parameters.AddWithValue("@CCODE", ConstantSrv.CompCode);
                 sqlComm.Parameters.AddWithValue("@REM_EMAIL", userName);
                 sqlComm.Parameters.AddWithValue("@DEVICEID", deviceID);
                 return objComCls.SpDtTbl("SPMOB_REM_VALIDATECUSTOMER", sqlComm);
@@ -255,7 +255,7 @@ namespace IXBENEX.MobDAL
                 logs.tableName = "Catch Error-DAL";
                 logs.serviceName = "RekycOperation";
                 logs.reqValue = JsonConvert.SerializeObject(reqReKyc);
-                logs.deviceID = Convert.ToString("");
+                logs.deviceID = "";
                 logs.resValue = "DocUploadOperation --SQL Data";
                 logs.userID = string.Empty;
                 logs.serviceStatus = ex.ToString();
@@ -285,7 +285,7 @@ namespace IXBENEX.MobDAL
                 logs.tableName = "Catch Error-DAL";
                 logs.serviceName = "AddInquiry";
                 logs.reqValue = JsonConvert.SerializeObject(objinquiry);
-                logs.deviceID = Convert.ToString("");
+                logs.deviceID = "";
                 logs.resValue = "AddInquiry --SQL Data";
                 logs.userID = string.Empty;
                 logs.serviceStatus = ex.ToString();
@@ -311,7 +311,7 @@ namespace IXBENEX.MobDAL
                 logs.tableName = "Catch Error-DAL";
                 logs.serviceName = "GetExistInquiry";
                 logs.reqValue = JsonConvert.SerializeObject(reqInquiry);
-                logs.deviceID = Convert.ToString("");
+                logs.deviceID = "";
                 logs.resValue = "GetExistInquiry --SQL Data";
                 logs.userID = string.Empty;
                 logs.serviceStatus = ex.ToString();
@@ -338,7 +338,7 @@ namespace IXBENEX.MobDAL
                 logs.tableName = "Catch Error-DAL";
                 logs.serviceName = "GetExistFeedBackList";
                 logs.reqValue = JsonConvert.SerializeObject(reqfeedbackList);
-                logs.deviceID = Convert.ToString("");
+                logs.deviceID = "";
                 logs.resValue = "GetExistFeedBackList --SQL Data";
                 logs.userID = string.Empty;
                 logs.serviceStatus = ex.ToString();
@@ -359,7 +359,7 @@ namespace IXBENEX.MobDAL
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CCODE", 100);
+                sqlComm.Parameters.AddWithValue("@CCODE", ConstantSrv.CompCode);
                 sqlComm.Parameters.AddWithValue("@REM_Mob", phoneNumb);
                 sqlComm.Parameters.AddWithValue("@DEVICEID", deviceID);
                 return objComCls.SpDtTbl("SPMOB_REM_VALIDATECUSTOMERWITHMOB", sqlComm);
@@ -382,7 +382,7 @@ namespace IXBENEX.MobDAL
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CCODE", 100);
+                sqlComm.Parameters.AddWithValue("@CCODE", ConstantSrv.CompCode);
                 sqlComm.Parameters.AddWithValue("@MPIN", mPIN);
                 sqlComm.Parameters.AddWithValue("@DEVICEID", deviceID);
                 sqlComm.Parameters.AddWithValue("@MUSRFCMCODE", fcmcode);
@@ -966,14 +966,14 @@ namespace IXBENEX.MobDAL
                 return null;
             }
         }
-        public DataTable GetExistReferalList(CheckPromotionRequest verifyData)
+        public DataTable GetExistReferalList(CheckPromotionRequest reqObj)
         {
             try
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CUSTID", verifyData.customerID);
-                sqlComm.Parameters.AddWithValue("@CCODE", Convert.ToInt32(verifyData.companyCode));
+                sqlComm.Parameters.AddWithValue("@CUSTID", reqObj.customerID);
+                sqlComm.Parameters.AddWithValue("@CCODE", Convert.ToInt32(reqObj.companyCode));
                 return objComCls.SpDtTbl("SPMOB_GETEXISTREFERALLIST", sqlComm);
             }
             catch (Exception ex)
@@ -981,14 +981,14 @@ namespace IXBENEX.MobDAL
                 return null;
             }
         }
-        public DataTable GetLPHistoryList(LPRequest verifyData)
+        public DataTable GetLPHistoryList(LPRequest objLpReq)
         {
             try
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CUSTID", verifyData.customerID);
-                sqlComm.Parameters.AddWithValue("@CCODE", Convert.ToInt32(verifyData.companyCode));
+                sqlComm.Parameters.AddWithValue("@CUSTID", objLpReq.customerID);
+                sqlComm.Parameters.AddWithValue("@CCODE", Convert.ToInt32(objLpReq.companyCode));
                 return objComCls.SpDtTbl("SPMOB_LPHISTORYLIST", sqlComm);
             }
             catch (Exception ex)
@@ -1037,7 +1037,7 @@ namespace IXBENEX.MobDAL
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CCODE", 100);
+                sqlComm.Parameters.AddWithValue("@CCODE", ConstantSrv.CompCode);
                 sqlComm.Parameters.AddWithValue("@CustID", CustomerId);
                 return objComCls.SpDsTbl("SPMOB_BENE_GETDETAILS_V6", sqlComm);
             }
@@ -1057,7 +1057,7 @@ namespace IXBENEX.MobDAL
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CCODE", 100);
+                sqlComm.Parameters.AddWithValue("@CCODE", ConstantSrv.CompCode);
                 return objComCls.SpDsTbl("SPMOB_REG_GETNATIONALITYANDID", sqlComm);
             }
             catch (Exception ex)
@@ -1085,7 +1085,7 @@ namespace IXBENEX.MobDAL
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CCODE", 100);
+                sqlComm.Parameters.AddWithValue("@CCODE", ConstantSrv.CompCode);
                 return objComCls.SpDsTbl("SPMOB_BRANCHLOCATOR", sqlComm);
             }
             catch (Exception ex)
@@ -1195,7 +1195,7 @@ namespace IXBENEX.MobDAL
                 logs.tableName = "Catch Error-DAL";
                 logs.serviceName = "AddContactUs";
                 logs.reqValue = JsonConvert.SerializeObject(objCus);
-                logs.deviceID = Convert.ToString("");
+                logs.deviceID = "";
                 logs.resValue = "AddContactUs --SQL Data";
                 logs.userID = string.Empty;
                 logs.serviceStatus = ex.ToString();
@@ -1240,7 +1240,7 @@ namespace IXBENEX.MobDAL
                 logs.tableName = "Catch Error-DAL";
                 logs.serviceName = "AddFeedback";
                 logs.reqValue = JsonConvert.SerializeObject(objCus);
-                logs.deviceID = Convert.ToString("");
+                logs.deviceID = "";
                 logs.resValue = "GetExistFeedBackList --SQL Data";
                 logs.userID = string.Empty;
                 logs.serviceStatus = ex.ToString();
@@ -1490,9 +1490,7 @@ namespace IXBENEX.MobDAL
                 sqlComm.Parameters.AddWithValue("@BEN_DCOU", objUpdateBene.destinationCountry);
                 sqlComm.Parameters.AddWithValue("@BEN_TTPROD", objUpdateBene.product);
                 sqlComm.Parameters.AddWithValue("@BEN_TTCURR", objUpdateBene.BeneCurrency);
-                string beneDeliveryType = string.Empty;
-                beneDeliveryType = objUpdateBene.BeneDeliveryType;
-                sqlComm.Parameters.AddWithValue("@BEN_DELTYPE", beneDeliveryType);
+                sqlComm.Parameters.AddWithValue("@BEN_DELTYPE", objUpdateBene.BeneDeliveryType);
                 sqlComm.Parameters.AddWithValue("@BEN_PREFIX", null);
                 sqlComm.Parameters.AddWithValue("@BEN_FNAME", objUpdateBene.BeneFirstName);
                 sqlComm.Parameters.AddWithValue("@BEN_MNAME", objUpdateBene.BeneMidName);
@@ -1567,16 +1565,16 @@ namespace IXBENEX.MobDAL
         /// <summary>
         /// Use to Delete Beneficiary
         /// </summary>
-        /// <param name="objUpdateBene">DeleteBeneficiaryRequest</param>
+        /// <param name="objDeleteBene">DeleteBeneficiaryRequest</param>
         /// <returns></returns>
-        public DataTable DelteBeneficiary(DeleteBeneficiaryRequest objUpdateBene)
+        public DataTable DelteBeneficiary(DeleteBeneficiaryRequest objDeleteBene)
         {
             try
             {
                 SqlCommand sqlComm = new SqlCommand();
-                sqlComm.Parameters.AddWithValue("@BEN_REM", Convert.ToInt32(objUpdateBene.CustomerID));
-                sqlComm.Parameters.AddWithValue("@BEN_SLNO ", Convert.ToInt32(objUpdateBene.BeneSlNo));
-                sqlComm.Parameters.AddWithValue("@CCODE", Convert.ToInt32(objUpdateBene.CompanyCode));
+                sqlComm.Parameters.AddWithValue("@BEN_REM", Convert.ToInt32(objDeleteBene.CustomerID));
+                sqlComm.Parameters.AddWithValue("@BEN_SLNO ", Convert.ToInt32(objDeleteBene.BeneSlNo));
+                sqlComm.Parameters.AddWithValue("@CCODE", Convert.ToInt32(objDeleteBene.CompanyCode));
                 sqlComm.Parameters.AddWithValue("@Operation", "delete");
                 return objComCls.SpDtTbl("SPMOB_BENEDELETE_V3", sqlComm);
             }
@@ -1663,8 +1661,7 @@ namespace IXBENEX.MobDAL
                 sqlComm.Parameters.AddWithValue("@RM_CCODE", Convert.ToInt32(objTxn.cmpyCode));
                 sqlComm.Parameters.AddWithValue("@IP", ip);
                 sqlComm.Parameters.AddWithValue("@BAgent", browserAgent);
-                DataTable dt = objComCls.SpDtTbl("SPMOB_TT_GETTXNDETAILS", sqlComm);
-               return dt;
+                return objComCls.SpDtTbl("SPMOB_TT_GETTXNDETAILS", sqlComm);
             }
             catch (Exception ex)
             {
@@ -1687,16 +1684,16 @@ namespace IXBENEX.MobDAL
         /// <summary>
         /// Use to fetch transaction Status
         /// </summary>
-        /// <param name="objRate">FetchTransactionStatusRequest</param>
+        /// <param name="objTxnStatus">FetchTransactionStatusRequest</param>
         /// <returns></returns>
-        public DataTable GetTransactions(FetchTransactionStatusRequest objRate)
+        public DataTable GetTransactions(FetchTransactionStatusRequest objTxnStatus)
         {
             try
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@RM_CCODE", Convert.ToInt32(objRate.companyCode));
-                sqlComm.Parameters.AddWithValue("@RM_REMID", Convert.ToInt32(objRate.customerID));
+                sqlComm.Parameters.AddWithValue("@RM_CCODE", Convert.ToInt32(objTxnStatus.companyCode));
+                sqlComm.Parameters.AddWithValue("@RM_REMID", Convert.ToInt32(objTxnStatus.customerID));
                 return objComCls.SpDtTbl("SPMOB_TT_GETTXNFORREMID", sqlComm);
             }
             catch (Exception ex)
@@ -1727,7 +1724,6 @@ namespace IXBENEX.MobDAL
         /// <returns></returns>
         public DataTable ChangePasswrd(UserChangePwdRequest objUser)
         {
-            CryptorEngine cr = new CryptorEngine();
             try
             {
                 SqlCommand sqlComm = new SqlCommand();
@@ -2407,7 +2403,7 @@ namespace IXBENEX.MobDAL
             {
                 SqlCommand sqlComm = new SqlCommand();
                 sqlComm.CommandType = CommandType.StoredProcedure;
-                sqlComm.Parameters.AddWithValue("@CCODE", 100);
+                sqlComm.Parameters.AddWithValue("@CCODE", ConstantSrv.CompCode);
                 sqlComm.Parameters.AddWithValue("@DCOU", FetchParameterData.ContryCode);
                 sqlComm.Parameters.AddWithValue("@CURR", FetchParameterData.CurrCode);
                 sqlComm.Parameters.AddWithValue("@DELVTYPE", FetchParameterData.DeliveryType);
