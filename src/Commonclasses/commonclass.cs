@@ -90,7 +90,7 @@ namespace IXBENEX.Commonclasses
                 CloseSqlCommand(sqlCmd, _con);
             }
         }
-        public DataTable SpDtTbl(string str, SqlCommand cmd)
+        public DataTable SpDtTbl(string spName, SqlCommand cmd)
         {
             SqlCommand sqlCmd = new SqlCommand();
             SqlDataAdapter sda = null;
@@ -98,7 +98,7 @@ namespace IXBENEX.Commonclasses
             {
                 sqlCmd = cmd;
                 sqlCmd.CommandType = CommandType.StoredProcedure;
-                sqlCmd.CommandText = str;
+                sqlCmd.CommandText = spName;
                 sqlCmd.Connection = NewConnection();
                 sqlCmd.CommandTimeout = 0;
                 sda = new SqlDataAdapter(cmd);
@@ -121,7 +121,7 @@ namespace IXBENEX.Commonclasses
                 }
             }
         }
-        public DataSet SpDsTbl(string str, SqlCommand cmd)
+        public DataSet SpDsTbl(string spName, SqlCommand cmd)
         {
             SqlCommand sqlCmd = new SqlCommand();
             SqlDataAdapter sda = null;
@@ -129,7 +129,7 @@ namespace IXBENEX.Commonclasses
             {
                 sqlCmd = cmd;
                 sqlCmd.CommandType = CommandType.StoredProcedure;
-                sqlCmd.CommandText = str;
+                sqlCmd.CommandText = spName;
                 sqlCmd.Connection = NewConnection();
                 sda = new SqlDataAdapter(cmd);
                 DataSet dS = new DataSet();
@@ -173,7 +173,7 @@ namespace IXBENEX.Commonclasses
                 CloseSqlCommand(sqlCmd, _con);
             }
         }
-        public Int64 IdentityProRETREF(string s, SqlCommand cmd)
+        public Int64 IdentityProRETREF(string spName, SqlCommand cmd)
         {
             SqlCommand sqlCmd = new SqlCommand();
             try
@@ -183,7 +183,7 @@ namespace IXBENEX.Commonclasses
                 param1.Direction = ParameterDirection.Output;
                 sqlCmd.Parameters.Add(param1);
                 sqlCmd.CommandType = CommandType.StoredProcedure;
-                sqlCmd.CommandText = s;
+                sqlCmd.CommandText = spName;
                 sqlCmd.Connection = NewConnection();
                 sqlCmd.ExecuteNonQuery();
 
