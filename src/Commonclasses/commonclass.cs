@@ -276,7 +276,6 @@ namespace IXBENEX.Commonclasses
         }
         public String exeScalarString(String spName, SqlCommand cmd)
         {
-            SqlCommand sqlCmd = new SqlCommand();
             try
             {
                 cmd.CommandType = CommandType.StoredProcedure;
@@ -464,11 +463,10 @@ namespace IXBENEX.Commonclasses
             conn = mobtornenodal.openConnection(conn);
 
             objMobMail.To.Add(new MailAddress(toEmail, Name));
-            OnlineMailFactory obj = new OnlineMailFactory();
             objMobMail.Subject = theDataSet.Tables[0].Rows[0]["subject"].ToString();
             objMobMail.Body = theDataSet.Tables[0].Rows[0]["Message"].ToString();
             objMobMail.Priority = MailPriority.Normal;
-            obj.SendEmail(objMobMail);
+            objMobMailFactory.SendEmail(objMobMail);
             conn.Close();
 
         }
@@ -504,24 +502,23 @@ namespace IXBENEX.Commonclasses
             string Filepath = string.Empty;
             if (templateType == "OnlineActivation")
             {
-                Filepath = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/OnlineActivation.tmpl";
+                Filepath = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/OnlineActivation.tmpl";
             }
             else if (templateType == "MobileActivation")
             {
-                Filepath = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/MobileActivation.tmpl";
+                Filepath = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/MobileActivation.tmpl";
             } else if (templateType == "OnlineMobile")
             {
-                Filepath = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/MobileOnlineActivation.tmpl";
+                Filepath = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/MobileOnlineActivation.tmpl";
             }else if (templateType == "ForgetPassword")
             {
-                Filepath = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/ForgetPassword.tmpl";
+                Filepath = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/ForgetPassword.tmpl";
             }
             else if (templateType == "ForgetPwdOTP")
             {
-                Filepath = AppDomain.CurrentDomain.BaseDirectory.ToString() + "/EmailTemplates/ForgetPwdOTP.tmpl";
+                Filepath = AppDomain.CurrentDomain.BaseDirectory + "/EmailTemplates/ForgetPwdOTP.tmpl";
             }
-            string text = System.IO.File.ReadAllText(Filepath);
-            return text;
+            return System.IO.File.ReadAllText(Filepath);
         }
         public XmlElement CovertDtToString(DataTable Dt)
         {
