@@ -109,7 +109,6 @@ namespace IXBENEX.AppClasses
         public static String GetErrorDescription(String sErrorCode)
         {
 
-            String sErrorXML = String.Empty;
             String sErrorDescription = String.Empty;
 
             try
