@@ -74,9 +74,9 @@ namespace IXBENEX
                 TrDES.Padding = PaddingMode.PKCS7;
 
 
-                byte[] EncryptedByte = TrDES.CreateDecryptor().TransformFinalBlock(_inputValue, 0, _inputValue.Length);
+                byte[] DecryptedByte = TrDES.CreateDecryptor().TransformFinalBlock(_inputValue, 0, _inputValue.Length);
                 TrDES.Clear();
-                return UTF32Encoding.UTF32.GetString(EncryptedByte); 
+                return UTF32Encoding.UTF32.GetString(DecryptedByte); 
             }
             catch
             {
