@@ -42,41 +42,41 @@ namespace IXBENEX.OnlineHelper
             string pFile = string.Empty;
             if (templateType == "CustomerOTP")
             {
-                pFile = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"/EmailTemplates/CustomerRegOTP.tmpl";
+                pFile = AppDomain.CurrentDomain.BaseDirectory + @"/EmailTemplates/CustomerRegOTP.tmpl";
             }
             else if (templateType == "Customer")
             {
-                pFile = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"/EmailTemplates/OnlineRegistration.tmpl";
+                pFile = AppDomain.CurrentDomain.BaseDirectory + @"/EmailTemplates/OnlineRegistration.tmpl";
             }
             else if (templateType == "ForgetPwdOTP")
             {
-                pFile = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"/EmailTemplates/ForgetPwdOTP.tmpl";
+                pFile = AppDomain.CurrentDomain.BaseDirectory + @"/EmailTemplates/ForgetPwdOTP.tmpl";
             }
             else if (templateType == "ContactUs")
             {
-                pFile = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"/EmailTemplates/ContactUs.tmpl";
+                pFile = AppDomain.CurrentDomain.BaseDirectory + @"/EmailTemplates/ContactUs.tmpl";
 
             }
 
             else if (templateType == "CustomerRegOTPFirst")
             {
-                pFile = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"/EmailTemplates/CustomerRegOTPFirst.tmpl";
+                pFile = AppDomain.CurrentDomain.BaseDirectory + @"/EmailTemplates/CustomerRegOTPFirst.tmpl";
             }
             else if (templateType == "TransactionDetails")
             {
-                pFile = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"/EmailTemplates/TransactionDetails.tmpl";
+                pFile = AppDomain.CurrentDomain.BaseDirectory + @"/EmailTemplates/TransactionDetails.tmpl";
             }
             else if (templateType == "TransactionDetailsSchool")
             {
-                pFile = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"/EmailTemplates/TransactionDetailsSchool.tmpl";
+                pFile = AppDomain.CurrentDomain.BaseDirectory + @"/EmailTemplates/TransactionDetailsSchool.tmpl";
             }
             else if (templateType == "OTPResend")
             {
-                pFile = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"/EmailTemplates/OTPResend.tmpl";
+                pFile = AppDomain.CurrentDomain.BaseDirectory + @"/EmailTemplates/OTPResend.tmpl";
             }
             else
             {
-                pFile = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"/EmailTemplates/AddRemitance.tmpl";
+                pFile = AppDomain.CurrentDomain.BaseDirectory + @"/EmailTemplates/AddRemitance.tmpl";
             }
             return File.ReadAllText(pFile);
         }
@@ -116,14 +116,12 @@ namespace IXBENEX.OnlineHelper
         private void SendNotificationOnlineInSeperateThread(string toEmail, string Name, string otp, string fromMethod, string beneName)
         {
             ONLINETORNENO_DAL dalN = new ONLINETORNENO_DAL();
-            string body = string.Empty;
             string mailBody = this.PrepareMailBodyWith(Name, otp, fromMethod, beneName);
             StringReader str = new StringReader(mailBody);
             DataSet dt = new DataSet();
             dt.ReadXml(str);
 
             OnlineMail objMail = new OnlineMail();
-            OnlineMailFactory fact = new OnlineMailFactory();
 
             SqlConnection conn = null;
             conn = dalN.openConnection(conn);
@@ -188,7 +186,7 @@ namespace IXBENEX.OnlineHelper
                     string payDate = string.Empty;
                     try
                     {
-                        payDate = Convert.ToDateTime(dt1.Rows[0]["RM_MADEON"].ToString()).ToString("dd-MM-yyyy HH:mm:ss").ToString();
+                        payDate = Convert.ToDateTime(dt1.Rows[0]["RM_MADEON"].ToString()).ToString("dd-MM-yyyy HH:mm:ss");
                     }
                     catch (Exception ex)
                     {
@@ -239,7 +237,7 @@ namespace IXBENEX.OnlineHelper
                     string payDate = string.Empty;
                     try
                     {
-                        payDate = Convert.ToDateTime(dt1.Rows[0]["RM_MADEON"].ToString()).ToString("dd-MM-yyyy HH:mm:ss").ToString();
+                        payDate = Convert.ToDateTime(dt1.Rows[0]["RM_MADEON"].ToString()).ToString("dd-MM-yyyy HH:mm:ss");
                     }
                     catch (Exception ex)
                     {
@@ -258,8 +256,8 @@ namespace IXBENEX.OnlineHelper
             try
             {
                 AsyncResult AR = (AsyncResult)ar;
-                AsyncMethodCallerReceipt ab = (AsyncMethodCallerReceipt)AR.AsyncDelegate;
-                ab.EndInvoke(ar);
+                AsyncMethodCallerReceipt caller = (AsyncMethodCallerReceipt)AR.AsyncDelegate;
+                caller.EndInvoke(ar);
             }
             catch (Exception ex)
             {
@@ -276,14 +274,12 @@ namespace IXBENEX.OnlineHelper
         {
 
             ONLINETORNENO_DAL dalN = new ONLINETORNENO_DAL();
-            string body = string.Empty;
             string mailBody = this.PrepareMailBodyWithReceipt(dtResult, fromMethod);
             StringReader str = new StringReader(mailBody);
             DataSet dt = new DataSet();
             dt.ReadXml(str);
 
             OnlineMail objMail = new OnlineMail();
-            OnlineMailFactory fact = new OnlineMailFactory();
 
             SqlConnection conn = null;
             conn = dalN.openConnection(conn);
