@@ -767,7 +767,7 @@ namespace IXBENEX.OnlineDAL
             {
                 SqlCommand cmd = new SqlCommand();
                 cmd.CommandType = CommandType.StoredProcedure;
-                cmd.Parameters.AddWithValue("@CCODE", Convert.ToInt32(resendData.CompanyCode));
+                cmd.Parameters.AddWithValue("@CCODE", resendData.CompanyCode);
                 cmd.Parameters.AddWithValue("@TXNID", resendData.txnRefNo);
                 cmd.Parameters.AddWithValue("@OTPLIMIT", Convert.ToInt32(System.Web.Configuration.WebConfigurationManager.AppSettings["OTPTimeLimited"].ToString()));
 
@@ -907,7 +907,6 @@ namespace IXBENEX.OnlineDAL
             SqlCommand cmd = new SqlCommand();
             SqlConnection conn = new SqlConnection();
             int Output = 0;
-            string OutMsg = string.Empty;
             try
             {
                 conn = objComCls.NewConnection();
@@ -1362,7 +1361,7 @@ namespace IXBENEX.OnlineDAL
                 cmd.Parameters.AddWithValue("@BEN_DCOU", objAddBene.destinationCountry);
                 cmd.Parameters.AddWithValue("@BEN_TTPROD", objAddBene.product);
                 cmd.Parameters.AddWithValue("@BEN_TTCURR", objAddBene.BeneCurrency);
-                cmd.Parameters.AddWithValue("@BEN_DELTYPE", Convert.ToInt32(objAddBene.BeneDeliveryType));
+                cmd.Parameters.AddWithValue("@BEN_DELTYPE", objAddBene.BeneDeliveryType);
                 cmd.Parameters.AddWithValue("@BEN_PREFIX", objAddBene.BeneTitle);
                 cmd.Parameters.AddWithValue("@BEN_FNAME", objAddBene.BeneFirstName);
                 cmd.Parameters.AddWithValue("@BEN_MNAME", objAddBene.BeneMiddleName);
@@ -1388,7 +1387,7 @@ namespace IXBENEX.OnlineDAL
                 cmd.Parameters.AddWithValue("@BEN_ACCNAME", objAddBene.BeneAccountName);
                 cmd.Parameters.AddWithValue("@BEN_ACCTYPE", objAddBene.BeneAccountType);
                 cmd.Parameters.AddWithValue("@BEN_DDBBANKC", Convert.ToInt64(objAddBene.BeneBeneficiaryBank));
-                cmd.Parameters.AddWithValue("@BEN_DDBBRC", Convert.ToInt32(objAddBene.BeneBeneficiaryBranch));
+                cmd.Parameters.AddWithValue("@BEN_DDBBRC", objAddBene.BeneBeneficiaryBranch);
                 cmd.Parameters.AddWithValue("@BEN_SWIFT", objAddBene.BeneSwiftcode);
                 cmd.Parameters.AddWithValue("@BEN_ROUTTYPE", objAddBene.BeneRoutingType);
                 cmd.Parameters.AddWithValue("@BEN_ROUTCODE", objAddBene.BeneRoutingCode);
