@@ -346,12 +346,12 @@ namespace IXBENEX.Commonclasses
             }
         }
 
-        public DataTable FillDISTRICT(int ccode, string Country)
+        public DataTable FillDISTRICT(int ccode, string State)
         {
             try
             {
                 SqlCommand cmd = new SqlCommand();
-                cmd.Parameters.AddWithValue("@DST_ST", Country);
+                cmd.Parameters.AddWithValue("@DST_ST", State);
                 cmd.Parameters.AddWithValue("@DST_CCODE", ccode);
                 return objComCls.SpDtTbl("SPBACKOFF_FILLDISTRICT", cmd);
             }
