@@ -457,14 +457,14 @@ namespace IXBENEX.MobHelper
             return objResp;
         }
 
-        internal FetchLPCmpyResponse FetchLPCmpy(FetchLPCmpyRequest objTxnStatus)
+        internal FetchLPCmpyResponse FetchLPCmpy(FetchLPCmpyRequest objLpReq)
         {
             FetchLPCmpyResponse objResp = new FetchLPCmpyResponse();
             logic = new IXBENEX.MobBLL.TORNENO_LOGIC();// Verfiy whether Customer is logged in
-            if (VerifySignatureForReceipt(Convert.ToString(objTxnStatus.signature),
-               Convert.ToString(objTxnStatus.dateStamp), Convert.ToString(objTxnStatus.serviceName), Convert.ToString(objTxnStatus.customerID), Convert.ToString(objTxnStatus.companyCode), Convert.ToString(objTxnStatus.DeviceId)))
+            if (VerifySignatureForReceipt(Convert.ToString(objLpReq.signature),
+               Convert.ToString(objLpReq.dateStamp), Convert.ToString(objLpReq.serviceName), Convert.ToString(objLpReq.customerID), Convert.ToString(objLpReq.companyCode), Convert.ToString(objLpReq.DeviceId)))
             {
-                objResp.LpCmpyList = logic.GetAllLPCmpy(objTxnStatus);
+                objResp.LpCmpyList = logic.GetAllLPCmpy(objLpReq);
                 objResp.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
                 objResp.ApiResponse = GetApiResponse(1, "SUCCESS", "Details fetched Succesfully");
             }
@@ -477,11 +477,11 @@ namespace IXBENEX.MobHelper
                 MLog objjLog = new MLog();
                 objjLog.tableName = "[PBC485LPCMPY]";
                 objjLog.serviceName = "FetchLPCmpy";
-                objjLog.reqValue = JsonConvert.SerializeObject(objTxnStatus);
+                objjLog.reqValue = JsonConvert.SerializeObject(objLpReq);
                 objjLog.resValue = JsonConvert.SerializeObject(objResp);
-                objjLog.deviceID = Convert.ToString(objTxnStatus.DeviceId);
-                if (Convert.ToString(objTxnStatus.customerID) != string.Empty)
-                { objjLog.userID = Convert.ToString(objTxnStatus.customerID); }
+                objjLog.deviceID = Convert.ToString(objLpReq.DeviceId);
+                if (Convert.ToString(objLpReq.customerID) != string.Empty)
+                { objjLog.userID = Convert.ToString(objLpReq.customerID); }
                 objjLog.serviceStatus = JsonConvert.SerializeObject(objResp.ApiResponse);
                 objjLog.reqFrom = "1";
                 logic.writeLog(objjLog);
